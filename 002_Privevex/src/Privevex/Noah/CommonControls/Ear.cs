@@ -1,0 +1,13 @@
+namespace Privevex.Noah.CommonControls
+{
+    /// <summary>
+    /// BinAural is a fourth value alongside Left and Right, not a combination of the two.
+    /// </summary>
+    public enum Ear
+    {
+        None,
+        Left,
+        Right,
+        BinAural
+    }
+}

@@ -1,0 +1,27 @@
+namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB {
+    using System.Runtime.CompilerServices;
+    /// <summary>
+    /// Same layout as the 24-entry item records but with 192 entries after the header.
+    /// </summary>
+    internal struct ItemCurveLarge {
+        public HLDEPNJFJMEOMHEDCJCMDCFHDPHDCKJPIAHP Header;
+        public EMHNGALDLJPNJFPDHFLLLIGDJCNEOJPHIPMN[] Items;
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal ItemCurveLarge(System.IO.BinaryReader reader) {
+            // The check runs once per record, not per item, before any bytes are read.
+            RuntimeCheck();
+            Header = new HLDEPNJFJMEOMHEDCJCMDCFHDPHDCKJPIAHP(reader);
+            // Fixed count of 192; a short stream throws EndOfStreamException and leaves the reader
+            // partway through.
+            Items = new EMHNGALDLJPNJFPDHFLLLIGDJCNEOJPHIPMN[192];
+            for (int l = 0; l < 192; l++) {
+                Items[l] = new EMHNGALDLJPNJFPDHFLLLIGDJCNEOJPHIPMN(reader);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void RuntimeCheck() {
+            LKMJCALAIHLDFAKKONKPOLKMCJLNPEMAFFIC.ENHFBPMCIEDGKKINDENIMFGMOAAEPHHNOPAJ.ONGLHDOJKFGMEFMJPNHMHLEJOJDCDIAJFEMB();
+        }
+    }
+}
