@@ -9,6 +9,7 @@ namespace Privevex.Noah.UI
 			/// Set only inside this class; until then it holds Ascending, the enum default.
 			/// </summary>
 			public ListSortDirection Direction {get;private set;}
+			public SortAdorner(UIElement element, ListSortDirection dir) : base(element) { Direction = dir; }
 			protected override void OnRender(DrawingContext drawingContext) {}
 			static SortAdorner() {}
 		}

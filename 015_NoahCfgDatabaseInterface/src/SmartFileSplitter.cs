@@ -85,8 +85,11 @@ namespace NoahCfgDatabaseInterface {
                 String FullPath = fileName.Substring(0, fileName.LastIndexOf("\\"));
               
                 _ListOfFileStreamObjects = new List<byte[]>(numOfPackages);
+                _Tempfilenames = null;
                
                 for (chunkNum = 0; chunkNum < numOfPackages; chunkNum++) {
+                    // The chunks are collected as "<name>.<n>", joined in order by Copy /b.
+                    _Tempfilenames += (chunkNum > 0 ? "+" : "") + "\"" + OriginalFileName + "." + chunkNum + "\"";
                     // The last chunk is sized to the remainder, so joining all chunks gives back
                     // exactly the original length.
                     if (remainder > 0 && chunkNum == numOfPackages - 1) {

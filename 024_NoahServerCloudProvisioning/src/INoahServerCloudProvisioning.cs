@@ -1,4 +1,4 @@
-using NoahServerPublic.Model;
+using Privevex.Noah.Public.Model;
 
 namespace NoahServerCloudProvisioning
 {
