@@ -2,6 +2,8 @@ using Engine;
 
 internal class EncodedStrings
 {
+  internal static string zBfGAYMyXq(int id) => Host.VSb8aYHvXo(id);
+
   /// <summary>
   /// Runs before any member of this class is first used.
   /// </summary>

@@ -13,7 +13,7 @@ namespace Privevex.Noah.NoahObjects4DataStandards
         /// Fills the list with capacity default elements up front and subscribes to each one, so a
         /// change to any point raises this collection's PropertyChanged.
         /// </summary>
-        internal NoahObservableCollectionEx(int capacity, PropertyChangedEventHandler propertychangedeventhandler)
+        internal NoahObservableCollectionEx(int capacity, PropertyChangedEventHandler propertychangedeventhandler = null)
         {
             for (int i = 0; i < capacity; i++)
             {

@@ -181,8 +181,7 @@ namespace Privevex.Noah.NoahObjects4DataStandards
       _Freq2 = NoahXmlReader.getShortElement(srcnode, "noah:MaskingFrequency", nsmgr, NoahObjectsConst.INVALID_SHORT, Const.FREQ_UNIT);
       _Intensity2 = NoahXmlReader.getShortElement(srcnode, "noah:MaskingLevel", nsmgr, NoahObjectsConst.INVALID_SHORT, Const.INTENSITY_UNIT);
       _ModSize = NoahXmlReader.getShortElement(srcnode, "noah:ModulationSize", nsmgr, NoahObjectsConst.INVALID_SHORT, Const.INTENSITY_UNIT);
-      // The status path has no "noah:" prefix, unlike the other elements.
-      Utils.Try2Parse(_Status, NoahXmlReader.getElementData(srcnode, "DifferenceLimenIntensityPointStatus", nsmgr), out _Status);
+      Utils.Try2Parse(_Status, NoahXmlReader.getElementData(srcnode, "noah:DifferenceLimenIntensityPointStatus", nsmgr), out _Status);
     }
 
     /// <summary>

@@ -601,20 +601,20 @@ namespace Privevex.Noah.NoahObjects4DataStandards
         /// </summary>
         public bool HasDefaultValuesOnly()
         {
-            // Utils.IsUndefined is given the "none" member for each enum and is used as "differs
-            // from it" here; the dB weighting fields compare directly instead.
-            if (Utils.IsUndefined(_StimulusSignalType, TSignalType.NoSignalApplied)) return false;
-            if (Utils.IsUndefined(_MaskingSignalType, TSignalType.NoSignalApplied)) return false;
+            // Utils.IsUndefined is given the "none" member for each enum: any other value ends the
+            // check; the dB weighting fields compare directly instead.
+            if (!Utils.IsUndefined(_StimulusSignalType, TSignalType.NoSignalApplied)) return false;
+            if (!Utils.IsUndefined(_MaskingSignalType, TSignalType.NoSignalApplied)) return false;
             if (_StimulusWarbleModulation != -32767) return false;
             if (_MaskingWarbleModulation != -32767) return false;
             if (_StimulusWarbleModulationSize != -32767) return false;
             if (_MaskingWarbleModulationSize != -32767) return false;
-            if (Utils.IsUndefined(_StimulusAuxiliary, TAUXParm.NoAuxiliaryParameter)) return false;
-            if (Utils.IsUndefined(_MaskingAuxiliary, TAUXParm.NoAuxiliaryParameter)) return false;
-            if (Utils.IsUndefined(_StimulusSignalOutput, TSignalOutput.NoSignalOutput)) return false;
-            if (Utils.IsUndefined(_MaskingSignalOutput, TSignalOutput.NoSignalOutput)) return false;
-            if (Utils.IsUndefined(_StimulusPresentationType, TPresentType.NoPresentationType)) return false;
-            if (Utils.IsUndefined(_MaskingPresentationType, TPresentType.NoPresentationType)) return false;
+            if (!Utils.IsUndefined(_StimulusAuxiliary, TAUXParm.NoAuxiliaryParameter)) return false;
+            if (!Utils.IsUndefined(_MaskingAuxiliary, TAUXParm.NoAuxiliaryParameter)) return false;
+            if (!Utils.IsUndefined(_StimulusSignalOutput, TSignalOutput.NoSignalOutput)) return false;
+            if (!Utils.IsUndefined(_MaskingSignalOutput, TSignalOutput.NoSignalOutput)) return false;
+            if (!Utils.IsUndefined(_StimulusPresentationType, TPresentType.NoPresentationType)) return false;
+            if (!Utils.IsUndefined(_MaskingPresentationType, TPresentType.NoPresentationType)) return false;
             if (_StimulusPulseModulation != -32767) return false;
             if (_MaskingPulseModulation != -32767) return false;
             if (_StimulusPulseCycle != -32767) return false;
@@ -629,15 +629,15 @@ namespace Privevex.Noah.NoahObjects4DataStandards
             if (_MaskingOffTime != -32767) return false;
             if (_StimulusSiSiParameter != -32767) return false;
             if (_MaskingSiSiParameter != -32767) return false;
-            if (Utils.IsUndefined(_StimulusTransducerType, TTransType.NoTransducerType)) return false;
-            if (Utils.IsUndefined(_MaskingTransducerType, TTransType.NoTransducerType)) return false;
-            if (Utils.IsUndefined(_StimulusTransducerCalibrationStandard, TTransCalStand.NoTransducerCalibrationStandard)) return false;
-            if (Utils.IsUndefined(_MaskingTransducerCalibrationStandard, TTransCalStand.NoTransducerCalibrationStandard)) return false;
+            if (!Utils.IsUndefined(_StimulusTransducerType, TTransType.NoTransducerType)) return false;
+            if (!Utils.IsUndefined(_MaskingTransducerType, TTransType.NoTransducerType)) return false;
+            if (!Utils.IsUndefined(_StimulusTransducerCalibrationStandard, TTransCalStand.NoTransducerCalibrationStandard)) return false;
+            if (!Utils.IsUndefined(_MaskingTransducerCalibrationStandard, TTransCalStand.NoTransducerCalibrationStandard)) return false;
             if (_StimulusdBWeighting != TdBWeighting.NodBWeighting) return false;
             if (_MaskingdBWeighting != TdBWeighting.NodBWeighting) return false;
-            if (Utils.IsUndefined(_HearingInstrument_1_Condition, THICondition.NoCondition)) return false;
-            if (Utils.IsUndefined(_HearingInstrument_2_Condition, THICondition.NoCondition)) return false;
-            if (Utils.IsUndefined(_SpeechThresholdType, TSpeechThresholdType.Unknown)) return false;
+            if (!Utils.IsUndefined(_HearingInstrument_1_Condition, THICondition.NoCondition)) return false;
+            if (!Utils.IsUndefined(_HearingInstrument_2_Condition, THICondition.NoCondition)) return false;
+            if (!Utils.IsUndefined(_SpeechThresholdType, TSpeechThresholdType.Unknown)) return false;
             if (!String.IsNullOrWhiteSpace(_TransducerDescription)) return false;
             if (!String.IsNullOrWhiteSpace(_HearingInstrumentDescription)) return false;
             if (!String.IsNullOrWhiteSpace(_AuxiliaryParameterDescription)) return false;
