@@ -5,7 +5,7 @@ namespace Privevex.Noah.NoahObjects4DataStandards
     // The coded values of the data standard. Stored as Int16 in the blob, so the underlying type
     // is short (Utils.TryParseEnum hands Enum.IsDefined a short). Zero is Unknown (Constants.UnKnown)
     // where the enum has it.
-    // Members are the ones the parts name.
+    // Members are the ones the parts name (002's test lists name the outputs and aided/unaided).
 
     public enum TSignalType : short { Unknown, NoSignalApplied }
 
@@ -15,7 +15,10 @@ namespace Privevex.Noah.NoahObjects4DataStandards
 
     public enum TAUXParm : short { Unknown, NoAuxiliaryParameter }
 
-    public enum TSignalOutput : short { Unknown, NoSignalOutput }
+    public enum TSignalOutput : short
+    {
+        Unknown, NoSignalOutput, LeftPhone, RightPhone, LeftInsertPhone, RightInsertPhone, LeftBone, RightBone, SoundField
+    }
 
     public enum TTransType : short { Unknown, NoTransducerType, TTRight }
 
@@ -23,7 +26,7 @@ namespace Privevex.Noah.NoahObjects4DataStandards
 
     public enum TdBWeighting : short { Unknown, NodBWeighting }
 
-    public enum THICondition : short { Unknown, NoCondition }
+    public enum THICondition : short { Unknown, NoCondition, Unaided, Aided }
 
     public enum TSpeechThresholdType : short { Unknown, NotspeechApplicable }
 
