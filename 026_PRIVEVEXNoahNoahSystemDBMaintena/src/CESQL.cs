@@ -12,9 +12,14 @@ namespace PRIVEVEX.Noah.NoahSystemDBMaintenance
   {
     private SqlCeConnection Connection = null;
     /// <summary>
-    /// The field is static and never assigned here, so every instance opens with the same string.
+    /// The field is static, so every instance opens with the string the last one was given.
     /// </summary>
     private static string ConnectionString = "";
+
+    public CESQL(string databasePath)
+    {
+      ConnectionString = "Data Source=" + databasePath;
+    }
 
     #region Interface
     public void OpenConnection()

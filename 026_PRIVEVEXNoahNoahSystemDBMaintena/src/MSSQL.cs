@@ -23,6 +23,11 @@ namespace PRIVEVEX.Noah.NoahSystemDBMaintenance
     private string ConnectionString = "";
     private int CommandTimeoutStd = 300;
 
+    public MSSQL(string databaseCoreSettingsPath)
+    {
+      DatabaseCoreSettingsPath = databaseCoreSettingsPath;
+    }
+
     public void OpenConnection()
     {
       // The connection string is built by GetDatbaseCoreSettings, so it has to run before the

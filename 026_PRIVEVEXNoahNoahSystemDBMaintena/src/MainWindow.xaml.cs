@@ -36,12 +36,10 @@ namespace PRIVEVEX.Noah.NoahSystemDBMaintenance
 
         static MainWindow()
         {
-            // Every sub-path is built from empty names, so all four paths resolve to the common
-            // application data folder itself.
-            NoahDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), string.Format("", Path.DirectorySeparatorChar));
-            LogDir = Path.Combine(NoahDataPath, "");
-            LogFilePath = Path.Combine(LogDir, "");
-            ServerSettingsPath = Path.Combine(NoahDataPath, "");
+            NoahDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), string.Format("PRIVEVEX{0}Noah", Path.DirectorySeparatorChar));
+            LogDir = Path.Combine(NoahDataPath, "Logs");
+            LogFilePath = Path.Combine(LogDir, "NoahSystemDBMaintenance.log");
+            ServerSettingsPath = Path.Combine(NoahDataPath, "DatabaseCoreSettings.config");
         }
 
         public MainWindow()
@@ -67,11 +65,11 @@ namespace PRIVEVEX.Noah.NoahSystemDBMaintenance
 
             if (this.IsCESQL == false)
             {
-                this.SQLAccess = new MSSQL();
+                this.SQLAccess = new MSSQL(ServerSettingsPath);
             }
             else
             {
-                this.SQLAccess = new CESQL();
+                this.SQLAccess = new CESQL(Path.Combine(NoahDataPath, "DatabaseCore.sdf"));
             }
         }
 
@@ -205,12 +203,12 @@ namespace PRIVEVEX.Noah.NoahSystemDBMaintenance
                     Mouse.OverrideCursor = Cursors.Wait;
                 }));
 
-            // The old log is deleted and the appender repointed only if the file already exists.
+            // The old log is deleted and the appender repointed at a new one.
             if (File.Exists(LogFilePath))
             {
                 File.Delete(LogFilePath);
-                LogFileAppender.SwitchLogFile(LogFilePath);
             }
+            LogFileAppender.SwitchLogFile(LogFilePath);
 
             bool errorOccured = false;
 
@@ -235,8 +233,7 @@ namespace PRIVEVEX.Noah.NoahSystemDBMaintenance
                     _ = System.Windows.MessageBox.Show(Properties.Resources.ResourceManager.GetString("ERROR") + Environment.NewLine + Environment.NewLine + this.MakeErrorRapport(this.Errors), MsgBoxCaption, MessageBoxButton.OK, MessageBoxImage.Warning);
                 }
 
-                // Stamps the log file with a creation time twelve hours ahead. It throws if the
-                // log file does not exist, which is then reported as a failed run.
+                // Stamps the log file with a creation time twelve hours ahead.
                 DateTime date = DateTime.Now.AddHours(12);
                 File.SetCreationTime(LogFilePath, date);
             }
