@@ -1,4 +1,5 @@
 using System;
+using PRIVEVEX.Noah.API.BusinessAccess;
 
 namespace PRIVEVEX.Noah.CommonUtil
 {
@@ -7,7 +8,7 @@ namespace PRIVEVEX.Noah.CommonUtil
     /// arg structure: 
     /// -NoahBusinessAPI,AppToConnect=<AppToConnectType>,Module=<int>,StartHidden=<true/false>,PlugIn=<link>
     /// </summary>
-    public class CmdLineBusinessAPI
+    public class CmdLineBusinessAPI : CmdLineModuleAPI
     {
         /// <summary>
         /// AppToConnect is not set here and keeps its default of BusinessSystem (0), and PlugIn
@@ -61,7 +62,6 @@ namespace PRIVEVEX.Noah.CommonUtil
         public const string PlugInToActivate = "PlugIn";
 
         public AppToConnectType AppToConnect;
-        public int? ModuleID;
         public bool? StartHidden;
         public string PlugIn;
     }
@@ -93,6 +93,14 @@ namespace PRIVEVEX.Noah.CommonUtil
         /// </summary>
         public DateTime? ActionGroup;
         public bool? Print;
+
+        // The "Key:value;" form that Util.MakeCmdLineModuleAPI writes and ParseCmdLineModuleAPI reads.
+        public string FunctionName;
+        public ModuleType ModuleType;
+        public string ModuleURI;
+        public int? Timeout;
+        public bool WriteTransactions;
+        public string BusinessType;
 
         /// <summary>
         /// This defaults to null, and neither constructor requires it.

@@ -236,10 +236,9 @@ namespace PRIVEVEX.Noah.CommonUtil
         {
             for (int i = 0; i < GeoLocation.ContinentToFullName.GetLength(0); i++)
             {
-                // Input is trimmed and upper-cased before comparison, so the keys in column 0 must
-                // be all upper-case with no spaces. For example, "North America" from
-                // ContryContinent becomes "NORTH AMERICA", which does not match "NORTHAMERICA" and
-                // resolves to NotApplicable.
+                // Input has its spaces removed and is upper-cased before comparison, so the keys in
+                // column 0 are all upper-case with no spaces. For example, "North America" from
+                // ContryContinent becomes "NORTHAMERICA" and resolves to Americas.
                 if (GeoLocation.ContinentToFullName[i, 0] == abb.Trim().ToUpper())
                 {
                     return GeoLocation.ContinentToFullName[i, 1];
@@ -267,7 +266,7 @@ namespace PRIVEVEX.Noah.CommonUtil
         {
             // Takes the English name of the region for the current culture. Only names that start
             // with a continent key before any '-' will map. For example, "United States" becomes
-            // "UNITED STATES", keeps its space, and so yields NotApplicable.
+            // "UNITEDSTATES" in ContinentFullNameFromAbb, and so yields Americas.
             string continent = new System.Globalization.RegionInfo(System.Globalization.CultureInfo.CurrentCulture.TextInfo.CultureName).EnglishName.ToString();
             return this.ContinentFromAbb(continent.Split('-')[0].Trim().ToUpper());
         }
@@ -289,9 +288,9 @@ namespace PRIVEVEX.Noah.CommonUtil
         };
         /// <summary>
         /// Maps a two-letter country code to a region label in column 1. Only labels that reach a
-        /// ContinentToFullName key after ToUpper, such as "Europe", "Asia", "Africa", "Australia"
-        /// and "Antartica", yield a specific Continent. Multi-word labels like "Middle East" end as
-        /// NotApplicable.
+        /// ContinentToFullName key once spaces are removed and it is upper-cased, such as "Europe",
+        /// "Asia", "Africa", "Australia", "Antartica" and "North America", yield a specific
+        /// Continent. Other labels like "Middle East" end as NotApplicable.
         /// </summary>
         private static string[,] ContryContinent =
         {

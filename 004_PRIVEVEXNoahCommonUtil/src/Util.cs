@@ -20,7 +20,6 @@ using System.Security.Cryptography;
 using System.Linq;
 using System.Threading;
 using PRIVEVEX.Noah.NoahData;
-using PRIVEVEX.Noah.Panels;
 using System.Xml;
 using System.Xml.Serialization;
 using System.Net;
@@ -1653,7 +1652,7 @@ namespace PRIVEVEX.Noah.CommonUtil
             string command = MakeCmdLineModuleAPI(cmdLine);
             if (cmdLine.BusinessType != "")
             {
-                command = command + "BusinessType" + cmdLine.BusinessType + ";";
+                command = command + "BusinessType:" + cmdLine.BusinessType + ";";
             }
 
             return command;
@@ -1749,6 +1748,7 @@ namespace PRIVEVEX.Noah.CommonUtil
             // True only when the character right after the key is "-", as written by
             // MakeCmdLineModuleAPI.
             cmdLineLoginServer.WriteTransactions = Util.GetPrintValue(ref bigString, "WriteTransactions:") == true;
+            cmdLineLoginServer.BusinessType = Util.GetStringValue(ref bigString, "BusinessType:");
             return cmdLineLoginServer;
         }
 
@@ -2047,8 +2047,7 @@ namespace PRIVEVEX.Noah.CommonUtil
         /// <summary>
         /// Serialises backups of one file across processes through the named mutex. The order is
         /// fixed: the archive listing is taken before the new copy is written, so the cleanup pass
-        /// at the end only ever sees older generations. FileToBackup must start with BasePath,
-        /// because that prefix is cut off by length and added back later.
+        /// at the end only ever sees older generations.
         /// </summary>
         public static void BackupFile(
             string FileToBackup, 
@@ -2075,19 +2074,18 @@ namespace PRIVEVEX.Noah.CommonUtil
                 Info.Write(RemotingHelper.LogCommon, RemotingHelper.LogCommon_Method,
                     "Backup/enter: FileToBackup=" + FileToBackup + ", RelativeOutPath=" + RelativeOutPath +
                     ", Generations=" + Generations);
-                // This cuts the first BasePath.Length characters without checking them. For
-                // "C:\ProgramData\Noah-Data\cfg\a.xml" it leaves "cfg\a.xml", and BasePath is
-                // prepended again below.
-                FileToBackup = FileToBackup.Substring(Util.BasePath.Length);
+                // The archive folder that GetBackupFile lists is created when missing.
+                var Ext = new System.IO.FileInfo(FileToBackup).Extension;
+                Directory.CreateDirectory(FileToBackup.Substring(0, FileToBackup.Length - Ext.Length) + RelativeOutPath);
                 var Files = new string[0];
-                var ArchivePath = Util.GetBackupFile(RelativeOutPath, Util.BasePath + FileToBackup,
+                var ArchivePath = Util.GetBackupFile(RelativeOutPath, FileToBackup,
                     Zip, Generations, out Files);
                 Info.Write(RemotingHelper.LogCommon, RemotingHelper.LogCommon_Method,
                     "Backup/useArchivePath={0}", ArchivePath);
                 if (Zip)
-                    Util.MakeZipFile(Util.BasePath + FileToBackup, ArchivePath);
+                    Util.MakeZipFile(FileToBackup, ArchivePath);
                 else
-                    File.Copy(Util.BasePath + FileToBackup, ArchivePath);
+                    File.Copy(Util.BasePath + FileToBackup.Substring(Util.BasePath.Length), ArchivePath);
                 // Files was listed before the copy above, so the backup just written is never in
                 // it.
                 Util.DeleteFiles(Files, Generations);

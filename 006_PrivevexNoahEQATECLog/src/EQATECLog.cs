@@ -608,6 +608,41 @@ namespace Privevex.Noah.EQATECLog
 			}
 		}
 
+		/// <summary>
+		/// Counts an error number shown to the user (Text.GetError hands it here) as the feature
+		/// "Noah4Error.&lt;number&gt;", under the same lock as ExceptionLogEx.
+		/// </summary>
+		public static void Noah4ErrorLog(int ErrorID)
+		{
+			if (!LoggingEnabled)
+				return;
+
+			bool Released = false;
+			bool CreatedNew;
+			Mutex mutex = MutexSessionIndepend(false, MutexName, out CreatedNew);
+			try
+			{
+				if (mutex.WaitOne(10000))
+				{
+					Released = true;
+					EQATECLog dc = new EQATECLog(DataCollectorType.InternalUsage, null, null);
+					dc.FeatureStringLog("Noah4Error." + ErrorID, null);
+					dc.Dispose();
+				}
+			}
+			catch (Exception ee)
+			{
+				Log.log.ErrorFormat("DataCollector.Noah4ErrorLog: Exception caught: {0}", ee);
+			}
+			finally
+			{
+				if (Released)
+					mutex.ReleaseMutex();
+
+				mutex.Close();
+			}
+		}
+
 		public static void SystemInfLog(int LicenseType)
 		{
 			if (!LegalToLog(LicenseType))

@@ -193,7 +193,9 @@ namespace NoahServerService {
                 Console.ReadLine();
 
                 // If construction failed, serverHost is still null here.
-                serverHost.Dispose();
+                if(serverHost != null) {
+                    serverHost.Dispose();
+                }
                 return;
             }
             ServiceBase[] servicesToRun = new ServiceBase[]{
@@ -366,12 +368,12 @@ namespace NoahServerService {
         }
         static public EventLog NoahServerEventLog {
             get {
-                return null;
+                return noahServerEventLog;
             }
         }
         static public EventLog NoahClientEventLog {
             get {
-                return null;
+                return noahClientEventLog;
             }
         }
     }

@@ -65,6 +65,7 @@ namespace CoreUtil
         private const string keyHIPAALogInterface = NoahQualifier + registryValueHIPAALog;
         private const string keyBroadCastEnabled = NoahQualifier + "BroadCastEnabled";
         private const string keyWMIServiceTimeout = NoahQualifier + "WMIServiceTimeout";
+        private const string keyPre48LogsRemoved = NoahQualifier + "Pre48LogsRemoved";
 
         //-----------------------------------------------------------------------------
         // Keys in the settings file, eTONA server group
@@ -223,7 +224,7 @@ namespace CoreUtil
 		{
 			try
 			{
-				EQATECLog.GenericServerLog(_HIPAALogEnabled ? DataCollectorFeatureLog.HIPAALogEnabled : DataCollectorFeatureLog.HIPAALogDisabled);
+				EQATECLog.GenericServerLog(_HIPAALogEnabled ? DataCollectorFeatureLog.HIPAALog_Enabled : DataCollectorFeatureLog.HIPAALog_Disabled);
 			}
 			catch(Exception ex)
 			{
@@ -443,6 +444,7 @@ namespace CoreUtil
 				_HIPAALogInterface = getSettings( keyHIPAALogInterface, _HIPAALogInterface );
 				_broadCastEnabled = getSettings(keyBroadCastEnabled, _broadCastEnabled);
 				_WMIServiceTimeout = getSettings(keyWMIServiceTimeout, _WMIServiceTimeout);
+				_pre48LogsRemoved = getSettings(keyPre48LogsRemoved, _pre48LogsRemoved);
 
 				_DatabaseType = getSettings(keyDatabaseType, _DatabaseType);
 				_TransactionDir = getSettings(keyeTONATransactionDir, _TransactionDir);
@@ -574,6 +576,7 @@ namespace CoreUtil
 			setSettings( keyHIPAALogInterface, _HIPAALogInterface );
 			setSettings( keyBroadCastEnabled, _broadCastEnabled );
 			setSettings( keyWMIServiceTimeout, _WMIServiceTimeout );
+			setSettings( keyPre48LogsRemoved, _pre48LogsRemoved );
 			setSettings( keyDatabaseType, _DatabaseType );
 			setSettings( keyeTONATransactionDir, _TransactionDir );
 			setSettings( keyeTONAFileItemsPath, _FileItemsDir );
@@ -981,6 +984,23 @@ namespace CoreUtil
 		}
 
 		int _WMIServiceTimeout = 120;
+        #endregion
+
+        #region Noah 4 Server settings, logs of versions before 4.8 removed
+        /// <summary>
+        /// Set once the service has cleaned the log folder of versions before 4.8.
+        /// </summary>
+        [Browsable(false)]
+        public bool Pre48LogsRemoved
+        {
+            get { return _pre48LogsRemoved; }
+            set
+            {
+                _pre48LogsRemoved = value;
+                setSettings( keyPre48LogsRemoved, _pre48LogsRemoved );
+            }
+        }
+        bool _pre48LogsRemoved = false;
         #endregion
         #endregion
 
