@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using NoahDataInterfaces;
 
+// Converter.cs imports this namespace; nothing of it is in the tree.
 namespace PRIVEVEX.Noah.Common
 {
 }

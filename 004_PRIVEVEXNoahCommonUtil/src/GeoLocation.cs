@@ -239,7 +239,7 @@ namespace PRIVEVEX.Noah.CommonUtil
                 // Input has its spaces removed and is upper-cased before comparison, so the keys in
                 // column 0 are all upper-case with no spaces. For example, "North America" from
                 // ContryContinent becomes "NORTHAMERICA" and resolves to Americas.
-                if (GeoLocation.ContinentToFullName[i, 0] == abb.Trim().ToUpper())
+                if (GeoLocation.ContinentToFullName[i, 0] == abb.Trim().Replace(" ", "").ToUpper())
                 {
                     return GeoLocation.ContinentToFullName[i, 1];
                 }

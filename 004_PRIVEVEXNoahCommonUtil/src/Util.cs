@@ -1690,7 +1690,7 @@ namespace PRIVEVEX.Noah.CommonUtil
             {
                 result = result + "ModuleID:" + cmdLine.ModuleID + ";";
             }
-            result = result + "ModuleType:" + cmdLine.ModuleType + ";";
+            result = result + "ModuleType:" + (int)cmdLine.ModuleType + ";";
             // Only the empty string is skipped, so a null URI is written as "ModuleURI:;" and
             // parses back as an empty string.
             if (cmdLine.ModuleURI != "")
@@ -2085,7 +2085,7 @@ namespace PRIVEVEX.Noah.CommonUtil
                 if (Zip)
                     Util.MakeZipFile(FileToBackup, ArchivePath);
                 else
-                    File.Copy(Util.BasePath + FileToBackup.Substring(Util.BasePath.Length), ArchivePath);
+                    File.Copy(FileToBackup, ArchivePath);
                 // Files was listed before the copy above, so the backup just written is never in
                 // it.
                 Util.DeleteFiles(Files, Generations);

@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Input;
+using Privevex.Noah.CommonControls;
 
 namespace Privevex.Noah.InternalComponents
 {

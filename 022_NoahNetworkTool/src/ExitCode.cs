@@ -9,6 +9,11 @@ namespace NoahNetworkTool
         PingError = 1,
         NoahError = 2,
         OptionError = 3,
-        InternalError = 4
+        InternalError = 4,
+        // The names MainClass uses for these codes.
+        PingFailed = PingError,
+        ConnectFailed = NoahError,
+        AlreadyConnected = NoahError,
+        ConfigurationFileNotPresent = InternalError
     }
 }

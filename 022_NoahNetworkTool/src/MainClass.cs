@@ -332,7 +332,7 @@ namespace NoahNetworkTool
             }
 
             // Network connection variables are available after registration only, hence check if not registered perform registration
-            if (((IoC.GetCore()).SendRequest(PluginRequests.ClientConnected, null) is bool))
+            if (((IoC.GetCore()).SendRequest(PluginRequests.ClientConnected, null) is true))
             {
                 // If client is already connected to NOAH server, ignore perforance checking
                 ShowError(false, ResID.NPINFO_CONNECTED);
@@ -368,7 +368,7 @@ namespace NoahNetworkTool
                 log.Debug("After Signon(). Now check connection");
                 // The sign-on result is not checked. Only this connection check decides whether
                 // sign-on succeeded.
-                if (!((IoC.GetCore()).SendRequest(PluginRequests.ClientConnected, null) is bool))
+                if (!((IoC.GetCore()).SendRequest(PluginRequests.ClientConnected, null) is true))
                 {
 
                     ReturnCode = ExitCode.ConnectFailed;
@@ -469,7 +469,7 @@ namespace NoahNetworkTool
             }
 
             // Network connection variables are available after registration only, hence check if not registered perform registration
-            if (((IoC.GetCore()).SendRequest(PluginRequests.ClientConnected, null) is bool))
+            if (((IoC.GetCore()).SendRequest(PluginRequests.ClientConnected, null) is true))
             {
                 // If client is already connected to NOAH server, ignore perforance checking
                 ShowError(false, ResID.NPINFO_CONNECTED);
@@ -500,7 +500,7 @@ namespace NoahNetworkTool
                 }
 
                 log.Debug("After Signon(). Now check connection");
-                if (!((IoC.GetCore()).SendRequest(PluginRequests.ClientConnected, null) is bool))
+                if (!((IoC.GetCore()).SendRequest(PluginRequests.ClientConnected, null) is true))
                 {
 
                     ReturnCode = ExitCode.ConnectFailed;

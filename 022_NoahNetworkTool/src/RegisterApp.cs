@@ -182,7 +182,8 @@ namespace NoahNetworkTool
 
         public void Uninstall()
         {
-
+            UtilityName = ConfigurationManager.AppSettings[ConfigConstants.NetUtilName];
+            NoahClient.Uninstall(UtilityName);
         }
     }
 }

@@ -10,13 +10,13 @@ namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB
             RunStartupCheck();
             // The header is read before its item, so each entry's bytes sit together as header
             // then item.
-            Header = new HLDEPNJFJMEOMHEDCJCMDCFHDPHDCKJPIAHP(reader);
+            Header = new ThresholdHeader(reader);
             // The item count is fixed at one; the array form is kept so callers index Items the
             // same way.
-            Items = new JPHKEEKLMNGDKGBHMAOFKIBNCKIMJGMAMKFJ[1];
+            Items = new FourValueEntry[1];
             for (int index = 0; index < 1; index++)
             {
-                Items[index] = new JPHKEEKLMNGDKGBHMAOFKIBNCKIMJGMAMKFJ(reader);
+                Items[index] = new FourValueEntry(reader);
             }
         }
 
@@ -26,8 +26,8 @@ namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB
             LKMJCALAIHLDFAKKONKPOLKMCJLNPEMAFFIC.ENHFBPMCIEDGKKINDENIMFGMOAAEPHHNOPAJ.ONGLHDOJKFGMEFMJPNHMHLEJOJDCDIAJFEMB();
         }
 
-        public HLDEPNJFJMEOMHEDCJCMDCFHDPHDCKJPIAHP Header;
-        public JPHKEEKLMNGDKGBHMAOFKIBNCKIMJGMAMKFJ[] Items;
+        public ThresholdHeader Header;
+        public FourValueEntry[] Items;
     }
 
 
@@ -41,54 +41,54 @@ namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB
             // The reads run in strict sequence on one reader, so the group order and each count
             // fix where every later field starts. Reordering or resizing a group shifts all the
             // data after it.
-            Block1 = new LOHCKBPDCNJNOPNIJFOFAIODKGABNNLLOOOL[6];
+            Block1 = new ThresholdRecord[6];
             for (int index = 0; index < 6; index++)
-                Block1[index] = new LOHCKBPDCNJNOPNIJFOFAIODKGABNNLLOOOL(reader);
+                Block1[index] = new ThresholdRecord(reader);
 
-            Block2 = new LHFALHBICPNFBHIJDNNCJOGPMNEHOAMHAMLH[6];
+            Block2 = new ItemCurveA[6];
             for (int index = 0; index < 6; index++)
-                Block2[index] = new LHFALHBICPNFBHIJDNNCJOGPMNEHOAMHAMLH(reader);
+                Block2[index] = new ItemCurveA(reader);
 
-            Block3 = new BNKHJIMDNHDPJOKPAJPHIMHFGLNDBOPPGGFP[6];
+            Block3 = new ItemCurveB[6];
             for (int index = 0; index < 6; index++)
-                Block3[index] = new BNKHJIMDNHDPJOKPAJPHIMHFGLNDBOPPGGFP(reader);
+                Block3[index] = new ItemCurveB(reader);
 
             // Block4 and Block5 hold one element each and are read once without a loop.
-            Block4 = new HNAAKOHDEPBHNOEHOFJKLALIEIPGPKHEFIKG[1];
-            Block4[0] = new HNAAKOHDEPBHNOEHOFJKLALIEIPGPKHEFIKG(reader);
+            Block4 = new ItemCurveLarge[1];
+            Block4[0] = new ItemCurveLarge(reader);
 
-            Block5 = new LKPLFDBBFDCIEBBKFCIENMKOBBPLIIPFOHII[1];
-            Block5[0] = new LKPLFDBBFDCIEBBKFCIENMKOBBPLIIPFOHII(reader);
+            Block5 = new ThresholdRecordVariant[1];
+            Block5[0] = new ThresholdRecordVariant(reader);
 
-            Block6 = new LDJNLHLNIKFKDLADLLJABEPBECNJIPCOGJHO[2];
+            Block6 = new PointCurveA[2];
             for (int index = 0; index < 2; index++)
-                Block6[index] = new LDJNLHLNIKFKDLADLLJABEPBECNJIPCOGJHO(reader);
+                Block6[index] = new PointCurveA(reader);
 
-            Block7 = new KEMGHFBDPBJDCENIJMFLCKOJCLCPCOBHMJEL[2];
+            Block7 = new PointCurveB[2];
             for (int index = 0; index < 2; index++)
-                Block7[index] = new KEMGHFBDPBJDCENIJMFLCKOJCLCPCOBHMJEL(reader);
+                Block7[index] = new PointCurveB(reader);
 
-            Block8 = new HBPKLKFEKEPBCKIEPMNHPLCJDJCOKBDBHNDP[2];
+            Block8 = new SevenValueBlock[2];
             for (int index = 0; index < 2; index++)
-                Block8[index] = new HBPKLKFEKEPBCKIEPMNHPLCJDJCOKBDBHNDP(reader);
+                Block8[index] = new SevenValueBlock(reader);
 
-            Block9 = new FAAEKGAJGBNEBJAPPCIILOHNFAECJHHPFHND[2];
+            Block9 = new SixValueBlock[2];
             for (int index = 0; index < 2; index++)
-                Block9[index] = new FAAEKGAJGBNEBJAPPCIILOHNFAECJHHPFHND(reader);
+                Block9[index] = new SixValueBlock(reader);
 
             // The groups of twelve follow the groups of two. Block10, Block11 and Block12 are each
             // read whole before the next group starts.
-            Block10 = new KDIPIJNNFEGGAKLPEMNBEBHHANLMCPGAIJNH[12];
+            Block10 = new FourValueBlock[12];
             for (int index = 0; index < 12; index++)
-                Block10[index] = new KDIPIJNNFEGGAKLPEMNBEBHHANLMCPGAIJNH(reader);
+                Block10[index] = new FourValueBlock(reader);
 
-            Block11 = new EMGCLIDLBGJPGNADOBJNNPAGKGODLAIOCKJN[12];
+            Block11 = new SecondFourValueBlock[12];
             for (int index = 0; index < 12; index++)
-                Block11[index] = new EMGCLIDLBGJPGNADOBJNNPAGKGODLAIOCKJN(reader);
+                Block11[index] = new SecondFourValueBlock(reader);
 
-            Block12 = new EELDPFADPCENCAGHLOCEOGGAFLPNACGBDOMB[12];
+            Block12 = new SingleFourValueBlock[12];
             for (int index = 0; index < 12; index++)
-                Block12[index] = new EELDPFADPCENCAGHLOCEOGGAFLPNACGBDOMB(reader);
+                Block12[index] = new SingleFourValueBlock(reader);
 
             // Entries are read last. Each of the twelve reads its header and item together, so the
             // data alternates header, item, header, item rather than holding all headers first.
@@ -104,18 +104,18 @@ namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB
             LKMJCALAIHLDFAKKONKPOLKMCJLNPEMAFFIC.ENHFBPMCIEDGKKINDENIMFGMOAAEPHHNOPAJ.ONGLHDOJKFGMEFMJPNHMHLEJOJDCDIAJFEMB();
         }
 
-        public LOHCKBPDCNJNOPNIJFOFAIODKGABNNLLOOOL[] Block1;
-        public LHFALHBICPNFBHIJDNNCJOGPMNEHOAMHAMLH[] Block2;
-        public BNKHJIMDNHDPJOKPAJPHIMHFGLNDBOPPGGFP[] Block3;
-        public HNAAKOHDEPBHNOEHOFJKLALIEIPGPKHEFIKG[] Block4;
-        public LKPLFDBBFDCIEBBKFCIENMKOBBPLIIPFOHII[] Block5;
-        public LDJNLHLNIKFKDLADLLJABEPBECNJIPCOGJHO[] Block6;
-        public KEMGHFBDPBJDCENIJMFLCKOJCLCPCOBHMJEL[] Block7;
-        public HBPKLKFEKEPBCKIEPMNHPLCJDJCOKBDBHNDP[] Block8;
-        public FAAEKGAJGBNEBJAPPCIILOHNFAECJHHPFHND[] Block9;
-        public KDIPIJNNFEGGAKLPEMNBEBHHANLMCPGAIJNH[] Block10;
-        public EMGCLIDLBGJPGNADOBJNNPAGKGODLAIOCKJN[] Block11;
-        public EELDPFADPCENCAGHLOCEOGGAFLPNACGBDOMB[] Block12;
+        public ThresholdRecord[] Block1;
+        public ItemCurveA[] Block2;
+        public ItemCurveB[] Block3;
+        public ItemCurveLarge[] Block4;
+        public ThresholdRecordVariant[] Block5;
+        public PointCurveA[] Block6;
+        public PointCurveB[] Block7;
+        public SevenValueBlock[] Block8;
+        public SixValueBlock[] Block9;
+        public FourValueBlock[] Block10;
+        public SecondFourValueBlock[] Block11;
+        public SingleFourValueBlock[] Block12;
         public EntryBlock[] Entries;
     }
 }

@@ -1,5 +1,6 @@
 namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB {
     using System.Runtime.CompilerServices;
+    using Privevex.Noah.NoahObjects4DataStandards;
     /// <summary>
     /// Fixed 12-byte entry, identical in layout to DataPointA: five signed 16-bit values then a
     /// 16-bit type code.
@@ -10,7 +11,7 @@ namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB {
         public short Value3;
         public short Value4;
         public short Value5;
-        public IKMGFEGLMKONIEHAJNFFANDDJICAOPBEKGHK Kind;
+        public TPointStatus Kind;
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal DataPointB(System.IO.BinaryReader reader) {
             RuntimeCheck();
@@ -23,7 +24,7 @@ namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB {
             Value5 = ReadInt16((object)reader);
             // The unsigned value is narrowed to short before the enum cast, so 0x8000 and up
             // become negative; unknown codes pass through.
-            Kind = (IKMGFEGLMKONIEHAJNFFANDDJICAOPBEKGHK)(short)ReadUInt16((object)reader);
+            Kind = (TPointStatus)(short)ReadUInt16((object)reader);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

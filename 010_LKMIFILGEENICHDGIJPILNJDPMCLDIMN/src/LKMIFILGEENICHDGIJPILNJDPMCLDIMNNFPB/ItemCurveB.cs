@@ -4,17 +4,17 @@ namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB {
     /// Record of a header followed by exactly 24 entries of the shared item type.
     /// </summary>
     internal struct ItemCurveB {
-        public HLDEPNJFJMEOMHEDCJCMDCFHDPHDCKJPIAHP Header;
-        public EMHNGALDLJPNJFPDHFLLLIGDJCNEOJPHIPMN[] Items;
+        public ThresholdHeader Header;
+        public ThresholdPoint[] Items;
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal ItemCurveB(System.IO.BinaryReader reader) {
             // The check comes before the header so a failure leaves the stream unread.
             RuntimeCheck();
-            Header = new HLDEPNJFJMEOMHEDCJCMDCFHDPHDCKJPIAHP(reader);
+            Header = new ThresholdHeader(reader);
             // Fixed count of 24; a truncated stream throws partway, after some items were read.
-            Items = new EMHNGALDLJPNJFPDHFLLLIGDJCNEOJPHIPMN[24];
+            Items = new ThresholdPoint[24];
             for (int l = 0; l < 24; l++) {
-                Items[l] = new EMHNGALDLJPNJFPDHFLLLIGDJCNEOJPHIPMN(reader);
+                Items[l] = new ThresholdPoint(reader);
             }
         }
 

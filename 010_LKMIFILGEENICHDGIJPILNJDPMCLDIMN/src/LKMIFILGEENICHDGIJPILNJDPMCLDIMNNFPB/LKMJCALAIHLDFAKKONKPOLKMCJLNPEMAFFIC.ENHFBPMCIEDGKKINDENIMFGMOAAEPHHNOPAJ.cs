@@ -39,7 +39,7 @@ namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB
     }
     internal struct SevenValueBlock
     {
-        public HLDEPNJFJMEOMHEDCJCMDCFHDPHDCKJPIAHP Header;
+        public ThresholdHeader Header;
         public SevenValueEntry[] Entries;
 
         /// <summary>
@@ -49,7 +49,7 @@ namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB
         internal SevenValueBlock(BinaryReader reader)
         {
             Header = 
-                new HLDEPNJFJMEOMHEDCJCMDCFHDPHDCKJPIAHP(reader);
+                new ThresholdHeader(reader);
             // The entry count is fixed by the layout, not read from the header. Changing it
             // desynchronises every block read after this one.
             Entries = new SevenValueEntry[24];
@@ -89,13 +89,13 @@ namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB
     }
     internal struct SixValueBlock
     {
-        public HLDEPNJFJMEOMHEDCJCMDCFHDPHDCKJPIAHP Header;
+        public ThresholdHeader Header;
         public SixValueEntry[] Entries;
 
         internal SixValueBlock(BinaryReader reader)
         {
             Header = 
-                new HLDEPNJFJMEOMHEDCJCMDCFHDPHDCKJPIAHP(reader);
+                new ThresholdHeader(reader);
             // Fifty entries of 12 bytes each, 600 bytes after the header.
             Entries = new SixValueEntry[50];
             for (int index = 0; index < 50; index++)
@@ -129,13 +129,13 @@ namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB
     }
     internal struct FourValueBlock
     {
-        public HLDEPNJFJMEOMHEDCJCMDCFHDPHDCKJPIAHP Header;
+        public ThresholdHeader Header;
         public FourValueEntry[] Entries;
 
         internal FourValueBlock(BinaryReader reader)
         {
             Header = 
-                new HLDEPNJFJMEOMHEDCJCMDCFHDPHDCKJPIAHP(reader);
+                new ThresholdHeader(reader);
             // Twenty-four entries of 8 bytes each, 192 bytes after the header.
             Entries = new FourValueEntry[24];
             for (int index = 0; index < 24; index++)
@@ -147,13 +147,13 @@ namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB
     }
     internal struct SecondFourValueBlock
     {
-        public HLDEPNJFJMEOMHEDCJCMDCFHDPHDCKJPIAHP Header;
+        public ThresholdHeader Header;
         public FourValueEntry[] Entries;
 
         internal SecondFourValueBlock(BinaryReader reader)
         {
             Header = 
-                new HLDEPNJFJMEOMHEDCJCMDCFHDPHDCKJPIAHP(reader);
+                new ThresholdHeader(reader);
             Entries = new FourValueEntry[24];
             for (int index = 0; index < 24; index++)
             {
@@ -164,7 +164,7 @@ namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB
     }
     internal struct SingleFourValueBlock
     {
-        public HLDEPNJFJMEOMHEDCJCMDCFHDPHDCKJPIAHP Header;
+        public ThresholdHeader Header;
         public FourValueEntry[] Entries;
 
         /// <summary>
@@ -173,7 +173,7 @@ namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB
         internal SingleFourValueBlock(BinaryReader reader)
         {
             Header = 
-                new HLDEPNJFJMEOMHEDCJCMDCFHDPHDCKJPIAHP(reader);
+                new ThresholdHeader(reader);
             Entries = new FourValueEntry[1];
             for (int index = 0; index < 1; index++)
             {

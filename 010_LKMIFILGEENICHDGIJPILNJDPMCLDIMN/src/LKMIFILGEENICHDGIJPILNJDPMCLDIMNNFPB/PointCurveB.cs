@@ -4,14 +4,14 @@ namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB {
     /// Record of a header followed by exactly 24 DataPointB entries, read in stream order.
     /// </summary>
     internal struct PointCurveB {
-        public HLDEPNJFJMEOMHEDCJCMDCFHDPHDCKJPIAHP Header;
+        public ThresholdHeader Header;
         public DataPointB[] Points;
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal PointCurveB(System.IO.BinaryReader reader) {
             // The shared check runs before any byte is consumed, so a failing check leaves the
             // stream position untouched.
             RuntimeCheck();
-            Header = new HLDEPNJFJMEOMHEDCJCMDCFHDPHDCKJPIAHP(reader);
+            Header = new ThresholdHeader(reader);
             // The count is fixed at 24; the stream carries no length, so a shorter stream throws
             // EndOfStreamException partway.
             Points = new DataPointB[24];

@@ -1,4 +1,5 @@
 using System.IO;
+using Privevex.Noah.NoahObjects4DataStandards;
 
 namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB
 {
@@ -8,9 +9,9 @@ namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB
 	/// </summary>
 	internal struct ThresholdHeader
 	{
-		public JBKICKKJPBAJPPCBOEEGHHGKOFGMBLHECLMM KindFirst;
+		public TSignalType KindFirst;
 
-		public JBKICKKJPBAJPPCBOEEGHHGKOFGMBLHECLMM KindSecond;
+		public TSignalType KindSecond;
 
 		public short Value1;
 
@@ -20,17 +21,17 @@ namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB
 
 		public short Value4;
 
-		public IDDHJCDMKDBOMCELLDEPIIDMHBEEEMNKOFFO ModeFirst;
+		public TAUXParm ModeFirst;
 
-		public IDDHJCDMKDBOMCELLDEPIIDMHBEEEMNKOFFO ModeSecond;
+		public TAUXParm ModeSecond;
 
-		public CKGDMMPEDHIOICJDPIMMLENCMHKJKFHOJBAC StyleFirst;
+		public TSignalOutput StyleFirst;
 
-		public CKGDMMPEDHIOICJDPIMMLENCMHKJKFHOJBAC StyleSecond;
+		public TSignalOutput StyleSecond;
 
-		public MBFLNFFMOGHFAGDDEPGEPJMBAHNFLMHAFMPA TypeFirst;
+		public TPresentType TypeFirst;
 
-		public MBFLNFFMOGHFAGDDEPGEPJMBAHNFLMHAFMPA TypeSecond;
+		public TPresentType TypeSecond;
 
 		public short Value5;
 
@@ -60,21 +61,21 @@ namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB
 
 		public short Value18;
 
-		public LPELCOHNAJFDKEJJOGFOHAHJAPKNODCFCGNJ SourceFirst;
+		public TTransType SourceFirst;
 
-		public LPELCOHNAJFDKEJJOGFOHAHJAPKNODCFCGNJ SourceSecond;
+		public TTransType SourceSecond;
 
-		public KCEGHNACLHMMCGEBFHJBMEPGNOHKLBCIIBKA StateFirst;
+		public TTransCalStand StateFirst;
 
-		public KCEGHNACLHMMCGEBFHJBMEPGNOHKLBCIIBKA StateSecond;
+		public TTransCalStand StateSecond;
 
-		public LHLAFDCMGEHAAKILFMPCBOHLINAHIOJAPPDM OptionFirst;
+		public TdBWeighting OptionFirst;
 
-		public LHLAFDCMGEHAAKILFMPCBOHLINAHIOJAPPDM OptionSecond;
+		public TdBWeighting OptionSecond;
 
-		public MAFCAFHIPHBBDHEOHNCBJFOGPAAJHNPJFCDF SettingFirst;
+		public THICondition SettingFirst;
 
-		public MAFCAFHIPHBBDHEOHNCBJFOGPAAJHNPJFCDF SettingSecond;
+		public THICondition SettingSecond;
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal ThresholdHeader(BinaryReader reader)
@@ -83,20 +84,20 @@ namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB
 			Initialize();
 			// Enum fields are stored as 16-bit numbers and cast without a range check, so an
 			// undefined value is kept as is rather than rejected.
-			KindFirst = (JBKICKKJPBAJPPCBOEEGHHGKOFGMBLHECLMM)ReadInt16(reader);
-			KindSecond = (JBKICKKJPBAJPPCBOEEGHHGKOFGMBLHECLMM)ReadInt16(reader);
+			KindFirst = (TSignalType)ReadInt16(reader);
+			KindSecond = (TSignalType)ReadInt16(reader);
 			// Each ReadInt16 advances the stream by 2 bytes in little-endian order; moving or
 			// removing any line shifts every later field.
 			Value1 = ReadInt16(reader);
 			Value2 = ReadInt16(reader);
 			Value3 = ReadInt16(reader);
 			Value4 = ReadInt16(reader);
-			ModeFirst = (IDDHJCDMKDBOMCELLDEPIIDMHBEEEMNKOFFO)ReadInt16(reader);
-			ModeSecond = (IDDHJCDMKDBOMCELLDEPIIDMHBEEEMNKOFFO)ReadInt16(reader);
-			StyleFirst = (CKGDMMPEDHIOICJDPIMMLENCMHKJKFHOJBAC)ReadInt16(reader);
-			StyleSecond = (CKGDMMPEDHIOICJDPIMMLENCMHKJKFHOJBAC)ReadInt16(reader);
-			TypeFirst = (MBFLNFFMOGHFAGDDEPGEPJMBAHNFLMHAFMPA)ReadInt16(reader);
-			TypeSecond = (MBFLNFFMOGHFAGDDEPGEPJMBAHNFLMHAFMPA)ReadInt16(reader);
+			ModeFirst = (TAUXParm)ReadInt16(reader);
+			ModeSecond = (TAUXParm)ReadInt16(reader);
+			StyleFirst = (TSignalOutput)ReadInt16(reader);
+			StyleSecond = (TSignalOutput)ReadInt16(reader);
+			TypeFirst = (TPresentType)ReadInt16(reader);
+			TypeSecond = (TPresentType)ReadInt16(reader);
 			// Value5 to Value18 are fourteen plain numbers stored back to back between the paired
 			// enum fields.
 			Value5 = ReadInt16(reader);
@@ -113,16 +114,16 @@ namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB
 			Value16 = ReadInt16(reader);
 			Value17 = ReadInt16(reader);
 			Value18 = ReadInt16(reader);
-			SourceFirst = (LPELCOHNAJFDKEJJOGFOHAHJAPKNODCFCGNJ)ReadInt16(reader);
-			SourceSecond = (LPELCOHNAJFDKEJJOGFOHAHJAPKNODCFCGNJ)ReadInt16(reader);
-			StateFirst = (KCEGHNACLHMMCGEBFHJBMEPGNOHKLBCIIBKA)ReadInt16(reader);
-			StateSecond = (KCEGHNACLHMMCGEBFHJBMEPGNOHKLBCIIBKA)ReadInt16(reader);
-			OptionFirst = (LHLAFDCMGEHAAKILFMPCBOHLINAHIOJAPPDM)ReadInt16(reader);
-			OptionSecond = (LHLAFDCMGEHAAKILFMPCBOHLINAHIOJAPPDM)ReadInt16(reader);
-			SettingFirst = (MAFCAFHIPHBBDHEOHNCBJFOGPAAJHNPJFCDF)ReadInt16(reader);
+			SourceFirst = (TTransType)ReadInt16(reader);
+			SourceSecond = (TTransType)ReadInt16(reader);
+			StateFirst = (TTransCalStand)ReadInt16(reader);
+			StateSecond = (TTransCalStand)ReadInt16(reader);
+			OptionFirst = (TdBWeighting)ReadInt16(reader);
+			OptionSecond = (TdBWeighting)ReadInt16(reader);
+			SettingFirst = (THICondition)ReadInt16(reader);
 			// After this line the reader sits exactly 64 bytes past where the header began, at the
 			// first point.
-			SettingSecond = (MAFCAFHIPHBBDHEOHNCBJFOGPAAJHNPJFCDF)ReadInt16(reader);
+			SettingSecond = (THICondition)ReadInt16(reader);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

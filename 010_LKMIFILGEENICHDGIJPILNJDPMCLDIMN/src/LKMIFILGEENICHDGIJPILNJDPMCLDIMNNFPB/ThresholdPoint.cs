@@ -1,4 +1,5 @@
 using System.IO;
+using Privevex.Noah.NoahObjects4DataStandards;
 
 namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB
 {
@@ -15,7 +16,7 @@ namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB
 
 		public short Value4;
 
-		public IKMGFEGLMKONIEHAJNFFANDDJICAOPBEKGHK Status;
+		public TPointStatus Status;
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal ThresholdPoint(BinaryReader reader)
@@ -27,7 +28,7 @@ namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB
 			Value4 = ReadInt16(reader);
 			// Status is read unsigned and reinterpreted as short, so raw 0xFFFF becomes -1 before
 			// the enum cast; the bit pattern is unchanged.
-			Status = (IKMGFEGLMKONIEHAJNFFANDDJICAOPBEKGHK)(short)ReadUInt16(reader);
+			Status = (TPointStatus)(short)ReadUInt16(reader);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

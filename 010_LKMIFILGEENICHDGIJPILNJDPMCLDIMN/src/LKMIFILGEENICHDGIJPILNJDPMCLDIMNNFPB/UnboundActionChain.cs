@@ -4,6 +4,7 @@ using System.Reflection;
 using log4net;
 using Privevex.Noah.ClientIF;
 using Privevex.Noah.Modules;
+using Privevex.Noah.Modules.ModularFramework;
 
 namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB
 {
@@ -171,14 +172,14 @@ namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB
             return (string)OLEBDAOHIOFJKFHFAOIKHCOOBLDAJGHOKPEM.DIFHNHCNBFGPFPFFJMFHEIAGNMJFEAKCKLGF.GLNHMJFBLNOHICAMEBKHBONINMAAMNECGLNC(id);
         }
 
-        private static HBICMCILIKGABAKIKOGLKCEBOAIJIKBMEGKG Host
+        private static CNoahClient Host
         {
-            get { return (HBICMCILIKGABAKIKOGLKCEBOAIJIKBMEGKG)OCAICIGOGOHMFCJCPPGEHCMIACJIEDCJJIBM.GOBFBGPEHAJMJPKAKNILOBCDGFMAMBOPDMFG(); }
+            get { return (CNoahClient)ModuleContext.GetClient(); }
         }
 
         private static IClientCore ClientCore
         {
-            get { return (IClientCore)Host.HKCOGCJILAGMDKBEJEIIFHOPBIMNJJGJMHDO(); }
+            get { return (IClientCore)Host.client_; }
         }
     }
 }

@@ -6,7 +6,7 @@ using log4net;
 using Privevex.Noah.ClientIF;
 using Privevex.Noah.Modules;
 
-namespace ModuleAPI.Events
+namespace Privevex.Noah.Modules.Events
 {
     internal class EventQueueDispatcher : IDisposable
     {

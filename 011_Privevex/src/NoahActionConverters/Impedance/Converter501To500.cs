@@ -5,7 +5,7 @@ using System.Xml;
 using System.Xml.Linq;
 using Privevex.Noah.ActionConverters;
 using log4net;
-using Point = NoahDataInterfaces.Implementation.Point;
+using Point = NoahActionConverters.Point;
 
 namespace NoahActionConverters.Impedance
 {

@@ -1,6 +1,5 @@
 using System.Xml.Serialization;
 using System.Collections.ObjectModel;
-using Privevex.Noah.AudiogramModule;
 
 namespace Privevex.Noah.CommonControls
 {

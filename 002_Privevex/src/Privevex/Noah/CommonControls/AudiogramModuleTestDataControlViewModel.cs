@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using Privevex.Noah.AudiogramModuleTestData;
 using Privevex.Noah.NoahObjects4DataStandards;
 using System.Reflection;
 
@@ -923,9 +922,9 @@ namespace Privevex.Noah.CommonControls
                 retVal[nIndex].Freq2 = 0;
 
                 retVal[nIndex].Status = GetPointStatus(Value125);
-                // Unmeasurable points show "UNM", so their intensity comes from the raw value kept
-                // in _StatusList rather than from the displayed text.
-                if (retVal[nIndex].Status != TPointStatus.psUnmeasurable)
+                // Not-reachable and unmeasurable points show "NR" and "UNM", so their intensity comes
+                // from the raw value kept in _StatusList rather than from the displayed text.
+                if (retVal[nIndex].Status == TPointStatus.psRegular)
 				{
 					int value = 0;
 					// Whole dB shown in the editor is saved as tenths of a dB, for example "35"
@@ -969,7 +968,7 @@ namespace Privevex.Noah.CommonControls
                 retVal[nIndex].Freq2 = 0;
 
                 retVal[nIndex].Status = GetPointStatus(Value250);
-                if (retVal[nIndex].Status != TPointStatus.psUnmeasurable)
+                if (retVal[nIndex].Status == TPointStatus.psRegular)
 				{
 					int value = 0;
 					value = Int32.Parse(Value250) * 10;
@@ -1010,7 +1009,7 @@ namespace Privevex.Noah.CommonControls
                 retVal[nIndex].Freq2 = 0;
 				
                 retVal[nIndex].Status = GetPointStatus(Value500);
-                if (retVal[nIndex].Status != TPointStatus.psUnmeasurable)
+                if (retVal[nIndex].Status == TPointStatus.psRegular)
 				{
 					int value = 0;
 					value = Int32.Parse(Value500) * 10;
@@ -1051,7 +1050,7 @@ namespace Privevex.Noah.CommonControls
                 retVal[nIndex].Freq2 = 0;
 
 				retVal[nIndex].Status = GetPointStatus(Value750);
-				if (retVal[nIndex].Status  != TPointStatus.psUnmeasurable)
+				if (retVal[nIndex].Status  == TPointStatus.psRegular)
 				{
 					int value = 0;
 					value = Int32.Parse(Value750) * 10;
@@ -1092,7 +1091,7 @@ namespace Privevex.Noah.CommonControls
                 retVal[nIndex].Freq2 = 0;
 				
                 retVal[nIndex].Status = GetPointStatus(Value1000);
-                if (retVal[nIndex].Status != TPointStatus.psUnmeasurable)
+                if (retVal[nIndex].Status == TPointStatus.psRegular)
 				{
 					int value = 0;
 					value = Int32.Parse(Value1000) * 10;
@@ -1133,7 +1132,7 @@ namespace Privevex.Noah.CommonControls
                 retVal[nIndex].Freq2 = 0;
 				
                 retVal[nIndex].Status = GetPointStatus(Value1500);
-                if (retVal[nIndex].Status != TPointStatus.psUnmeasurable)
+                if (retVal[nIndex].Status == TPointStatus.psRegular)
 				{
 					int value = 0;
 					value = Int32.Parse(Value1500) * 10;
@@ -1174,7 +1173,7 @@ namespace Privevex.Noah.CommonControls
                 retVal[nIndex].Freq2 = 0;
 				
                 retVal[nIndex].Status = GetPointStatus(Value2000);
-                if (retVal[nIndex].Status != TPointStatus.psUnmeasurable)
+                if (retVal[nIndex].Status == TPointStatus.psRegular)
 				{
 					int value = 0;
 					value = Int32.Parse(Value2000) * 10;
@@ -1215,7 +1214,7 @@ namespace Privevex.Noah.CommonControls
                 retVal[nIndex].Freq2 = 0;
 
                 retVal[nIndex].Status = GetPointStatus(Value3000);
-                if (retVal[nIndex].Status != TPointStatus.psUnmeasurable)
+                if (retVal[nIndex].Status == TPointStatus.psRegular)
 				{
 					int value = 0;
 					value = Int32.Parse(Value3000) * 10;
@@ -1256,7 +1255,7 @@ namespace Privevex.Noah.CommonControls
                 retVal[nIndex].Freq2 = 0;
 
                 retVal[nIndex].Status = GetPointStatus(Value4000);
-                if (retVal[nIndex].Status != TPointStatus.psUnmeasurable)
+                if (retVal[nIndex].Status == TPointStatus.psRegular)
 				{
 					int value = 0;
 					value = Int32.Parse(Value4000) * 10;
@@ -1297,7 +1296,7 @@ namespace Privevex.Noah.CommonControls
                 retVal[nIndex].Freq2 = 0;
 				
                 retVal[nIndex].Status = GetPointStatus(Value6000);
-                if (retVal[nIndex].Status != TPointStatus.psUnmeasurable)
+                if (retVal[nIndex].Status == TPointStatus.psRegular)
 				{
 					int value = 0;
 					value = Int32.Parse(Value6000) * 10;
@@ -1338,7 +1337,7 @@ namespace Privevex.Noah.CommonControls
                 retVal[nIndex].Freq2 = 0;
 
                 retVal[nIndex].Status = GetPointStatus(Value8000);
-                if (retVal[nIndex].Status != TPointStatus.psUnmeasurable)
+                if (retVal[nIndex].Status == TPointStatus.psRegular)
 				{
 					int value = 0;
 					value = Int32.Parse(Value8000) * 10;
@@ -1379,7 +1378,7 @@ namespace Privevex.Noah.CommonControls
                 retVal[nIndex].Freq2 = 0;
 				
                 retVal[nIndex].Status = GetPointStatus(Value12000);
-                if (retVal[nIndex].Status != TPointStatus.psUnmeasurable)
+                if (retVal[nIndex].Status == TPointStatus.psRegular)
 				{
 					int value = 0;
 					value = Int32.Parse(Value12000) * 10;
@@ -1420,7 +1419,7 @@ namespace Privevex.Noah.CommonControls
                 retVal[nIndex].Freq2 = 0;
 
                 retVal[nIndex].Status = GetPointStatus(Value16000);
-                if (retVal[nIndex].Status != TPointStatus.psUnmeasurable)
+                if (retVal[nIndex].Status == TPointStatus.psRegular)
 				{
 					int value = 0;
 					value = Int32.Parse(Value16000) * 10;

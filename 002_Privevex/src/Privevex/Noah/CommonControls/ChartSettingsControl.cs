@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Linq;
-using Privevex.Noah.CommonControls.ViewModels;
 using System.Windows.Input;
 
 namespace Privevex.Noah.CommonControls

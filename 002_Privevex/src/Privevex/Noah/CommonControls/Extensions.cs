@@ -210,7 +210,7 @@ namespace Privevex.Noah.CommonControls
         /// None when the ear is All or None, when the test is None, SD or SRT, or when the composed
         /// name is not a member.
         /// </summary>
-        public static ComplexTestType BuildComplexToneTestType(SimpleTestType testType, Ear testEar, bool masking, bool noResponse, bool unmeasurable)
+        public static ComplexTestType BuildComplexToneTestType(this SimpleTestType testType, Ear testEar, bool masking, bool noResponse, bool unmeasurable)
         {
             ComplexTestType resultComplexTestType = ComplexTestType.None;
             // All and None have no name segment, so they return None before any string is built.
@@ -294,7 +294,7 @@ namespace Privevex.Noah.CommonControls
         /// parsing it. Returns None when the ear is All or None, when the test is None, or when no
         /// member has the composed name.
         /// </summary>
-        public static ComplexTestType BuildComplexSpeechTestType(SimpleTestType testType, Ear testEar, bool masking, bool noResponse, bool unmeasurable, bool aided)
+        public static ComplexTestType BuildComplexSpeechTestType(this SimpleTestType testType, Ear testEar, bool masking, bool noResponse, bool unmeasurable, bool aided)
         {
             ComplexTestType resultComplexTestType = ComplexTestType.None;
             if (testEar != Ear.All && testEar != Ear.None)

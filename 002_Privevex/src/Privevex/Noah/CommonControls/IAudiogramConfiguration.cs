@@ -1,4 +1,5 @@
-using Privevex.Noah.InternalComponents;
+using Noah2000Objects;
+using Privevex.Noah.Modules;
 
 
 namespace Privevex.Noah.CommonControls

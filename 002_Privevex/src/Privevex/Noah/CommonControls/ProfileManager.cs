@@ -57,7 +57,7 @@ namespace Privevex.Noah.CommonControls
            ProfileModel newProfile = new ProfileModel();
 
             // this is how we get sys strings at the module level!
-           var resourceManager = new ResourceManager("Noah2000.Strings", typeof (CommonControls.Audiogram).Assembly);
+           var resourceManager = new ResourceManager("Noah2000.Strings", typeof (aBasicTestType).Assembly);
            // GetString returns null when the key is absent, so Name can be null.
            newProfile.Name = resourceManager.GetString(resourceID);
 

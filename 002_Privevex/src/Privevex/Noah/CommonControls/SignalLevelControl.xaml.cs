@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using System.Runtime.CompilerServices;
 using System.Windows.Data;
-using Privevex.Noah.BusinessLibrary;
 
 namespace Privevex.Noah.CommonControls
 {

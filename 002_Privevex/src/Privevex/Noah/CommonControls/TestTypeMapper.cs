@@ -243,7 +243,7 @@ namespace Privevex.Noah.CommonControls
         {
             ObservableCollection<TestLineStyle> lineStyles = new ObservableCollection<TestLineStyle>();
 
-            // Values go to DashArray, in units of the stroke thickness. The first entry has
+            // Values go to StrokeDashArray, in units of the stroke thickness. The first entry has
             // thickness 0 with "3 0", so it draws no visible line. "0 0" gives a solid stroke at
             // thickness 1, 5 and 8.
             lineStyles.Add(GetLine(0, DoubleCollection.Parse("3 0")));
@@ -259,7 +259,7 @@ namespace Privevex.Noah.CommonControls
 
         TestLineStyle GetLine(int thickness, DoubleCollection dashArray)
         {
-            return new TestLineStyle() { StrokeThickness = thickness, DashArray = dashArray };
+            return new TestLineStyle() { StrokeThickness = thickness, StrokeDashArray = dashArray };
         }
 
         /// <summary>

@@ -7,7 +7,7 @@ using System.Xml.Linq;
 
 namespace Privevex.Noah.ActionConverters
 {
-    internal class XDocumentUtils
+    internal static class XDocumentUtils
     {
         #region Methods
 
@@ -39,13 +39,13 @@ namespace Privevex.Noah.ActionConverters
             return source;
         }
 
-        public static void RemoveEmptyElements(XDocument doc)
+        public static void RemoveEmptyElements(this XDocument doc)
         {
             if (doc.Root != null)
                 doc.Root.Descendants().Where(e => e.IsEmpty || string.IsNullOrWhiteSpace(e.Value)).Remove();
         }
 
-        public static void RemoveEmptyNamespaces(XDocument doc)
+        public static void RemoveEmptyNamespaces(this XDocument doc)
         {
             if (doc.Root == null)
             {
@@ -64,7 +64,7 @@ namespace Privevex.Noah.ActionConverters
             }
         }
 
-        public static XDocument GetXDocument(byte[] publicData)
+        public static XDocument GetXDocument(this byte[] publicData)
         {
             using (MemoryStream stream = new MemoryStream(publicData))
                 return XDocument.Load(stream);
@@ -104,7 +104,7 @@ namespace Privevex.Noah.ActionConverters
             }
         }
 
-        public static byte[] GetByteArray(XDocument doc, SaveOptions saveOptions)
+        public static byte[] GetByteArray(this XDocument doc, SaveOptions saveOptions)
         {
             if (doc == null)
                 throw new ArgumentNullException("doc");
@@ -146,7 +146,7 @@ namespace Privevex.Noah.ActionConverters
             return emptyDoc;
         }
 
-        internal static string GetRootAttribute(XDocument doc, string attributeName)
+        internal static string GetRootAttribute(this XDocument doc, string attributeName)
         {
             if (doc.Root == null)
                 return null;
@@ -154,7 +154,7 @@ namespace Privevex.Noah.ActionConverters
             return versionAttribute != null ? versionAttribute.Value : null;
         }
 
-        internal static void UpdateConvertedFromDataStandardAttribute(XDocument doc, string attributeValue)
+        internal static void UpdateConvertedFromDataStandardAttribute(this XDocument doc, string attributeValue)
         {
             if (doc.Root == null)
                 return;

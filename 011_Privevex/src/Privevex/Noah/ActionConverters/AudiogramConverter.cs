@@ -239,7 +239,9 @@ namespace Privevex.Noah.ActionConverters
             // including one nested inside the Stimulus block.
             var stimulusAdditional = siblingElements.SingleOrDefault(x => x.Name.LocalName == Resources.StimulusLevel);
 
-            if (stimulusAdditional != null)
+            // Delete502Elements has already removed the AdditionalStimulusLevel elements, so the Stimulus
+            // block may supply none; then the parent's value is kept, as for masking and status below.
+            if (stimulusAdditional != null && additionalMaskingPoint.AdditionalStimulusLevel != null)
             {
                 stimulusAdditional.SetValue(additionalMaskingPoint.AdditionalStimulusLevel);
             }

@@ -59,7 +59,7 @@ namespace Privevex.Noah.ActionConverters.HearInstFit
 					doc.Load(stream);
 					XmlNamespaceManager nsmgr = new XmlNamespaceManager(doc.NameTable);
 					nsmgr.AddNamespace("DF", "http://www.privevex.com/ahs/NOAH/format/");
-					XmlNode srcnode = doc.SelectSingleNode("/DF:DF", nsmgr);
+					XmlNode srcnode = doc.SelectSingleNode("/DF", nsmgr);
 					if (srcnode == null)
 					{
 						// Decoding still goes ahead. With no DF root, the date stays MinValue and

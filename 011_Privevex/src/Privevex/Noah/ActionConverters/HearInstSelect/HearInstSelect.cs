@@ -61,7 +61,10 @@ namespace Privevex.Noah.ActionConverters.HearInstSelect
 					doc.Load(stream);
 					XmlNamespaceManager nsmgr = new XmlNamespaceManager(doc.NameTable);
 					nsmgr.AddNamespace("DF", "http://www.privevex.com/ahs/NOAH/format/");
-					XmlNode srcnode = doc.SelectSingleNode("/DF:DF", nsmgr);
+					// HIDev100 reads some names as BA:... and DV:..., written like all others in no namespace.
+					nsmgr.AddNamespace("BA", "");
+					nsmgr.AddNamespace("DV", "");
+					XmlNode srcnode = doc.SelectSingleNode("/DF", nsmgr);
 					if (srcnode == null)
 					{
 						// Decoding still goes ahead. With no DF root, every field keeps its

@@ -56,12 +56,12 @@ namespace Privevex.Noah.ActionConverters.RemHit
               using (NoahXmlWriter w = new NoahXmlWriter(memStrm))
               {
                 w.WriteStartDocument();
-                w.WriteStartElement(RemHit200.ROOT_NODE);
-                w.WriteNS("", RemHit200.NSURI_500);
-                w.WriteAttributeString(RemHit200.ATTR_FORMAT, NoahDataFormats.Format_500);
-                w.WriteAttributeString(RemHit200.ATTR_COPY, false);
+                w.WriteStartElement(RemHit200.Xml500.ROOT_NODE);
+                w.WriteNS("xfd", RemHit200.Xml500.NSURI_500);
+                w.WriteAttributeString(RemHit200.Xml500.ATTR_FORMAT, NoahDataFormats.Format_500);
+                w.WriteAttributeString(RemHit200.Xml500.ATTR_COPY, false);
                 // The source format is recorded so the XML shows which binary layout it came from.
-                w.WriteAttributeString(RemHit200.ATTR_ORIGFORMAT, fromFormat);
+                w.WriteAttributeString(RemHit200.Xml500.ATTR_ORIGFORMAT, fromFormat);
 
                 hitdata.Encode(w);
 
@@ -92,8 +92,8 @@ namespace Privevex.Noah.ActionConverters.RemHit
           doc.Load(memStrm);
             //  Create node accessor to deal with name spaces
           var nsmgr = new XmlNamespaceManager(doc.NameTable);
-          nsmgr.AddNamespace("xfd", RemHit200.NSURI_500);
-          System.Xml.XmlNode data_node = doc.SelectSingleNode(RemHit200.ROOT_NODE, nsmgr);
+          nsmgr.AddNamespace("xfd", RemHit200.Xml500.NSURI_500);
+          System.Xml.XmlNode data_node = doc.SelectSingleNode(RemHit200.Xml500.ROOT_NODE, nsmgr);
 
           // A missing root node only logs a warning; conversion goes on with whatever defaults the
           // data object holds.
@@ -128,8 +128,8 @@ namespace Privevex.Noah.ActionConverters.RemHit
           doc.Load(memStrm);
             //  Create node accessor to deal with name spaces
           var nsmgr = new XmlNamespaceManager(doc.NameTable);
-          nsmgr.AddNamespace("xfd", RemHit200.NSURI_500);
-          System.Xml.XmlNode data_node = doc.SelectSingleNode(RemHit200.ROOT_NODE, nsmgr);
+          nsmgr.AddNamespace("xfd", RemHit200.Xml500.NSURI_500);
+          System.Xml.XmlNode data_node = doc.SelectSingleNode(RemHit200.Xml500.ROOT_NODE, nsmgr);
 
           if (data_node == null)
           {
@@ -209,11 +209,11 @@ namespace Privevex.Noah.ActionConverters.RemHit
             using (NoahXmlWriter w = new NoahXmlWriter(memStrm))
             {
               w.WriteStartDocument();
-              w.WriteStartElement(RemHit100.ROOT_NODE);
-              w.WriteNS("", RemHit100.NSURI_500);
-              w.WriteAttributeString(RemHit100.ATTR_FORMAT, NoahDataFormats.Format_500);
-              w.WriteAttributeString(RemHit100.ATTR_COPY, false);
-              w.WriteAttributeString(RemHit100.ATTR_ORIGFORMAT, fromFormat);
+              w.WriteStartElement(RemHit100.Xml500.ROOT_NODE);
+              w.WriteNS("xfd", RemHit100.Xml500.NSURI_500);
+              w.WriteAttributeString(RemHit100.Xml500.ATTR_FORMAT, NoahDataFormats.Format_500);
+              w.WriteAttributeString(RemHit100.Xml500.ATTR_COPY, false);
+              w.WriteAttributeString(RemHit100.Xml500.ATTR_ORIGFORMAT, fromFormat);
 
               remdata.Encode(w);
 
@@ -240,11 +240,11 @@ namespace Privevex.Noah.ActionConverters.RemHit
             using (NoahXmlWriter w = new NoahXmlWriter(memStrm))
             {
               w.WriteStartDocument();
-              w.WriteStartElement(RemHit200.ROOT_NODE);
-              w.WriteNS("", RemHit200.NSURI_500);
-              w.WriteAttributeString(RemHit200.ATTR_FORMAT, NoahDataFormats.Format_500);
-              w.WriteAttributeString(RemHit200.ATTR_COPY, false);
-              w.WriteAttributeString(RemHit200.ATTR_ORIGFORMAT, fromFormat);
+              w.WriteStartElement(RemHit200.Xml500.ROOT_NODE);
+              w.WriteNS("xfd", RemHit200.Xml500.NSURI_500);
+              w.WriteAttributeString(RemHit200.Xml500.ATTR_FORMAT, NoahDataFormats.Format_500);
+              w.WriteAttributeString(RemHit200.Xml500.ATTR_COPY, false);
+              w.WriteAttributeString(RemHit200.Xml500.ATTR_ORIGFORMAT, fromFormat);
 
               remdata.Encode(w);
 
@@ -271,8 +271,10 @@ namespace Privevex.Noah.ActionConverters.RemHit
           doc.Load(memStrm);
             //  Create node accessor to deal with name spaces
           var nsmgr = new XmlNamespaceManager(doc.NameTable);
-          nsmgr.AddNamespace("xfd", RemHit100.NSURI_500);
-          System.Xml.XmlNode data_node = doc.SelectSingleNode(RemHit100.ROOT_NODE, nsmgr);
+          nsmgr.AddNamespace("xfd", RemHit100.Xml500.NSURI_500);
+          // The format-100 classes read some names as prg:..., written like all others in no namespace.
+          nsmgr.AddNamespace("prg", "");
+          System.Xml.XmlNode data_node = doc.SelectSingleNode(RemHit100.Xml500.ROOT_NODE, nsmgr);
 
           // A missing node is only warned about; Decode still runs with null and an all-default
           // record is written.
@@ -304,8 +306,8 @@ namespace Privevex.Noah.ActionConverters.RemHit
           doc.Load(memStrm);
             //  Create node accessor to deal with name spaces
           var nsmgr = new XmlNamespaceManager(doc.NameTable);
-          nsmgr.AddNamespace("xfd", RemHit200.NSURI_500);
-          System.Xml.XmlNode data_node = doc.SelectSingleNode(RemHit200.ROOT_NODE, nsmgr);
+          nsmgr.AddNamespace("xfd", RemHit200.Xml500.NSURI_500);
+          System.Xml.XmlNode data_node = doc.SelectSingleNode(RemHit200.Xml500.ROOT_NODE, nsmgr);
 
           if (data_node == null)
           {

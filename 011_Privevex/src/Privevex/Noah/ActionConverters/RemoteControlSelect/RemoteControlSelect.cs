@@ -162,7 +162,7 @@ namespace Privevex.Noah.ActionConverters.RemoteControlSelect
             //  Create node accessor to deal with name spaces
           var nsmgr = new XmlNamespaceManager(doc.NameTable);
           nsmgr.AddNamespace("xfd", NSURI_500);
-          var data_node = doc.SelectSingleNode(RemoteControlSelect.ROOT_NODE, nsmgr);
+          var data_node = doc.SelectSingleNode("xfd:" + RemoteControlSelect.ROOT_NODE, nsmgr);
 
           // A missing root node is only logged; Decode then gets null, leaves defaults in place,
           // and a binary record is still produced.

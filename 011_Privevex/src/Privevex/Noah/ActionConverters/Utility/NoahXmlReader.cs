@@ -16,10 +16,9 @@ namespace Privevex.Noah.ActionConverters.Utility
     {
         private static readonly ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
         /// <summary>
-        /// Never assigned here, so it stays null. A null provider makes the Parse and TryParseExact
-        /// calls that use it fall back to the current culture.
+        /// The writers format numbers with InvariantCulture, so they are parsed back with it.
         /// </summary>
-        private static readonly CultureInfo MyCultureInfo;
+        private static readonly CultureInfo MyCultureInfo = CultureInfo.InvariantCulture;
         public static string getText(XmlNode objNode)
         {
             return objNode.Value;
@@ -117,9 +116,10 @@ namespace Privevex.Noah.ActionConverters.Utility
                     elementData = elementData.Trim(charsToTrim);
 
                     // The patterns with a trailing space can never match, because the value was
-                    // already trimmed of spaces. For example, "20240131" matches "yyyyMMdd" and
+                    // already trimmed of spaces. For example, "20240131" matches "yyyyMMdd",
+                    // "2024-01-31" (a date the writer wrote without time) "yyyy-MM-dd" and
                     // "2024-01-31T08:15:00" matches "yyyy-MM-ddTHH:mm:ss".
-                    var myFormats2 = new[] { "yyyy-MM-ddTHH:mm:ss ", "yyyy-MM-ddTHH:mm:ss", "yyyy-MM-dd ", "yyyy-MM-ddT00:00:00 ", "yyyy-MM-ddT00:00:00", "yyyyMMdd", "yyyy-MM-dd HH:mm:ss" };
+                    var myFormats2 = new[] { "yyyy-MM-ddTHH:mm:ss ", "yyyy-MM-ddTHH:mm:ss", "yyyy-MM-dd", "yyyy-MM-ddT00:00:00 ", "yyyy-MM-ddT00:00:00", "yyyyMMdd", "yyyy-MM-dd HH:mm:ss" };
                     if (!DateTime.TryParseExact(elementData, myFormats2, MyCultureInfo, DateTimeStyles.None, out thevalue)
                         && !DateTime.TryParseExact(elementData, myFormats2, System.Globalization.CultureInfo.CurrentCulture, DateTimeStyles.None, out thevalue))
                         thevalue = DateTime.ParseExact(elementData, myFormats2, System.Globalization.CultureInfo.InvariantCulture, DateTimeStyles.None);

@@ -17,6 +17,8 @@ namespace Privevex.Noah.ActionConverters.Utility
     /// </summary>
     public class NoahXmlWriter : IDisposable
     {
+        /// <summary>Value of a 16-bit field that holds no data; such fields are left out of the XML.</summary>
+        public const short NoahOptionalDataMissing = -32767;
         private readonly List<MyWriter> writers;
         bool _disposed = false;
         public void Begin()
@@ -211,7 +213,7 @@ namespace Privevex.Noah.ActionConverters.Utility
         }
         public void WriteNS(string prefix, string ns)
         {
-            output.WriteAttributeString(prefix, null, ns);
+            output.WriteAttributeString("xmlns", prefix, null, ns);
         }
         /// <summary>
         /// Null or empty values are skipped entirely, so no attribute is written. Invalid

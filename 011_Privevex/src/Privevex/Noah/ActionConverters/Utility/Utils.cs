@@ -63,11 +63,12 @@ namespace Privevex.Noah.ActionConverters.Utility
         }
         /// <summary>
         /// Accepts only names or values defined in T, or in the underlying type when T is Nullable.
-        /// Blank input or an undefined value returns false. The message built below is never used.
+        /// Blank input or an undefined value returns false and gives back theEnum, the value the caller
+        /// had. The message built below is never used.
         /// </summary>
         public static bool Try2Parse<T>(this Enum theEnum, String valueToParse, out T returnValue)
         {
-            returnValue = default(T);
+            returnValue = (T)(object)theEnum;
             if (String.IsNullOrWhiteSpace(valueToParse))
                 return false;
             var myDataType = typeof(T);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using Privevex.Noah.ActionConverters.RemHit.RemHit200;
 
 namespace Privevex.Noah.ActionConverters.RemHit.RemHit100
 {

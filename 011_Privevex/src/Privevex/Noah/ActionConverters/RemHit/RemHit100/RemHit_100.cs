@@ -3,6 +3,7 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit100 {
     using System.Collections.Generic;
     using System.Xml;
     using Privevex.Noah.ActionConverters.Utility;
+    using Privevex.Noah.ActionConverters.RemHit.RemHit200;
 
     /// <summary>Target curve</summary>
     public class TTargetCurve {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Xml;
+using Privevex.Noah.ActionConverters.RemHit.RemHit200;
 
 namespace Privevex.Noah.ActionConverters.RemHit.RemHit100
 {

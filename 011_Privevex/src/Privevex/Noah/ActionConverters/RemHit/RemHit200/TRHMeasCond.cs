@@ -135,8 +135,8 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit200
             BattVoltage = Utility.NoahXmlReader.getUShortElement(n, "BattVoltage", nsmgr, 32769, 1);
             BattImp = Utility.NoahXmlReader.getUShortElement(n, "BattImp", nsmgr, 32769, 1);
 
-            // A missing element gives 0, not the -32767 the constructor sets.
-            UseRECoupler = Utility.NoahXmlReader.getBooleanElement(n, "UseRECoupler", nsmgr, false) ? (short)1 : (short)0;
+            // Encode writes Yes or No. A missing element gives 0, not the -32767 the constructor sets.
+            UseRECoupler = Utility.NoahXmlReader.getElementData(n, "UseRECoupler", nsmgr) == "Yes" ? (short)1 : (short)0;
 
             Utility.Utils.Try2Parse<TMeasMode>(MeasMode, Utility.NoahXmlReader.getElementData(n, "MeasMode", nsmgr), out MeasMode);
             Utility.Utils.Try2Parse<TMeasurement>(Measurement, Utility.NoahXmlReader.getElementData(n, "Measurement", nsmgr), out Measurement);

@@ -1,0 +1,9 @@
+namespace AudiogramModuleControlsLibrary.Behaviours
+{
+    /// <summary>
+    /// A cell a navigator moves to.
+    /// </summary>
+    public class CellInfo
+    {
+    }
+}

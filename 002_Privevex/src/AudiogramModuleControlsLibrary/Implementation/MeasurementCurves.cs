@@ -1,0 +1,9 @@
+namespace AudiogramModuleControlsLibrary.Implementation
+{
+    /// <summary>
+    /// One measured curve as PureToneMeasurementCurves lists it.
+    /// </summary>
+    public class MeasurementCurves
+    {
+    }
+}

@@ -1,0 +1,50 @@
+namespace Privevex.Noah.CommonControls
+{
+    /// <summary>
+    /// Legend text of a test type, independent of the ear; LocaleMapper maps each ComplexTestType to one of these.
+    /// </summary>
+    public enum TestTypeText
+    {
+        None,
+        AC_Noresponse,
+        AC_Response,
+        AC_Masked_Noresponse,
+        AC_Masked_Response,
+        AC_Unmeasureable,
+        AC_Masked_Unmeasureable,
+        BC_Noresponse,
+        BC_Response,
+        BC_Masked_Noresponse,
+        BC_Masked_Response,
+        BC_Unmeasureable,
+        BC_Masked_Unmeasureable,
+        UCL_Response,
+        UCL_Masked_Response,
+        UCL_Masked_Noresponse,
+        UCL_Unmeasureable,
+        UCL_Masked_Unmeasureable,
+        MCL_Response,
+        MCL_Masked_Response,
+        MCL_Masked_Noresponse,
+        MCL_Unmeasureable,
+        MCL_Masked_Unmeasureable,
+        IP_Noresponse,
+        IP_Response,
+        IP_Masked_Noresponse,
+        IP_Masked_Response,
+        IP_Unmeasureable,
+        IP_Masked_Unmeasureable,
+        Speech_SDu_Response,
+        Speech_SDu_Masked_Response,
+        Speech_SDa_Response,
+        Speech_SDa_Masked_Response,
+        Speech_SRT_Response,
+        Speech_SRT_Masked_Response,
+        Speech_SRTa_Response,
+        Speech_SRTa_Masked_Response,
+        Speech_DL_DV_Response,
+        Speech_DL_DV_Masked_Response,
+        Speech_UCL_Response,
+        Speech_MCL_Response,
+    }
+}

@@ -1,0 +1,8 @@
+namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB
+{
+    internal partial class ModuleDataParser
+    {
+        /// <summary>Constructor hook of the obfuscated build; this build has nothing to run there.</summary>
+        static partial void ay(ModuleDataParser parser);
+    }
+}
