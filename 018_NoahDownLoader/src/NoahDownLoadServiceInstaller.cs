@@ -35,7 +35,7 @@ namespace NoahDownLoader
 
             //# Service Information
             serviceInstaller.DisplayName = "客车村传输服务";  // 显示在services名称
-            serviceInstaller.ServiceName = "KeCunChuanSongService";   // 显示在services信息
+            serviceInstaller.ServiceName = "Noah 4 Update service";   // 显示在services信息
             // 启动类型
             // 服务自动启动        
             serviceInstaller.StartType = ServiceStartMode.Automatic;
@@ -111,7 +111,7 @@ namespace NoahDownLoader
 
                 // This name must match ServiceName in the constructor, or the open fails after an
                 // otherwise successful install.
-                iSVC = modAPI.OpenServiceA(iSCManager, "KeCunChuanSongService", modAPI.ACCESS_TYPE.SERVICE_ALL_ACCESS);
+                iSVC = modAPI.OpenServiceA(iSCManager, "Noah 4 Update service", modAPI.ACCESS_TYPE.SERVICE_ALL_ACCESS);
                 if (iSVC < 1)
                 {
                     log.ErrorFormat("OpenServiceA函数返回了非正常返回内容: {0} 。", new object[] { iSVC.ToString() });

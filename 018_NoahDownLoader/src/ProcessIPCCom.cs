@@ -5,6 +5,8 @@ using System.Text;
 using System.Runtime.Remoting.Channels.Ipc;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
+using System.Collections;
+using System.Runtime.Serialization.Formatters;
 
 
 namespace NoahDownLoader
@@ -79,7 +81,27 @@ namespace NoahDownLoader
         /// </summary>
         public ProcessIPCCom()
         {
+            // The plug-in hands its callback object in as a parameter, which needs the full filter level.
+            BinaryServerFormatterSinkProvider serverProv = new BinaryServerFormatterSinkProvider();
+            serverProv.TypeFilterLevel = TypeFilterLevel.Full;
+            IDictionary props = new Hashtable();
+            props["name"] = PortName;
+            props["portName"] = PortName;
+            // Lets the plug-in, run by a user, reach the service run as LocalSystem (Windows access rights).
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                props["authorizedGroup"] = GetEveryoneSIDName();
+            ipcCh = new IpcChannel(props, new BinaryClientFormatterSinkProvider(), serverProv);
+            ChannelServices.RegisterChannel(ipcCh, false);
+        }
 
+        /// <summary>
+        /// The IPC port the plug-in calls: ipc://IPChannelInternetUpdate/...
+        /// </summary>
+        public const string PortName = "IPChannelInternetUpdate";
+
+        public void Close()
+        {
+            ChannelServices.UnregisterChannel(ipcCh);
         }
 
 
@@ -91,9 +113,22 @@ namespace NoahDownLoader
         
         public static string GetSIDName(string sid)
         {
-            // Returns null in every case, so callers must handle a missing name.
-            return null;
-
+            IntPtr sidPtr = IntPtr.Zero;
+            if (!ConvertStringSidToSid(sid, ref sidPtr))
+                return null;
+            try
+            {
+                StringBuilder name = new StringBuilder(256);
+                StringBuilder domain = new StringBuilder(256);
+                int cbName = name.Capacity;
+                int cbDomain = domain.Capacity;
+                int use;
+                return LookupAccountSid(null, sidPtr, name, ref cbName, domain, ref cbDomain, out use) ? name.ToString() : null;
+            }
+            finally
+            {
+                System.Runtime.InteropServices.Marshal.FreeHGlobal(sidPtr);
+            }
         }
 
         /// <summary>
@@ -102,9 +137,8 @@ namespace NoahDownLoader
         /// <returns></returns>
         public static string GetEveryoneSIDName()
         {
-            // Returns null in every case. A caller building an ACL from it gets no account name.
-            return null;
-          
+            // S-1-1-0 is the well-known SID of "Everyone".
+            return GetSIDName("S-1-1-0");
         }
 
     }

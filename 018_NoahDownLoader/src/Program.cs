@@ -17,8 +17,6 @@ namespace NoahDownLoader
         /// </summary>
         static void Main(string[] Args)
         {
-            // Arguments returns null for every key and a Count of zero, so as written only the
-            // service branch below is reached.
             Arguments CommandLine = new Arguments(Args);
 
 
@@ -83,13 +81,21 @@ namespace NoahDownLoader
 
             public Arguments(string[] Args)
             {
+                Parameters = new System.Collections.Specialized.StringDictionary();
+                foreach (string arg in Args)
+                {
+                    if (arg.Length > 1 && (arg[0] == '-' || arg[0] == '/'))
+                    {
+                        Parameters[arg.Substring(1)] = "true";
+                    }
+                }
             }
 
             public string this[string Param]
             {
                 get
                 {
-                    return null;
+                    return Parameters[Param];
                 }
             }
 
@@ -97,7 +103,7 @@ namespace NoahDownLoader
             {
                 get
                 {
-                    return 0;
+                    return Parameters.Count;
                 }
             }
         }
@@ -112,6 +118,15 @@ namespace NoahDownLoader
 
             public static bool InstallMe()
             {
+                try
+                {
+                    System.Configuration.Install.ManagedInstallerClass.InstallHelper(new string[] { _exePath });
+                }
+                catch (System.Exception ex)
+                {
+                    log.Error("InstallMe", ex);
+                    return false;
+                }
                 return true;
             }
 
@@ -119,6 +134,15 @@ namespace NoahDownLoader
 
             public static bool UninstallMe()
             {
+                try
+                {
+                    System.Configuration.Install.ManagedInstallerClass.InstallHelper(new string[] { "/u", _exePath });
+                }
+                catch (System.Exception ex)
+                {
+                    log.Error("UninstallMe", ex);
+                    return false;
+                }
                 return true;
             }
         }

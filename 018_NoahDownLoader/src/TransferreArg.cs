@@ -23,36 +23,34 @@ namespace NoahDownLoader
 
         object _Job;
 
-        /// <summary>
-        /// The constructor stores nothing, and every getter returns its default value, whatever is
-        /// passed in.
-        /// </summary>
         public TransferreArg(TransEventTypes transEventTypes,string error,object job)
         {
-
+            TransEvent = transEventTypes;
+            errorType = error;
+            _Job = job;
         }
 
         public TransEventTypes EventType
         {
             get {
-                return default(TransEventTypes);
+                return TransEvent;
             }
-            set { }
+            set { TransEvent = value; }
         }
         public string Error
         {
             get {
-                return null ;
+                return errorType;
             }
-            set { }
+            set { errorType = value; }
         }
         public object jobObject
         {
             get
             {
-                return null;
+                return _Job;
             }
-            set { }
+            set { _Job = value; }
         }
     }
 }

@@ -55,6 +55,8 @@ namespace NoahInternetUpdatePlugin
             IDictionary props = new Hashtable();
             props["name"] = "ipc";
             props["port"] = 0;
+            // A port of its own, so the service can call the callback object back.
+            props["portName"] = "NoahInternetUpdateClient_" + Guid.NewGuid().ToString("N");
             // Pass the properties for the port setting and the server provider in the server chain argument. (Client remains null here.)
             ipcCh = new IpcChannel(props, null, serverProv);
             ChannelServices.RegisterChannel(ipcCh, false);
@@ -190,7 +192,7 @@ namespace NoahInternetUpdatePlugin
                 {
                     var cBack = new CCallback();
                     cBack.MessageFromService += cCallback_MessageFromService;
-                    _ServerObj.DownloadSpecifBuild(build, remoteUrl, program, cBack);
+                    _ServerObj.DownloadSpecifBuild(build, program, remoteUrl, cBack);
 
                 }
             }

@@ -641,22 +641,23 @@ namespace NoahWebIntegration
 
                         // Now process blob and create output streams and documents
                         NoahXmlWriter xwr;
+                        NoahXmlWriter xwrMeta;
                         msDataOut = new MemoryStream();
                         xwr = new NoahXmlWriter(msDataOut);
                         xwr.WriteStartDocument();
                         xwr.WriteStartElement("noah-comm-data");
 
                         msMetaOut = new MemoryStream();
-                        // The writer opened on msDataOut is replaced here without being closed, so
-                        // everything after this point, including each noah-comm-section, goes to
-                        // msMetaOut.
-                        xwr = new NoahXmlWriter(msMetaOut);
-                        xwr.WriteStartDocument();
-                        xwr.WriteStartElement("noah-protoform-data");
+                        // The meta document has a writer of its own, so each noah-comm-section
+                        // written through xwr stays in msDataOut.
+                        xwrMeta = new NoahXmlWriter(msMetaOut);
+                        xwrMeta.WriteStartDocument();
+                        xwrMeta.WriteStartElement("noah-protoform-data");
+                        xwrMeta.WriteEndDocument();
+                        msMetaOut.Position = 0;
 
                         xmlMetaDoc = new XmlDocument { XmlResolver = null };
-                        // The meta document is loaded from msMetaOut right after only a start tag
-                        // was written, so its content is whatever the writer has flushed by then;
+                        // The meta document is loaded from msMetaOut holding only its root element;
                         // the paragraph copies are then appended to this loaded document, not to
                         // the writer.
                         xmlMetaDoc.Load(msMetaOut);
@@ -692,19 +693,17 @@ namespace NoahWebIntegration
                             string p = dataindex + "-noah-text"; // number + private section name based on type code
                             xwr.WriteAttributeString("pid", p);
                             xwr.WriteAttributeString("encoding", "native");
-                            // InnerText is read after RemoveAll has cleared the node's children,
-                            // so the section holds the text the paragraph has left at that point.
-                            xwr.WriteBase64Element(p, Encoding.UTF8.GetBytes(node.InnerText));
+                            // The text is read from the meta copy, since RemoveAll has cleared the
+                            // node; the element name is p encoded as an XML name ("_x0031_-noah-text").
+                            xwr.WriteBase64Element(XmlConvert.EncodeLocalName(p), Encoding.UTF8.GetBytes(elcopy.InnerText));
                             xwr.WriteEndElement();
 
                         }
 
                         xwr.WriteEndElement();
                         xwr.WriteEndDocument();
-                        // The result is the meta document's XML, not the msMetaOut bytes, so the
-                        // noah-comm-section elements written through xwr are not part of what this
-                        // case returns.
-                        buf = ASCIIEncoding.UTF8.GetBytes(xmlMetaDoc.OuterXml);
+                        // The result is the meta document's XML with the data document appended.
+                        buf = AppendDataDocument(xmlMetaDoc, msDataOut);
                         break;
             
                     // Noah Textblock
@@ -726,13 +725,12 @@ namespace NoahWebIntegration
                         xwr.WriteStartElement("noah-comm-data");
 
                         msMetaOut = new MemoryStream();
-                        // As in case 4, the data-stream writer is replaced here, so the p elements
-                        // and the noah-comm-section elements all end up in msMetaOut, interleaved
-                        // within paragraphs.
-                        xwr = new NoahXmlWriter(msMetaOut);
-                        xwr.WriteStartDocument();
-                        xwr.WriteStartElement("noah-protoform");
-                        xwr.WriteStartElement("paragraphs");
+                        // As in case 4, the meta document has a writer of its own: the p elements
+                        // go to msMetaOut, the noah-comm-section elements to msDataOut.
+                        xwrMeta = new NoahXmlWriter(msMetaOut);
+                        xwrMeta.WriteStartDocument();
+                        xwrMeta.WriteStartElement("noah-protoform");
+                        xwrMeta.WriteStartElement("paragraphs");
 
                         // for each data section, add a <p> element and new data stream with contents
                         int datasectionnr = 0;
@@ -742,32 +740,38 @@ namespace NoahWebIntegration
                             // strip off any upper layer xml tags of data_in
                             string data_out = Regex.Replace(data_in, "<.*?>", "");
 
-                            xwr.WriteStartElement("p");
-                            xwr.WriteAttributeString("dataref", datasectionnr.ToString());
-                            xwr.WriteAttributeString("datanamespace", "http://www.noah-it.com/noah/type_data");
-                            xwr.WriteEndElement();
+                            xwrMeta.WriteStartElement("p");
+                            xwrMeta.WriteAttributeString("dataref", datasectionnr.ToString());
+                            xwrMeta.WriteAttributeString("datanamespace", "http://www.noah-it.com/noah/type_data");
+                            xwrMeta.WriteEndElement();
 
                             xwr.WriteStartElement("noah-comm-section");
                             string p = datasectionnr + "-noah-text";
                             // The pid attribute and the base64 element name are built from the
-                            // same number, so "2-noah-text" names both the attribute value and the
-                            // element of the second section.
+                            // same number, so "2-noah-text" names both the attribute value and,
+                            // encoded as an XML name ("_x0032_-noah-text"), the element of the
+                            // second section.
                             xwr.WriteAttributeString("pid", datasectionnr + "-noah-text");
                             xwr.WriteAttributeString("encoding", "native");
-                            xwr.WriteBase64Element(p, Encoding.UTF8.GetBytes(data_out));
+                            xwr.WriteBase64Element(XmlConvert.EncodeLocalName(p), Encoding.UTF8.GetBytes(data_out));
                             xwr.WriteEndElement();
                         }
 
                         // Two end tags close paragraphs and noah-protoform, in reverse order of
-                        // opening; WriteEndDocument then flushes so ToArray below sees the full
+                        // opening; WriteEndDocument then flushes so the load below sees the full
                         // output.
-                        xwr.WriteEndElement();
+                        xwrMeta.WriteEndElement();
+                        xwrMeta.WriteEndElement();
+                        xwrMeta.WriteEndDocument();
                         xwr.WriteEndElement();
                         xwr.WriteEndDocument();
 
-                        // The returned bytes are the UTF-8 XML from msMetaOut, including the XML
-                        // declaration written by WriteStartDocument.
-                        buf = msMetaOut.ToArray();
+                        // As in case 4, the returned bytes are the UTF-8 XML of the meta document,
+                        // including its XML declaration, with the data document appended.
+                        xmlMetaDoc = new XmlDocument { XmlResolver = null };
+                        msMetaOut.Position = 0;
+                        xmlMetaDoc.Load(msMetaOut);
+                        buf = AppendDataDocument(xmlMetaDoc, msDataOut);
                         break;                    
                 }
             }
@@ -786,6 +790,19 @@ namespace NoahWebIntegration
             }
 
             return buf;
+        }
+
+        /// <summary>
+        /// Appends the data document (noah-comm-data) of msDataOut to the root of the meta document, so the
+        /// result holds both the paragraphs and the data sections their dataref numbers point at.
+        /// </summary>
+        private static byte[] AppendDataDocument(XmlDocument xmlMetaDoc, MemoryStream msDataOut)
+        {
+            XmlDocument xmlDataDoc = new XmlDocument { XmlResolver = null };
+            msDataOut.Position = 0;
+            xmlDataDoc.Load(msDataOut);
+            xmlMetaDoc.DocumentElement.AppendChild(xmlMetaDoc.ImportNode(xmlDataDoc.DocumentElement, true));
+            return Encoding.UTF8.GetBytes(xmlMetaDoc.OuterXml);
         }
 
        

@@ -26,7 +26,6 @@ namespace NoahWSISetup
       // bntCancel
       // 
       this.bntCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-      this.bntCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
       this.bntCancel.Location = new System.Drawing.Point(784, 480);
       this.bntCancel.Name = "bntCancel";
       this.bntCancel.Size = new System.Drawing.Size(75, 23);

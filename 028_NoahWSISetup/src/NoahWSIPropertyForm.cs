@@ -85,6 +85,7 @@ namespace NoahWSISetup
             */
 
             NoahBSIntegServerDblayer.PutPreference((int)_ConfigType, ms.ToArray());
+            IsDirty = false;
           }
         }
       }
@@ -242,7 +243,7 @@ namespace NoahWSISetup
 
     #region Properties
     /// <summary>
-    /// Set by grid or collection-editor edits and read by Cancel to decide whether to warn.
+    /// Set by grid or collection-editor edits, cleared by a save, and read by Cancel to decide whether to warn.
     /// </summary>
     public bool IsDirty { get; set; }
     #endregion Properties

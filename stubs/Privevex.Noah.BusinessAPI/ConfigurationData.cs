@@ -1,7 +1,8 @@
 // Stand-in for Privevex.Noah.BusinessAPI (outside code), the members the internet-update parts (018, 020) use:
 // sign-on, language, the installed modules, the installed Noah version, and the configuration database commands
-// (*_CONFIG_INFODB), whose entries it keeps in the file %ProgramData%/PRIVEVEX/Noah/ConfigurationData.xml so that
-// the plug-in and the download service (two processes) share them.
+// (*_CONFIG_INFODB), whose entries it keeps in the file %ProgramData%/PRIVEVEX/Noah/ConfigurationData.xml (or the
+// file the environment variable NOAH_CONFIGURATION_DATA names) so that the plug-in and the download service (two
+// processes) share them.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -54,7 +55,7 @@ namespace Privevex.Noah.BusinessAPI
         /// <summary>The modules installed in this Noah (none unless some are added).</summary>
         public static readonly List<Module> InstalledModules = new List<Module>();
 
-        public static string ConfigurationDataFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "PRIVEVEX", "Noah", "ConfigurationData.xml");
+        public static string ConfigurationDataFile = Environment.GetEnvironmentVariable("NOAH_CONFIGURATION_DATA") ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "PRIVEVEX", "Noah", "ConfigurationData.xml");
 
         private NoahAppType? appType;
 

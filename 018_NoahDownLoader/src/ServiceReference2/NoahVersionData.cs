@@ -39,10 +39,11 @@ namespace NoahDownLoader.ServiceReference2
         {
             get
             {
-                return null;
+                return this.extensionDataField;
             }
             set
             {
+                this.extensionDataField = value;
             }
         }
 
@@ -51,10 +52,15 @@ namespace NoahDownLoader.ServiceReference2
         {
             get
             {
-                return null;
+                return this.BuildNumberField;
             }
             set
             {
+                if (!object.ReferenceEquals(this.BuildNumberField, value))
+                {
+                    this.BuildNumberField = value;
+                    this.RaisePropertyChanged("BuildNumber");
+                }
             }
         }
 
@@ -63,10 +69,15 @@ namespace NoahDownLoader.ServiceReference2
         {
             get
             {
-                return null;
+                return this.ComponentsField;
             }
             set
             {
+                if (!object.ReferenceEquals(this.ComponentsField, value))
+                {
+                    this.ComponentsField = value;
+                    this.RaisePropertyChanged("Components");
+                }
             }
         }
 
@@ -75,10 +86,15 @@ namespace NoahDownLoader.ServiceReference2
         {
             get
             {
-                return null;
+                return this.FileNameField;
             }
             set
             {
+                if (!object.ReferenceEquals(this.FileNameField, value))
+                {
+                    this.FileNameField = value;
+                    this.RaisePropertyChanged("FileName");
+                }
             }
         }
 
@@ -87,10 +103,15 @@ namespace NoahDownLoader.ServiceReference2
         {
             get
             {
-                return null;
+                return this.ProductNameField;
             }
             set
             {
+                if (!object.ReferenceEquals(this.ProductNameField, value))
+                {
+                    this.ProductNameField = value;
+                    this.RaisePropertyChanged("ProductName");
+                }
             }
         }
 
@@ -99,10 +120,15 @@ namespace NoahDownLoader.ServiceReference2
         {
             get
             {
-                return null;
+                return this.RemoteUrlField;
             }
             set
             {
+                if (!object.ReferenceEquals(this.RemoteUrlField, value))
+                {
+                    this.RemoteUrlField = value;
+                    this.RaisePropertyChanged("RemoteUrl");
+                }
             }
         }
 
@@ -110,14 +136,17 @@ namespace NoahDownLoader.ServiceReference2
         {
             add
             {
+                this.propertyChangedHandler += value;
             }
             remove
             {
+                this.propertyChangedHandler -= value;
             }
         }
 
         protected void RaisePropertyChanged(string propertyName)
         {
+            this.propertyChangedHandler?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

@@ -1,0 +1,111 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using NoahDownLoader;
+using NoahInternetUpdatePlugin;
+using NoahSystemCS_SharedLib;
+using Privevex.Noah.BusinessAPI;
+using Xunit;
+
+namespace Update.Tests
+{
+    /// <summary>
+    /// The plug-in's (020) RemotingClient against the running download service (018) over IPC.
+    /// </summary>
+    public class UpdateTests : IClassFixture<UpdateServiceFixture>
+    {
+        private readonly UpdateServiceFixture fixture;
+
+        public UpdateTests(UpdateServiceFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        [Fact]
+        public void IsWebServiceRunning_is_true_while_the_update_server_answers()
+        {
+            Assert.True(new RemotingClient().IsWebServiceRunning());
+        }
+
+        [Fact]
+        public void IsWebServiceRunning_is_false_while_the_update_server_does_not_answer()
+        {
+            fixture.StopServer();
+            try
+            {
+                Assert.False(new RemotingClient().IsWebServiceRunning());
+            }
+            finally
+            {
+                fixture.StartServer();
+            }
+        }
+
+        [Fact]
+        public void CheckForNewUpdates_counts_only_the_newer_build_and_stores_it_for_the_plugin()
+        {
+            Assert.Equal(1, new RemotingClient().CheckForNewUpdates());
+
+            var api = new BusinessAPI();
+            api.Initialize(null, NoahAppType.CfgDb);
+            object command = new Noah4SystemCommand { Command = Noah4SystemCommandEnum.GET_CONFIG_INFODB, Data = new Noah4ConfigurationDataByPropertyValue { Scope = "NewNoah_BuildNumber" } };
+            api.HandleNoahDataWrapper(ref command);
+            Assert.Equal(UpdateServiceFixture.NewBuild, ((Noah4ConfigurationDataByPropertyValue[])command)[0].Value);
+        }
+
+        [Fact]
+        public void DownloadSpecifBuild_delivers_the_setup_with_progress_and_the_finished_message()
+        {
+            var messages = new List<string>();
+            var client = new RemotingClient();
+            client.MessageFromService += messages.Add;
+
+            client.DownloadSpecifBuild(UpdateServiceFixture.NewBuild);
+
+            Assert.Equal("Noah software update is connecting to Privevex update server", messages.First());
+            Assert.Equal("Result download finished Ok", messages.Last());
+            var progress = messages.Where(m => m.Contains(":")).Select(m => m.Split(':').Select(long.Parse).ToArray()).ToList();
+            Assert.NotEmpty(progress);
+            Assert.Equal(new[] { fixture.Setup.LongLength, fixture.Setup.LongLength }, progress.Last());
+            Assert.Equal(fixture.Setup, File.ReadAllBytes(Path.Combine(fixture.DownloadedBuildFolder(UpdateServiceFixture.NewBuild), "setup.exe")));
+        }
+
+        [Fact]
+        public void DownloadSpecifBuild_from_another_distribution_point_fetches_the_builds_setup_from_its_folder()
+        {
+            var messages = new List<string>();
+            var client = new RemotingClient();
+            client.MessageFromService += messages.Add;
+
+            client.DownloadSpecifBuild(UpdateServiceFixture.NewBuild, string.Empty, fixture.FilesUrl + "Noah%204/" + UpdateServiceFixture.NewBuild);
+
+            Assert.Equal("Result download finished Ok", messages.Last());
+            Assert.Equal(fixture.Setup, File.ReadAllBytes(Path.Combine(fixture.DownloadedBuildFolder(UpdateServiceFixture.NewBuild), "setup.exe")));
+        }
+
+        [Fact]
+        public void DownloadSpecifBuild_of_a_build_the_server_lacks_is_reported_as_failed()
+        {
+            var messages = new List<string>();
+            var client = new RemotingClient();
+            client.MessageFromService += messages.Add;
+
+            client.DownloadSpecifBuild("9.9.7");
+
+            Assert.Equal(new[] { "Result download failed" }, messages);
+            Assert.False(File.Exists(Path.Combine(fixture.DownloadedBuildFolder("9.9.7"), "setup.exe")));
+        }
+
+        [Fact]
+        public void Arguments_take_dash_and_slash_switches_and_count_them()
+        {
+            var arguments = new Program.Arguments(new[] { "-live", "/u" });
+
+            Assert.NotNull(arguments["live"]);
+            Assert.NotNull(arguments["u"]);
+            Assert.Null(arguments["make_transfer"]);
+            Assert.Equal(2, arguments.Count);
+            Assert.Equal(0, new Program.Arguments(new string[0]).Count);
+        }
+    }
+}
