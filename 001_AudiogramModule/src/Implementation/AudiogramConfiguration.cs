@@ -4,6 +4,7 @@ namespace AudiogramModule.Implementation
     using Privevex.Noah.InternalComponents;
     using Privevex.Noah.Modules;
     using log4net;
+    using Noah2000Objects;
     using System;
     using System.Windows;
 
@@ -15,25 +16,47 @@ namespace AudiogramModule.Implementation
     {
         public AudiogramConfiguration()
         {
+            AudiogramCnfKey = "AudiogramCnf";
         }
 
         public void Init(object ma)
         {
+            ModuleAPI = (ModuleAPI)ma;
         }
 
+        /// <summary>
+        /// Every stored blob starts with its format version as four bytes.
+        /// </summary>
         private int GetVersion(byte[] Src)
         {
-            return 0;
+            return BitConverter.ToInt32(Src, 0);
         }
 
         private byte[] AddVersion(int Version, byte[] Src)
         {
-            return null;
+            byte[] result = new byte[sizeof(int) + Src.Length];
+            BitConverter.GetBytes(Version).CopyTo(result, 0);
+            Src.CopyTo(result, sizeof(int));
+            return result;
         }
 
         private byte[] RemoveVersion(byte[] Src)
         {
-            return null;
+            byte[] result = new byte[Src.Length - sizeof(int)];
+            Array.Copy(Src, sizeof(int), result, 0, result.Length);
+            return result;
+        }
+
+        /// <summary>
+        /// The blob stored under the key without its version, or null when there is none or it was written in
+        /// another format version.
+        /// </summary>
+        private byte[] GetVersioned(string key)
+        {
+            byte[] stored = ModuleAPI.GetConfiguration(key);
+            if (stored == null || GetVersion(stored) != CnfVersion)
+                return null;
+            return RemoveVersion(stored);
         }
 
         private byte[] UpdateUserSetupVersion(byte[] Src, string UserName, string UserInitials)
@@ -43,35 +66,38 @@ namespace AudiogramModule.Implementation
 
         public bool PutCnf(byte[] Configuration)
         {
+            ModuleAPI.PutConfiguration(AudiogramCnfKey + "." + GetCurrentUserInitials(), AddVersion(CnfVersion, Configuration));
             return true;
         }
 
         public byte[] GetCnf()
         {
-            return null;
+            return GetVersioned(AudiogramCnfKey + "." + GetCurrentUserInitials());
         }
 
         public bool DeleteCnf()
         {
-            return true;
+            return ModuleAPI.DeleteConfiguration(AudiogramCnfKey + "." + GetCurrentUserInitials());
         }
 
         public string GetCurrentUserInitials()
         {
-            return null;
+            return ModuleAPI.CurrentUser?.Initials;
         }
 
         public void PutCnfGlobal(byte[] Configuration)
         {
+            ModuleAPI.PutConfiguration(AudiogramCnfKey, AddVersion(CnfVersion, Configuration));
         }
 
         public byte[] GetCnfGlobal()
         {
-            return null;
+            return GetVersioned(AudiogramCnfKey);
         }
 
         public void DeleteCnfGlobal()
         {
+            ModuleAPI.DeleteConfiguration(AudiogramCnfKey);
         }
 
         private void CheckDataTypeIsSymbol(ManufacturerDataType DataType)
@@ -80,7 +106,7 @@ namespace AudiogramModule.Implementation
 
         private string MakeSymbolsKey(ManufacturerDataType DataType, aBasicTestType BasicTestType)
         {
-            return null;
+            return AudiogramCnfKey + ".Symbols." + DataType.ManufacturerCode + "." + DataType.DataTypeCode + "." + (int)BasicTestType;
         }
 
         /// <summary>
@@ -89,15 +115,17 @@ namespace AudiogramModule.Implementation
         /// </summary>
         public void PutCnfTestSynbols(ManufacturerDataType DataType, aBasicTestType BasicTestType, byte[] Configuration)
         {
+            ModuleAPI.PutConfiguration(MakeSymbolsKey(DataType, BasicTestType), AddVersion(CnfVersion, Configuration));
         }
 
         public byte[] GetCnfTestSymbols(ManufacturerDataType DataType, aBasicTestType BasicTestType)
         {
-            return null;
+            return GetVersioned(MakeSymbolsKey(DataType, BasicTestType));
         }
 
         public void DeleteCnfTestSymbols(ManufacturerDataType DataType, aBasicTestType BasicTestType)
         {
+            ModuleAPI.DeleteConfiguration(MakeSymbolsKey(DataType, BasicTestType));
         }
 
         static AudiogramConfiguration()

@@ -1,6 +1,9 @@
 namespace AudiogramModule.Implementation
 {
+    using Privevex.Noah.Modules;
+    using System;
     using System.Globalization;
+    using System.IO;
     using System.Reflection;
     using System.Windows.Forms;
 
@@ -21,16 +24,18 @@ namespace AudiogramModule.Implementation
         /// </summary>
         private static string BuildHelpFileName(string applicationDir, string fileName = "Audiogramhelp")
         {
-            return null;
+            // One help file per language, for example Audiogramhelp1033.chm.
+            return Path.Combine(applicationDir, fileName + LCID + ".chm");
         }
 
         public static void SetHelpLCID(int NewLCID)
         {
+            LCID = NewLCID;
         }
 
         public static bool LoadHelpText(HelpTextID ht)
         {
-            return true;
+            return LoadHelpText(ht, Path.GetDirectoryName(GetExcecutingAssembly().Location));
         }
 
         /// <summary>
@@ -39,17 +44,30 @@ namespace AudiogramModule.Implementation
         /// </summary>
         public static bool LoadHelpText(HelpTextID ht, string LocationToNoahInst)
         {
-            return true;
+            return ShowHelp(ht, BuildHelpFileName(LocationToNoahInst));
         }
 
         public static bool LoadHelpText(HelpTextID ht, string LocationToNoahInst, string helpFileName)
         {
+            return ShowHelp(ht, BuildHelpFileName(LocationToNoahInst, helpFileName));
+        }
+
+        /// <summary>
+        /// Opens the help file at the topic; false when the file is not there.
+        /// </summary>
+        private static bool ShowHelp(HelpTextID ht, string helpFile)
+        {
+            if (!File.Exists(helpFile))
+                return false;
+            Help.ShowHelp(null, helpFile, HelpNavigator.TopicId, ((int)ht).ToString(CultureInfo.InvariantCulture));
             return true;
         }
 
         private static Assembly GetExcecutingAssembly()
         {
-            return null;
+            if (ExecutingAssembly == null)
+                ExecutingAssembly = Assembly.GetExecutingAssembly();
+            return ExecutingAssembly;
         }
 
         public static string GetText(string ResId)
@@ -93,11 +111,24 @@ namespace AudiogramModule.Implementation
         {
         }
 
+        /// <summary>
+        /// The version of the host the module is connected to; false when it is not connected.
+        /// </summary>
         public static bool GetNoahVersion(out int Major, out int Minor)
         {
             Major = 0;
             Minor = 0;
-            return true;
+            try
+            {
+                Version version = new ModuleAPI().Properties.NoahVersion;
+                Major = version.Major;
+                Minor = version.Minor;
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
 
         static Utility()

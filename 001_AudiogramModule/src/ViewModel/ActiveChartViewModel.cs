@@ -191,31 +191,31 @@ namespace AudiogramModule.ViewModel
         {
             // Every call creates a new object, so changes a caller makes to it never flow back
             // into this view model.
-            TMeasCond conditions = new TMeasCond(AccessControllerFactory.AccessController.HIObjectCoord);
+            TMeasCond conditions = new TMeasCond();
 
             // these are items that are account globals -  not measurement condition specific
-            conditions.Warble.Mod_Freq = Convert.ToInt16(_WarbleModFreq1);
+            conditions.StimulusWarbleModulation = Convert.ToInt16(_WarbleModFreq1);
             // Only the "1" fields are copied; the "2" counterparts are not read by this method.
-            conditions.Warble.Mod_Size = Convert.ToInt16(_WarbleModSize1);
-            conditions.Pulse.Mod_Freq = Convert.ToInt16(_PulseModFreq1);
-            conditions.Pulse.Duty_Cycle = Convert.ToInt16(_PulseDutyCycle1);
-            conditions.AM.Mod_Size = Convert.ToInt16(_AMModSize1);
-            conditions.FM.Mod_Size = Convert.ToInt16(_FMModSize1);
-            conditions.On_Time = Convert.ToInt16(_OnTime1);
-            conditions.Off_Time = Convert.ToInt16(_OffTime1);
-            // Only a value of exactly 1 turns SR on; 0, 2 or a negative value all give false.
-            conditions.SR.Use = SiSiParm1 == 1;
+            conditions.StimulusWarbleModulationSize = Convert.ToInt16(_WarbleModSize1);
+            conditions.StimulusPulseModulation = Convert.ToInt16(_PulseModFreq1);
+            conditions.StimulusPulseCycle = Convert.ToInt16(_PulseDutyCycle1);
+            conditions.StimulusAmplitudeModulation = Convert.ToInt16(_AMModSize1);
+            conditions.StimulusFrequencyModulation = Convert.ToInt16(_FMModSize1);
+            conditions.StimulusOnTime = Convert.ToInt16(_OnTime1);
+            conditions.StimulusOffTime = Convert.ToInt16(_OffTime1);
+            // Only a value of exactly 1 turns SR on; 0, 2 or a negative value all give 0.
+            conditions.StimulusSiSiParameter = Convert.ToInt16(SiSiParm1 == 1);
             // The description string is passed as it is; LenHIDescr is not read or checked against
             // it.
-            conditions.CI = HIDescr;
+            conditions.HearingInstrumentDescription = HIDescr;
 
             // TransType and TransCalStand -are set in TSwitchEarTestsCommand.Perform
             // these are settings for test kind, not measurement conditions
-            conditions.Word_List_Name = WordListName;
-            // The value comes from AUXParmDescr, while the language comes from AUXParm1, so both
+            conditions.WordListName = WordListName;
+            // The description comes from AUXParmDescr, while the parameter comes from AUXParm1, so both
             // must be set for a consistent AUX parameter.
-            conditions.AUX_Parm.Value = AUXParmDescr;
-            conditions.AUX_Parm.Lang = AUXParm1.Lang;
+            conditions.AuxiliaryParameterDescription = AUXParmDescr;
+            conditions.StimulusAuxiliary = AUXParm1;
             return conditions;
         }
 
@@ -252,8 +252,8 @@ namespace AudiogramModule.ViewModel
             {
                 // A fresh object is returned here instead of stored account conditions, so only
                 // the transducer type is set beyond the constructor's values.
-                TMeasCond cond = new TMeasCond(AccessControllerFactory.AccessController.HIObjectCoord);
-                cond.Trans.Type = TTransType.TTRight;
+                TMeasCond cond = new TMeasCond();
+                cond.StimulusTransducerType = TTransType.TTRight;
                 return cond;
             }
 
@@ -264,6 +264,14 @@ namespace AudiogramModule.ViewModel
             // Any test type not matched above falls back to the account's speech conditions, so
             // this method never returns tone conditions except for the TONE enum case.
             return account.Trans.CondDefs.GetCond(ECondType.SPEECH);
+        }
+
+        /// <summary>
+        /// The kind of default conditions the active curve uses: speech for a speech test, else tone.
+        /// </summary>
+        private ECondType GetMeasurementCondType()
+        {
+            return ActiveCurve.ToEnum() == EComplexTestType.SPEECH ? ECondType.SPEECH : ECondType.TONE;
         }
 
         #endregion

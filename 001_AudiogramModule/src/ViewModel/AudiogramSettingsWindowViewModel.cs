@@ -2,8 +2,7 @@ namespace AudiogramModule.ViewModel
 {
     using Privevex.Noah.CommonControls;
     using Privevex.Noah.CommonControls.Audiogram;
-    using Privevex.Noah.ModuleApi;
-    using Privevex.Noah.NoahLogDefinitions;
+    using Privevex.Noah.Modules;
     using System.Windows.Input;
 
     /// <summary>

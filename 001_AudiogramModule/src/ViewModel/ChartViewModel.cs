@@ -1,13 +1,12 @@
 namespace AudiogramModule.ViewModel
 {
     using Privevex.Noah.CommonControls;
-    using Privevex.Noah.CommonControls.AudiogramChartControl;
     using Privevex.Noah.CommonHelpers;
-    using Privevex.Noah.ModuleApi;
-    using Privevex.Noah.NoahLogDefinitions;
+    using Privevex.Noah.Modules;
     using Privevex.Noah.NoahObjects4DataStandards;
     using System;
     using System.Collections.Generic;
+    using System.Linq;
     using System.ComponentModel;
     using System.Windows.Input;
     using System.Windows.Threading;
@@ -42,7 +41,7 @@ namespace AudiogramModule.ViewModel
         private Ear _rightShowEar;
 
         /// <summary>
-        /// This is readonly but is assigned in neither constructor, so it keeps its default null.
+        /// This is readonly and set only by the constructor that takes the shared view properties.
         /// </summary>
         private readonly ViewProperties _viewProperties;
 
@@ -110,7 +109,9 @@ namespace AudiogramModule.ViewModel
         /// </summary>
         public ChartViewModel(ViewProperties viewProperties)
         {
-
+            _viewProperties = viewProperties;
+            _deletePointContextCommand = new RelayCommand(obj => OnDeletePointContextAction());
+            _deleteCurveContextCommand = new RelayCommand(obj => OnDeleteCurveContextAction());
         }
 
         /// <summary>
@@ -145,8 +146,7 @@ namespace AudiogramModule.ViewModel
         /// </value>
         public ICommand DeletePointContextCommand
         {
-            // No code shown assigns this field, so the getter returns null unless it is set
-            // somewhere else.
+            // Created by the constructor that takes the view properties; the internal one leaves it null.
             get { return _deletePointContextCommand; }
         }
 
@@ -158,8 +158,7 @@ namespace AudiogramModule.ViewModel
         /// </value>
         public ICommand DeleteCurveContextCommand
         {
-            // No code shown assigns this field, so the getter returns null unless it is set
-            // somewhere else.
+            // Created by the constructor that takes the view properties; the internal one leaves it null.
             get { return _deleteCurveContextCommand; }
         }
 
@@ -168,7 +167,19 @@ namespace AudiogramModule.ViewModel
         /// </summary>
         private void OnDeletePointContextAction()
         {
-
+            foreach (TToneTHRAudiogram audiogram in _viewProperties.Audiogram.ToneTHRAudiogram)
+            {
+                TTonePoint point = FindRightClickedPoint(audiogram);
+                if (point != null)
+                {
+                    // The curve keeps its 24 slots filled from the front: the later points move up and an
+                    // empty point (Freq1 -32767, the end of the curve) takes the last slot.
+                    audiogram.Curve.Remove(point);
+                    audiogram.Curve.Add(new TTonePoint());
+                }
+            }
+            // Blanks the data point; DataPointUpdated tells the view to draw the chart anew.
+            DataPoint = null;
         }
 
         /// <summary>
@@ -176,6 +187,16 @@ namespace AudiogramModule.ViewModel
         /// </summary>
         private void OnDeleteCurveContextAction()
         {
+            _viewProperties.Audiogram.ToneTHRAudiogram.RemoveAll(audiogram => FindRightClickedPoint(audiogram) != null);
+            DataPoint = null;
+        }
+
+        /// <summary>
+        /// The point at RightClickValue: its frequency (Hz) and its level in dB as the chart shows it (Intensity1 / 10).
+        /// </summary>
+        private TTonePoint FindRightClickedPoint(TToneTHRAudiogram audiogram)
+        {
+            return audiogram.Curve.FirstOrDefault(point => point.Freq1 == RightClickValue.Item1 && point.Intensity1 / 10 == RightClickValue.Item2);
         }
 
         /// <summary>

@@ -1,0 +1,37 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Input;
+using AudiogramModule.ViewModel;
+using Xunit;
+
+namespace AudiogramModule.Tests
+{
+    public class SettingsWindowTests
+    {
+        [Fact]
+        public void EachPageCommandSelectsItsPageOnly()
+        {
+            AudiogramSettingsWindowViewModel window = new AudiogramSettingsWindowViewModel();
+            var pages = new List<Tuple<ICommand, Func<bool>>>
+            {
+                Tuple.Create(window.GraphSettingsCommand, (Func<bool>)(() => window.IsGraphSettingsChecked)),
+                Tuple.Create(window.TestTypeSettingsCommand, (Func<bool>)(() => window.IsTestTypeSettingsChecked)),
+                Tuple.Create(window.PrintConfigurationCommand, (Func<bool>)(() => window.IsPrintConfigurationChecked)),
+                Tuple.Create(window.PureToneAverageSettingsCommand, (Func<bool>)(() => window.IsPureToneAverageSettingsChecked)),
+                Tuple.Create(window.ImmittanceSettingsCommand, (Func<bool>)(() => window.IsImmittanceSettingsChecked)),
+                Tuple.Create(window.AudiometerSettingsCommand, (Func<bool>)(() => window.IsAudiometerSettingsChecked)),
+                Tuple.Create(window.ModulePreferencesCommand, (Func<bool>)(() => window.IsModulePreferencesChecked)),
+            };
+            // The window opens on the graph settings page.
+            Assert.True(window.IsGraphSettingsChecked);
+
+            // Backwards, so each command has to clear the page selected before it.
+            for (int selected = pages.Count - 1; selected >= 0; selected--)
+            {
+                pages[selected].Item1.Execute(null);
+                for (int page = 0; page < pages.Count; page++)
+                    Assert.Equal(page == selected, pages[page].Item2());
+            }
+        }
+    }
+}
