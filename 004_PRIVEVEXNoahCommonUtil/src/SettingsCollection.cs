@@ -42,7 +42,10 @@ namespace Privevex.Utility
             Locked(() =>
             {
                 var doc = new XmlDocument { XmlResolver = null };
-                doc.Load(filePath);
+                using (var stream = File.OpenRead(filePath))
+                {
+                    doc.Load(stream);
+                }
                 foreach (XmlElement e in doc.DocumentElement.SelectNodes("Setting"))
                 {
                     values[e.GetAttribute("Key")] = FromText(e.GetAttribute("Type"), e.InnerText);
@@ -113,7 +116,16 @@ namespace Privevex.Utility
                     root.AppendChild(e);
                 }
                 Directory.CreateDirectory(Path.GetDirectoryName(filePath));
-                doc.Save(filePath);
+                // Written beside the file and then put in its place, so a reader never meets half a file.
+                var newFile = filePath + ".new";
+                using (var stream = File.Create(newFile))
+                {
+                    doc.Save(stream);
+                }
+                if (File.Exists(filePath))
+                    File.Replace(newFile, filePath, null);
+                else
+                    File.Move(newFile, filePath);
             });
         }
 

@@ -1960,8 +1960,8 @@ namespace PRIVEVEX.Noah.CommonUtil
         #region Backup
 
         /// <summary>
-        /// Ends in a backslash so that BackupFile can cut it off by length and prepend it again by
-        /// plain concatenation.
+        /// The Noah-Data folder, ending in a backslash. BackupFile no longer cuts it off the path it
+        /// is given, because its caller's file lies outside this folder.
         /// </summary>
         private static string BasePath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\Noah-Data\";
         /// <summary>
