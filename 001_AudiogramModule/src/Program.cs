@@ -58,8 +58,8 @@ namespace AudiogramModule
         }
 
         /// <summary>
-        /// Reads "-NoahModuleAPI,Module=1,Action=2,...": the keys of CmdLineModuleAPI are prefixes of the
-        /// comma-separated parts. Null when the first part is not the module API key.
+        /// Reads the module id of "-NoahModuleAPI,Module=1,Action=2,...", the one value the start uses: the keys of
+        /// CmdLineModuleAPI are prefixes of the comma-separated parts. Null when the first part is not the module API key.
         /// </summary>
         internal static CmdLineModuleAPI ParseCmdLine(string[] args)
         {
@@ -71,16 +71,6 @@ namespace AudiogramModule
             {
                 if (part.StartsWith(CmdLineModuleAPI.ModuleKey))
                     cmdLine.ModuleID = int.Parse(part.Substring(CmdLineModuleAPI.ModuleKey.Length));
-                else if (part.StartsWith(CmdLineModuleAPI.ActionKey))
-                    cmdLine.ActionID = int.Parse(part.Substring(CmdLineModuleAPI.ActionKey.Length));
-                else if (part.StartsWith(CmdLineModuleAPI.UnboundActionKey))
-                    cmdLine.UnboundActionID = int.Parse(part.Substring(CmdLineModuleAPI.UnboundActionKey.Length));
-                else if (part.StartsWith(CmdLineModuleAPI.ArchivedActionKey))
-                    cmdLine.ArchivedActionID = int.Parse(part.Substring(CmdLineModuleAPI.ArchivedActionKey.Length));
-                else if (part.StartsWith(CmdLineModuleAPI.ActionGroupKey))
-                    cmdLine.ActionGroup = DateTime.Parse(part.Substring(CmdLineModuleAPI.ActionGroupKey.Length));
-                else if (part.StartsWith(CmdLineModuleAPI.PrintKey))
-                    cmdLine.Print = bool.Parse(part.Substring(CmdLineModuleAPI.PrintKey.Length));
             }
             return cmdLine;
         }

@@ -1815,6 +1815,8 @@ namespace PRIVEVEX.Noah.CommonUtil
             Info.Write(RemotingHelper.LogCommon, 
                 RemotingHelper.LogCommon_Method, 
                 "Backup/mirror dir: " + ArchivePath);
+            // The archive folder is created when missing, so the listing below finds it.
+            System.IO.Directory.CreateDirectory(ArchivePath);
             if (Zip)
             {
                 Files = System.IO.Directory.GetFiles(ArchivePath, "*" + Util.ZipExt);
@@ -2074,9 +2076,6 @@ namespace PRIVEVEX.Noah.CommonUtil
                 Info.Write(RemotingHelper.LogCommon, RemotingHelper.LogCommon_Method,
                     "Backup/enter: FileToBackup=" + FileToBackup + ", RelativeOutPath=" + RelativeOutPath +
                     ", Generations=" + Generations);
-                // The archive folder that GetBackupFile lists is created when missing.
-                var Ext = new System.IO.FileInfo(FileToBackup).Extension;
-                Directory.CreateDirectory(FileToBackup.Substring(0, FileToBackup.Length - Ext.Length) + RelativeOutPath);
                 var Files = new string[0];
                 var ArchivePath = Util.GetBackupFile(RelativeOutPath, FileToBackup,
                     Zip, Generations, out Files);

@@ -33,10 +33,7 @@ namespace NoahDownLoader
 
         public enum SC_ACTION_TYPE
         {
-            SC_ACTION_NONE = 0,
-            SC_ACTION_RESTART = 1,
-            SC_ACTION_REBOOT = 2,
-            SC_ACTION_RUN_COMMAND = 3
+            SC_ACTION_RESTART = 1
         }
 
         [StructLayout(LayoutKind.Sequential)]

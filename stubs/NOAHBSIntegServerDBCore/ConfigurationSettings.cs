@@ -49,30 +49,22 @@ namespace NOAHBSIntegServerDBCore
     public class ImportConfigurationSettings : PreferenceSettings
     {
         protected override ConfigurationType PreferenceType => ConfigurationType.NoahWSImportTool;
-        public string ImportFolder { get; set; }
-        public int PollIntervalSeconds { get; set; }
     }
 
     public class ExportConfigurationSettings : PreferenceSettings
     {
         protected override ConfigurationType PreferenceType => ConfigurationType.NoahWSExportTool;
         public string ExportFolder { get; set; }
-        public bool ExportEnabled { get; set; }
     }
 
     public class EmailConfigurationSettings : PreferenceSettings
     {
         protected override ConfigurationType PreferenceType => ConfigurationType.NoahEmailConfigurationSettings;
-        public string SmtpServer { get; set; }
-        public int SmtpPort { get; set; }
-        public string FromAddress { get; set; }
     }
 
     public class NoahWebIntrDbConfigurationSettings : PreferenceSettings
     {
         protected override ConfigurationType PreferenceType => ConfigurationType.NoahWSIToolWebIntrDb;
-        public string ConnectionString { get; set; }
-        public string DatabaseName { get; set; }
     }
 
     /// <summary>

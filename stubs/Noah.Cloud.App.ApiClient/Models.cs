@@ -16,7 +16,7 @@ namespace Noah.Cloud.App.Public.Model
     public class Patient { public Guid Id; public int LegacyId; }
     public class PatientIdentification { public Guid Id; public Guid PatientId; public int ManufacturerCode; public string Identification; }
     public class CreatePatientIdentificationRequest { public int ManufacturerCode; public string Identification; }
-    public class Manufacturer { public Guid Id; public int Code; public string Name; }
+    public class Manufacturer { public Guid Id; public int Code; }
     public class UserAccount { public Guid Id; public string UserName; }
     public class CreateUserAccountRequest { public string UserName; }
     public class PasswordResetRequest { public string UserName; }

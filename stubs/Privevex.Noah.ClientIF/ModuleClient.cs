@@ -5,7 +5,6 @@
 // client core's own state; the Set/Add/Delete methods below are the host's side of it.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 
 namespace Privevex.Noah.ClientIF
@@ -80,7 +79,6 @@ namespace Privevex.Noah.ClientIF
     public class NoahProperties
     {
         public Version NoahVersion { get; set; }
-        public int LanguageId { get; set; }
     }
 
     public partial interface IClientCore
@@ -182,7 +180,7 @@ namespace Privevex.Noah.ClientIF
         public NoahProperties GetNoahProperties(int instanceId)
         {
             lock (moduleLock) CheckConnected(instanceId);
-            return new NoahProperties { NoahVersion = typeof(ClientCore).Assembly.GetName().Version, LanguageId = CultureInfo.CurrentUICulture.LCID };
+            return new NoahProperties { NoahVersion = typeof(ClientCore).Assembly.GetName().Version };
         }
 
         public object GetCurrentPatient(int instanceId)

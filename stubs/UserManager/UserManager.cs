@@ -16,11 +16,8 @@ namespace UserManager
     {
         public static readonly Dictionary<string, RoleID> Roles = new Dictionary<string, RoleID>(StringComparer.OrdinalIgnoreCase);
 
-        private readonly BusinessAPI businessAPI;
-
         public UserManager(BusinessAPI businessAPI, object owner)
         {
-            this.businessAPI = businessAPI ?? throw new ArgumentNullException(nameof(businessAPI));
         }
 
         public void SetCurrentUserUM(out UserRole role)

@@ -30,8 +30,6 @@ namespace AudiogramModule.Tests
             var cmdLine = Program.ParseCmdLine(new[] { "-NoahModuleAPI,Module=65538,Action=12,Print=true" });
 
             Assert.Equal(65538, cmdLine.ModuleID);
-            Assert.Equal(12, cmdLine.ActionID);
-            Assert.True(cmdLine.Print);
             Assert.Null(Program.ParseCmdLine(new[] { "-NoahBusinessAPI,Module=65538" }));
         }
 

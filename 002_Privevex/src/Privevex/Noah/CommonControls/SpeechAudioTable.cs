@@ -25,6 +25,11 @@ namespace Privevex.Noah.CommonControls
             set { _regionCode = value; Fill(); }
         }
 
+        /// <summary>
+        /// True for the word recognition table: it lists the speech discrimination points instead, with their score.
+        /// </summary>
+        protected virtual bool ShowsWordRecognition => false;
+
         private void Fill()
         {
             var rows = new StackPanel();
@@ -33,8 +38,9 @@ namespace Privevex.Noah.CommonControls
                 return;
 
             foreach (AudiogramSpeechMeassurements curve in new AudiogramCurves(_audiogramAction).speechmeassurements)
-                foreach (var point in curve.Meassurements.Where(m => m.Value.Value.TestValue() != SimpleTestType.SD))
-                    rows.Children.Add(new TextBlock { Text = LocaleMapper.Instance.LookupActualLegendTextForLocale(point.Value.Value, _regionCode) + "  " + curve.ear + "  " + point.Key + " dB" });
+                foreach (var point in curve.Meassurements.Where(m => (m.Value.Value.TestValue() == SimpleTestType.SD) == ShowsWordRecognition))
+                    rows.Children.Add(new TextBlock { Text = LocaleMapper.Instance.LookupActualLegendTextForLocale(point.Value.Value, _regionCode) + "  " + curve.ear + "  " + point.Key + " dB"
+                        + (ShowsWordRecognition ? "  " + (100 - point.Value.Key) + " %" : "") });
         }
     }
 }

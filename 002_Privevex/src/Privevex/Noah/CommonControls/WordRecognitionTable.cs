@@ -1,40 +1,11 @@
-using System.Linq;
-using System.Windows.Controls;
-using Privevex.Noah.NoahObjects4DataStandards;
-
 namespace Privevex.Noah.CommonControls
 {
     /// <summary>
     /// Table of the word recognition scores (speech discrimination) of AudiogramAction: test, ear, level in dB,
     /// score in percent. Built anew whenever AudiogramAction or RegionCode is set.
     /// </summary>
-    public class WordRecognitionTable : UserControl
+    public class WordRecognitionTable : SpeechAudioTable
     {
-        private TAudioSession200 _audiogramAction;
-        private int _regionCode;
-
-        public TAudioSession200 AudiogramAction
-        {
-            get { return _audiogramAction; }
-            set { _audiogramAction = value; Fill(); }
-        }
-
-        public int RegionCode
-        {
-            get { return _regionCode; }
-            set { _regionCode = value; Fill(); }
-        }
-
-        private void Fill()
-        {
-            var rows = new StackPanel();
-            Content = rows;
-            if (_audiogramAction == null)
-                return;
-
-            foreach (AudiogramSpeechMeassurements curve in new AudiogramCurves(_audiogramAction).speechmeassurements)
-                foreach (var point in curve.Meassurements.Where(m => m.Value.Value.TestValue() == SimpleTestType.SD))
-                    rows.Children.Add(new TextBlock { Text = LocaleMapper.Instance.LookupActualLegendTextForLocale(point.Value.Value, _regionCode) + "  " + curve.ear + "  " + point.Key + " dB  " + (100 - point.Value.Key) + " %" });
-        }
+        protected override bool ShowsWordRecognition => true;
     }
 }

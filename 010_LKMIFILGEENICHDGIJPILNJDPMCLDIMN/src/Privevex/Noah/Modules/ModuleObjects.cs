@@ -58,7 +58,6 @@ namespace Privevex.Noah.Modules
     /// <summary>One action (a stored measurement) as a module handles it; PublicData holds the decoded data.</summary>
     public class NoahActionModel
     {
-        public ManufacturerDataType DataType { get; set; }
         public object PublicData { get; set; }
     }
 
@@ -68,10 +67,8 @@ namespace Privevex.Noah.Modules
         public NoahProperties(Privevex.Noah.ClientIF.NoahProperties properties)
         {
             NoahVersion = properties.NoahVersion;
-            LanguageId = properties.LanguageId;
         }
 
         public Version NoahVersion { get; }
-        public int LanguageId { get; }
     }
 }
