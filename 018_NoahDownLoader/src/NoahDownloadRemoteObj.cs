@@ -78,13 +78,14 @@ namespace NoahDownLoader
                 string[] modules = (GetConfiguration(businessAPI, "UseInternetUpdate", "NoahModules") ?? string.Empty).Split(';');
                 for (int i = 0; i + 2 < modules.Length; i += 3)
                 {
-                    installed[modules[i + 1]] = new Version(modules[i + 2]);
+                    if (ReadVersion(modules[i + 2]) != null)
+                        installed[modules[i + 1]] = ReadVersion(modules[i + 2]);
                 }
                 int count = 0;
-                foreach (NoahVersionData version in GetNoahVersions().OrderBy(v => new Version(v.BuildNumber)))
+                foreach (NoahVersionData version in GetNoahVersions().Where(v => ReadVersion(v.BuildNumber) != null).OrderBy(v => ReadVersion(v.BuildNumber)))
                 {
                     Version installedVersion;
-                    if (!installed.TryGetValue(version.ProductName, out installedVersion) || new Version(version.BuildNumber) <= installedVersion)
+                    if (!installed.TryGetValue(version.ProductName, out installedVersion) || ReadVersion(version.BuildNumber) <= installedVersion)
                         continue;
                     string scope = version.ProductName == NoahProductName ? "NewNoah" : version.ProductName;
                     SaveConfiguration(businessAPI, scope, "ProductName", version.ProductName);
@@ -100,6 +101,16 @@ namespace NoahDownLoader
             {
                 businessAPI.Dispose();
             }
+        }
+
+        /// <summary>
+        /// The version a build number reads as (the plug-in cuts module versions to five characters, "2.10."), or
+        /// null where it reads as none (a server folder "latest"): such entries are left out of the check.
+        /// </summary>
+        private static Version ReadVersion(string buildNumber)
+        {
+            Version version;
+            return Version.TryParse(buildNumber.TrimEnd('.'), out version) ? version : null;
         }
 
         /// <summary>

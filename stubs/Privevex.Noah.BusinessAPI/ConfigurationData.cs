@@ -1,11 +1,13 @@
-// Stand-in for Privevex.Noah.BusinessAPI (outside code), the members the internet-update parts (018, 020) use:
-// sign-on, language, the installed modules, the installed Noah version, and the configuration database commands
-// (*_CONFIG_INFODB), whose entries it keeps in the file %ProgramData%/PRIVEVEX/Noah/ConfigurationData.xml (or the
-// file the environment variable NOAH_CONFIGURATION_DATA names) so that the plug-in and the download service (two
-// processes) share them.
+// Stand-in for Privevex.Noah.BusinessAPI (outside code), the members the internet-update parts (018, 020) and 003 use:
+// sign-on, language, the installed modules, the installed Noah version, the Noah ES apps, and the configuration
+// database commands (*_CONFIG_INFODB). All of it is read from the file %ProgramData%/PRIVEVEX/Noah/ConfigurationData.xml
+// (or the file the environment variable NOAH_CONFIGURATION_DATA names), so that the plug-in and the download service
+// (two processes) share it: <Noah Version="4.15.1"/>, <Module ModuleID Name ModuleVersionNumber Manufacturer/> per
+// installed module, <NoahESApp/> per ES app, <User Name Role/> per user (read by the UserManager stand-in), and an
+// <Entry Scope Property Value/> per configuration database entry (the commands write these). What the file lacks is
+// empty (version 0.0.0, no modules, no apps).
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -52,9 +54,6 @@ namespace Privevex.Noah.BusinessAPI
 
     public partial class BusinessAPI
     {
-        /// <summary>The modules installed in this Noah (none unless some are added).</summary>
-        public static readonly List<Module> InstalledModules = new List<Module>();
-
         public static string ConfigurationDataFile = Environment.GetEnvironmentVariable("NOAH_CONFIGURATION_DATA") ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "PRIVEVEX", "Noah", "ConfigurationData.xml");
 
         private NoahAppType? appType;
@@ -66,13 +65,23 @@ namespace Privevex.Noah.BusinessAPI
 
         public int LanguageID => CultureInfo.CurrentUICulture.LCID;
 
-        public IEnumerable<Module> Modules => InstalledModules;
+        public IEnumerable<Module> Modules => ReadConfigurationData().Elements("Module")
+            .Select(e => new Module { ModuleID = (int)e.Attribute("ModuleID"), Name = (string)e.Attribute("Name"), ModuleVersionNumber = (string)e.Attribute("ModuleVersionNumber"), Manufacturer = new Manufacturer { Code = (short)(int)e.Attribute("Manufacturer") } })
+            .ToList();
 
-        /// <summary>The installed Noah's version: the file version of this business layer.</summary>
+        /// <summary>The installed Noah's version (Version of the Noah element).</summary>
         public static NoahProperties GetNoahProperties()
         {
-            var version = FileVersionInfo.GetVersionInfo(typeof(BusinessAPI).Assembly.Location);
-            return new NoahProperties { ClientVersion = new NoahVersion { FileMajorPart = version.FileMajorPart, FileMinorPart = version.FileMinorPart, FileBuildPart = version.FileBuildPart } };
+            Version version;
+            if (!Version.TryParse((string)ReadConfigurationData().Element("Noah")?.Attribute("Version"), out version))
+                version = new Version();
+            return new NoahProperties { ClientVersion = new NoahVersion { FileMajorPart = version.Major, FileMinorPart = version.Minor, FileBuildPart = Math.Max(version.Build, 0) } };
+        }
+
+        public static XElement ReadConfigurationData()
+        {
+            lock (typeof(BusinessAPI))
+                return File.Exists(ConfigurationDataFile) ? XElement.Load(ConfigurationDataFile) : new XElement("ConfigurationData");
         }
 
         public void Dispose()
@@ -87,10 +96,13 @@ namespace Privevex.Noah.BusinessAPI
             var data = command.Data as Noah4ConfigurationDataByPropertyValue;
             lock (typeof(BusinessAPI))
             {
-                var file = File.Exists(ConfigurationDataFile) ? XElement.Load(ConfigurationDataFile) : new XElement("ConfigurationData");
+                var file = ReadConfigurationData();
                 var entries = file.Elements("Entry");
                 switch (command.Command)
                 {
+                    case Noah4SystemCommandEnum.GetNoahESApps:
+                        result = file.Elements("NoahESApp").Select(e => (object)new NoahDataObjects.NoahESApp()).ToList();
+                        return;
                     case Noah4SystemCommandEnum.GET_CONFIG_INFODB:
                         var found = entries.Where(e => (string)e.Attribute("Scope") == data.Scope)
                             .Select(e => new Noah4ConfigurationDataByPropertyValue { Scope = data.Scope, Property = (string)e.Attribute("Property"), Value = (string)e.Attribute("Value") })

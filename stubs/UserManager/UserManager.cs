@@ -1,7 +1,8 @@
 // Stand-in for UserManager, the business layer's user management (outside code): the role of the current user.
-// Roles are kept per user name in Roles (none unless some are added); a user without one gets no role.
+// The role is the Role of the current user's <User Name Role/> element in the business layer's configuration data
+// file (see the BusinessAPI stand-in); a user without one, or with a role that is no RoleID, gets no role.
 using System;
-using System.Collections.Generic;
+using System.Linq;
 using NoahSystemCS_SharedLib;
 using Privevex.Noah.BusinessAPI;
 
@@ -14,8 +15,6 @@ namespace UserManager
 
     public class UserManager
     {
-        public static readonly Dictionary<string, RoleID> Roles = new Dictionary<string, RoleID>(StringComparer.OrdinalIgnoreCase);
-
         public UserManager(BusinessAPI businessAPI, object owner)
         {
         }
@@ -23,7 +22,8 @@ namespace UserManager
         public void SetCurrentUserUM(out UserRole role)
         {
             RoleID roleID;
-            role = Roles.TryGetValue(Environment.UserName, out roleID) ? new UserRole { RoleID = roleID } : null;
+            var user = BusinessAPI.ReadConfigurationData().Elements("User").FirstOrDefault(e => string.Equals((string)e.Attribute("Name"), Environment.UserName, StringComparison.OrdinalIgnoreCase));
+            role = Enum.TryParse((string)user?.Attribute("Role"), out roleID) ? new UserRole { RoleID = roleID } : null;
         }
     }
 }

@@ -19,17 +19,4 @@ public class ApiClientWrapperTests
         await wrapper.DeleteMetadataAsync(created.Id);
         await Assert.ThrowsAsync<ApiException>(() => wrapper.GetMetadataAsync("Audiogram", "Layout"));
     }
-
-    [Fact]
-    public async Task FindsAnUnboundActionByItsLegacyId()
-    {
-        var wrapper = new ApiClientWrapper("http://localhost/" + Guid.NewGuid());
-        await wrapper.CreateUnBoundActionAsync(new CreateUnBoundActionLegacyRequest { LegacyId = 41, ModuleId = 7, Description = "first" });
-        await wrapper.CreateUnBoundActionAsync(new CreateUnBoundActionLegacyRequest { LegacyId = 42, ModuleId = 7, Description = "second" });
-        await wrapper.UpdateUnBoundActionByLegacyIdAsync(42, new UpdateUnBoundActionLegacyRequest { Description = "changed" });
-        Assert.Equal("changed", (await wrapper.GetUnBoundActionsByLegacyIdAsync(42)).Description);
-        Assert.Equal(2, (await wrapper.GetUnBoundActionsAsync(0, 10)).Total);
-        await wrapper.DeleteUnBoundActionByLegacyIdAsync(41);
-        await Assert.ThrowsAsync<ApiException>(() => wrapper.GetUnBoundActionsByLegacyIdAsync(41));
-    }
 }

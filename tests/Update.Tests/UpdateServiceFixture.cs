@@ -13,12 +13,14 @@ namespace Update.Tests
     /// <summary>
     /// The download service (018) run as a service in a process of its own (mono-service, as the README starts it)
     /// and, at the address its config names, a stand-in update server whose folder holds an older and a newer
-    /// Noah 4 build. Both processes keep the configuration data in a temporary file.
+    /// Noah 4 build. Both processes keep the configuration data in a temporary file, which holds the installed Noah's
+    /// version (InstalledNoah).
     /// </summary>
     public sealed class UpdateServiceFixture : IDisposable
     {
         public const string NewBuild = "9.9.1";
         public const string OldBuild = "0.9.0";
+        public const string InstalledNoah = "1.0.0";
 
         public readonly string ServerFolder = Path.Combine(Path.GetTempPath(), "UpdateTests_" + Guid.NewGuid().ToString("N"));
         public readonly byte[] Setup = new byte[300000];
@@ -35,6 +37,7 @@ namespace Update.Tests
             File.WriteAllBytes(Path.Combine(ServerFolder, "Noah 4", NewBuild, "setup.exe"), Setup);
             File.WriteAllBytes(Path.Combine(ServerFolder, "Noah 4", OldBuild, "setup.exe"), new byte[10]);
             BusinessAPI.ConfigurationDataFile = Path.Combine(ServerFolder, "ConfigurationData.xml");
+            File.WriteAllText(BusinessAPI.ConfigurationDataFile, "<ConfigurationData><Noah Version=\"" + InstalledNoah + "\" /></ConfigurationData>");
 
             var exe = typeof(NoahDownLoadService).Assembly.Location;
             var address = new Uri(ConfigurationManager.OpenExeConfiguration(exe).AppSettings.Settings["UpdateServerUrl"].Value);

@@ -42,15 +42,27 @@ namespace Update.Tests
         }
 
         [Fact]
-        public void CheckForNewUpdates_counts_only_the_newer_build_and_stores_it_for_the_plugin()
+        public void CheckForNewUpdates_counts_only_the_newer_builds_of_what_reads_as_a_version_and_stores_them_for_the_plugin()
         {
-            Assert.Equal(1, new RemotingClient().CheckForNewUpdates());
-
+            foreach (var build in new[] { "Noah 4/latest", "Audiogram/2.11.0" })
+            {
+                Directory.CreateDirectory(Path.Combine(fixture.ServerFolder, build));
+                File.WriteAllBytes(Path.Combine(fixture.ServerFolder, build, "setup.exe"), new byte[10]);
+            }
             var api = new BusinessAPI();
             api.Initialize(null, NoahAppType.CfgDb);
-            object command = new Noah4SystemCommand { Command = Noah4SystemCommandEnum.GET_CONFIG_INFODB, Data = new Noah4ConfigurationDataByPropertyValue { Scope = "NewNoah_BuildNumber" } };
-            api.HandleNoahDataWrapper(ref command);
-            Assert.Equal(UpdateServiceFixture.NewBuild, ((Noah4ConfigurationDataByPropertyValue[])command)[0].Value);
+            // The plug-in stores a module at 2.10.3 cut to five characters.
+            object add = new Noah4SystemCommand { Command = Noah4SystemCommandEnum.ADD_CONFIG_INFODB, Data = new Noah4ConfigurationDataByPropertyValue { Scope = "UseInternetUpdate_NoahModules", Property = "NoahModules", Value = "65538;Audiogram;2.10." } };
+            api.HandleNoahDataWrapper(ref add);
+
+            Assert.Equal(2, new RemotingClient().CheckForNewUpdates());
+
+            foreach (var (scope, build) in new[] { ("NewNoah", UpdateServiceFixture.NewBuild), ("Audiogram", "2.11.0") })
+            {
+                object command = new Noah4SystemCommand { Command = Noah4SystemCommandEnum.GET_CONFIG_INFODB, Data = new Noah4ConfigurationDataByPropertyValue { Scope = scope + "_BuildNumber" } };
+                api.HandleNoahDataWrapper(ref command);
+                Assert.Equal(build, ((Noah4ConfigurationDataByPropertyValue[])command)[0].Value);
+            }
         }
 
         [Fact]
