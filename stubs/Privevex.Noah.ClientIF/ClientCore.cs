@@ -1,12 +1,14 @@
 // Stand-in for the client core of Privevex.Noah.ClientIF (outside code: the client side of the connection to the
-// Noah server). It answers from its own state: a sign-on to the host and port it is given (the name must resolve
-// on this machine, the port must be a TCP port), the session's instance id, and the applications installed on
-// that server, kept in a file beside this assembly (one line per application) so that a later run sees them.
+// Noah server). It answers from its own state: a sign-on to the host and port it is given (the server there must
+// accept a connection, as must the server of the session when asked whether it is connected), the session's instance
+// id, and the applications installed on that server, kept in a file beside this assembly (one line per application)
+// so that a later run sees them.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
 
 namespace Privevex.Noah.ClientIF
 {
@@ -62,7 +64,15 @@ namespace Privevex.Noah.ClientIF
                     // The stand-in keeps no settings besides the session: there is nothing to reload.
                     return null;
                 case PluginRequests.ClientConnected:
-                    return session != null;
+                    try
+                    {
+                        if (session != null) Reach(session.Host, session.Port);
+                        return session != null;
+                    }
+                    catch (SocketException)
+                    {
+                        return false;
+                    }
                 case PluginRequests.Signon:
                     object[] hostAndPort = (object[])parameter;
                     Signon((string)hostAndPort[0], Convert.ToInt32(hostAndPort[1]));
@@ -77,9 +87,15 @@ namespace Privevex.Noah.ClientIF
         internal void Signon(string host, int port)
         {
             if (port <= IPEndPoint.MinPort || port > IPEndPoint.MaxPort) throw new ArgumentOutOfRangeException(nameof(port), port, "Not a TCP port.");
-            Dns.GetHostAddresses(host);
+            Reach(host, port);
             session = new NetworkConnectionInformation { Host = host, Port = port };
             InstanceId = ++lastInstanceId;
+        }
+
+        /// <summary>Connects to the server and closes again: an accepted connection counts as reached. Throws when it cannot connect.</summary>
+        private static void Reach(string host, int port)
+        {
+            using (new TcpClient(host, port)) { }
         }
 
         public void Disconnect()

@@ -1,8 +1,8 @@
 // Stand-in for the module side of Privevex.Noah.ClientIF (outside code: the host's connection to the modules it
 // starts). A module connects through NoahClientConnect.Connect while the client core is signed on (ClientCore.cs),
 // gets an instance id, and from then on receives the host's events through the delegate it gave. The host's data
-// (current patient and user, unbound actions, global client settings, module configurations) is kept in this
-// client core's own state; the Set/Add/Delete methods below are the host's side of it.
+// (Noah version, current patient and user, action data, unbound actions, global client settings, module
+// configurations) is kept in this client core's own state; the Set/Add/Delete methods below are the host's side of it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -87,6 +87,7 @@ namespace Privevex.Noah.ClientIF
         IUnBoundAction[] GetUnBoundActions(int instanceId);
         IUnBoundAction GetUnBoundAction(int instanceId, int actionId);
         NoahProperties GetNoahProperties(int instanceId);
+        byte[] GetActionData(int instanceId, int actionId);
         object GetCurrentPatient(int instanceId);
         object GetCurrentUser(int instanceId);
         void PutConfiguration(int instanceId, int moduleId, string key, byte[] configuration);
@@ -119,6 +120,8 @@ namespace Privevex.Noah.ClientIF
         private readonly List<UnBoundAction> unBoundActions = new List<UnBoundAction>();
         private readonly Dictionary<string, object> globalClientSettings = new Dictionary<string, object>();
         private readonly Dictionary<string, byte[]> configurations = new Dictionary<string, byte[]>();
+        private readonly Dictionary<int, byte[]> actionData = new Dictionary<int, byte[]>();
+        private Version noahVersion;
         private object currentPatient;
         private object currentUser;
 
@@ -180,7 +183,17 @@ namespace Privevex.Noah.ClientIF
         public NoahProperties GetNoahProperties(int instanceId)
         {
             lock (moduleLock) CheckConnected(instanceId);
-            return new NoahProperties { NoahVersion = typeof(ClientCore).Assembly.GetName().Version };
+            return new NoahProperties { NoahVersion = noahVersion };
+        }
+
+        public byte[] GetActionData(int instanceId, int actionId)
+        {
+            lock (moduleLock)
+            {
+                CheckConnected(instanceId);
+                return actionData.TryGetValue(actionId, out byte[] data) ? data
+                    : throw new ArgumentException("No action " + actionId + ".", nameof(actionId));
+            }
         }
 
         public object GetCurrentPatient(int instanceId)
@@ -230,6 +243,11 @@ namespace Privevex.Noah.ClientIF
 
         // The host's side: what the user does in the host.
 
+        public void SetNoahVersion(Version version)
+        {
+            lock (moduleLock) noahVersion = version;
+        }
+
         public void SetCurrentPatient(object patient)
         {
             lock (moduleLock) currentPatient = patient;
@@ -238,6 +256,11 @@ namespace Privevex.Noah.ClientIF
         public void SetCurrentUser(object user)
         {
             lock (moduleLock) currentUser = user;
+        }
+
+        public void SetActionData(int actionId, byte[] data)
+        {
+            lock (moduleLock) actionData[actionId] = data;
         }
 
         public void SetGlobalClientSetting(string name, object value)

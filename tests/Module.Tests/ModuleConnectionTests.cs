@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Concurrent;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using Privevex.Noah.ClientIF;
 using Privevex.Noah.Modules;
 using Xunit;
@@ -10,10 +12,14 @@ namespace Module.Tests
     // One class: the module process has one CNoahClient and the host stand-in one client core, so these run in turn.
     public class ModuleConnectionTests
     {
+        // The Noah server the host signs on to: its backlog accepts the client core's connections unasked.
+        private static readonly TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+
         private static ClientCore SignedOnHost()
         {
+            server.Start();
             ClientCore host = (ClientCore)IoC.GetCore();
-            host.SendRequest(PluginRequests.Signon, new object[] { "localhost", 8080 });
+            host.SendRequest(PluginRequests.Signon, new object[] { "localhost", ((IPEndPoint)server.LocalEndpoint).Port });
             return host;
         }
 

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using Host;
 using Xunit;
@@ -10,7 +12,7 @@ namespace NetworkTool.Tests
     /// Runs NoahNetworkTool.exe's Main as a user does, each run in a new application domain (a fresh client core, as
     /// in a new process), with the config file shipped beside it. Switch names are the hidden strings' stand-in texts.
     /// </summary>
-    public class NetworkToolTests
+    public class NetworkToolTests : IDisposable
     {
         private static readonly string Folder = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
         private static readonly string Exe = Path.Combine(Folder, "NoahNetworkTool.exe");
@@ -35,6 +37,40 @@ namespace NetworkTool.Tests
 
         private static string Log => File.ReadAllText(LogFile);
 
+        private TcpListener server;
+
+        /// <summary>A server on 127.0.0.1 at the port (0: a free one); its backlog accepts the tool's connections unasked.
+        /// Returns the port. One that listens there already (025 at the config's port) serves as well.</summary>
+        private int Listen(int port = 0)
+        {
+            server = new TcpListener(IPAddress.Loopback, port);
+            try
+            {
+                server.Start();
+            }
+            catch (SocketException e) when (e.SocketErrorCode == SocketError.AddressAlreadyInUse)
+            {
+                return port;
+            }
+            return ((IPEndPoint)server.LocalEndpoint).Port;
+        }
+
+        public void Dispose() => server?.Stop();
+
+        /// <summary>A run that cannot reach the server ends in the tool's connect-failure path: ConnectFailed, or under Mono,
+        /// quiet or not, the FileNotFoundException of its WPF message box. Its log tells the refusal.</summary>
+        private static void AssertRefused(params string[] args)
+        {
+            try
+            {
+                Assert.Equal(2, Run(args));
+            }
+            catch (FileNotFoundException e) when (e.FileName.StartsWith("PresentationFramework"))
+            {
+            }
+            Assert.Contains("refused. Connection refused", Log);
+        }
+
         [Fact]
         public void HelpReturnsZero()
         {
@@ -51,20 +87,33 @@ namespace NetworkTool.Tests
         [Fact]
         public void NetworkTestPingsTheConfiguredServer()
         {
-            Assert.Equal(0, Run());
+            Assert.Equal(0, Run(Switch(2156), Listen().ToString()));
             Assert.Contains("4 of 4 replies from 127.0.0.1", Log);
         }
 
         [Fact]
-        public void ConnectionTestUsesServerAndPortFromTheCommandLine()
+        public void NetworkTestSignOnFailsWhenNothingListens()
         {
-            Assert.Equal(0, Run(Switch(2172), Switch(2164), "localhost", Switch(2156), "9000"));
-            Assert.Contains("connected to localhost:9000", Log);
+            string port = Listen().ToString();
+            server.Stop();
+            AssertRefused(Switch(2148), Switch(2156), port);
+        }
+
+        [Fact]
+        public void ConnectionTestReachesTheServerFromTheCommandLineAndFailsOnceItHasGone()
+        {
+            string port = Listen().ToString();
+            Assert.Equal(0, Run(Switch(2172), Switch(2164), "localhost", Switch(2156), port));
+            Assert.Contains("connected to localhost:" + port, Log);
+
+            server.Stop();
+            AssertRefused(Switch(2148), Switch(2172), Switch(2164), "localhost", Switch(2156), port);
         }
 
         [Fact]
         public void InstallRegistersAndUninstallRemovesTheTool()
         {
+            Listen(8735);
             Assert.Equal(0, Run(Switch(2100)));
             Assert.Contains("127.0.0.1:8735\tNoah Network Tool\tTool\tApplicationMenuBar\t\t\t" + Folder + "\t", File.ReadAllText(ServerApplications));
 

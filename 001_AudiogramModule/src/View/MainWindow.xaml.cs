@@ -6,6 +6,7 @@ namespace AudiogramModule
     using Privevex.Noah.CommonHelpers;
     using Privevex.Noah.NoahObjects4DataStandards;
     using System;
+    using System.Collections.ObjectModel;
     using System.ComponentModel;
     using System.IO;
     using System.Linq;
@@ -26,7 +27,6 @@ namespace AudiogramModule
         private readonly ViewProperties _viewProperties;
         private readonly ChartViewModel _chartViewModel;
         private readonly ActiveChartViewModel _activeChartViewModel;
-        private AudiogramChartSettingsModel _chartSettings;
 
         internal MainWindow(AudiogramConfiguration configuration, ViewProperties viewProperties, ChartViewModel chartViewModel, ActiveChartViewModel activeChartViewModel)
         {
@@ -38,13 +38,30 @@ namespace AudiogramModule
             DataContext = chartViewModel;
 
             byte[] stored = configuration.GetCnf();
-            _chartSettings = stored == null
-                ? new AudiogramChartSettingsModel { PureToneGraphSettings = new GraphSettingsModel() }
+            chartSettingsControl.ActionType = ActionType.PureTone;
+            chartSettingsControl.ChartSettings = stored == null
+                ? new AudiogramChartSettingsModel
+                {
+                    PureToneTestTypeSettings = new ObservableCollection<TestTypeSettingsModel>(),
+                    SpeechTestTypeSettings = new ObservableCollection<TestTypeSettingsModel>(),
+                    PureToneGraphSettings = new GraphSettingsModel()
+                }
                 : (AudiogramChartSettingsModel)chartSettingsSerializer.Deserialize(new MemoryStream(stored));
             chartSettingsControl.SaveChartSettingsCommand = new RelayCommand(OnSaveChartSettings);
+            ApplyChartSettings();
             _chartViewModel.ActiveAudiogramMeasurementCondition = ActiveChartViewModel.InitialToneMeasurementConditionsAsTMeasCond();
             _chartViewModel.PropertyChanged += OnChartViewModelPropertyChanged;
             RefreshCharts();
+        }
+
+        /// <summary>
+        /// The chart settings' x-axis location, for the charts.
+        /// </summary>
+        private void ApplyChartSettings()
+        {
+            _chartViewModel.SetXAxisLocation = chartSettingsControl.ChartSettings.PureToneGraphSettings.XAxisLocationBottom
+                ? AudiogramChartControl.XAxisLocation.Bottom
+                : AudiogramChartControl.XAxisLocation.Top;
         }
 
         private void RefreshCharts()
@@ -65,7 +82,8 @@ namespace AudiogramModule
         }
 
         /// <summary>
-        /// Picks the drawn point nearest to the mouse as the right-clicked one; no menu where there is none.
+        /// Picks the drawn point of the chart's ear nearest to the mouse as the right-clicked one; no menu where there
+        /// is none.
         /// </summary>
         private void OnChartContextMenuOpening(object sender, ContextMenuEventArgs e)
         {
@@ -76,7 +94,9 @@ namespace AudiogramModule
             // The scale AudiogramChartControl.Refresh draws with.
             double maxFreq = points.Any(point => point.Freq1 > 8000) ? 16000 : 8000;
             double maxLevel = points.Any(point => point.Intensity1 / 10 > 120) ? 130 : 120;
-            TTonePoint nearest = points.OrderBy(point =>
+            TTonePoint nearest = _viewProperties.Audiogram.ToneTHRAudiogram
+                .SelectMany(audiogram => audiogram.Curve.Where(point => point.Freq1 > 0 && EarOf(audiogram, point) == chart.ShowEar))
+                .OrderBy(point =>
                 Math.Pow(canvas.Width * Math.Log(point.Freq1 / 125.0, 2) / Math.Log(maxFreq / 125.0, 2) - mouse.X, 2) +
                 Math.Pow(canvas.Height * (point.Intensity1 / 10 + 10) / (maxLevel + 10) - mouse.Y, 2)).FirstOrDefault();
             if (nearest == null)
@@ -87,11 +107,23 @@ namespace AudiogramModule
             _chartViewModel.RightClickValue = Tuple.Create(nearest.Freq1, (short)(nearest.Intensity1 / 10));
         }
 
+        /// <summary>
+        /// The ear a point is drawn on: that of the first test condition accepting it, as AudiogramCurves matches it.
+        /// </summary>
+        private static Ear EarOf(TToneTHRAudiogram audiogram, TTonePoint point)
+        {
+            AudTests test = AudTestsContainer.Instance.audtestsToneTHRAudiogram.FirstOrDefault(at => at.Validate(point.Status,
+                audiogram.MeasCond.StimulusSignalType, audiogram.MeasCond.StimulusSignalOutput, audiogram.MeasCond.StimulusPresentationType,
+                audiogram.MeasCond.MaskingSignalType, point.Freq2, point.Intensity2));
+            return test == null ? Ear.None : test.ear;
+        }
+
         private void OnSaveChartSettings(object parameter)
         {
             MemoryStream stream = new MemoryStream();
-            chartSettingsSerializer.Serialize(stream, _chartSettings);
+            chartSettingsSerializer.Serialize(stream, chartSettingsControl.ChartSettings);
             _configuration.PutCnf(stream.ToArray());
+            ApplyChartSettings();
         }
 
         private void OnSettingsClick(object sender, RoutedEventArgs e)
@@ -101,7 +133,7 @@ namespace AudiogramModule
 
         private void OnSaveDefaultConditionsClick(object sender, RoutedEventArgs e)
         {
-            _activeChartViewModel.SetDefaultInitialMeasurementConditions();
+            _activeChartViewModel.SetDefaultInitialMeasurementConditions(_chartViewModel.ActiveAudiogramMeasurementCondition);
         }
     }
 }

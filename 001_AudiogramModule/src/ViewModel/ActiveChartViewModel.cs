@@ -151,17 +151,16 @@ namespace AudiogramModule.ViewModel
         #region instance methods
 
         /// <summary>
-        /// Setter to save current settings as the initial defaults.
+        /// Setter to save the measurement conditions in use as the initial defaults.
         /// </summary>
-        public void SetDefaultInitialMeasurementConditions()
+        public void SetDefaultInitialMeasurementConditions(TMeasCond conditions)
         {
             try
             {
-                // Each call builds a new TMeasCond from the same current fields, so the tone and
-                // speech defaults get equal values. If the tone save throws, the speech save is
-                // skipped and the error is only logged.
-                AccessControllerFactory.AccessController.Trans.SetTMeasCondAsDefault(GetCurrentMeasurementConditionsAsTMeasCond(), ECondType.TONE);
-                AccessControllerFactory.AccessController.Trans.SetTMeasCondAsDefault(GetCurrentMeasurementConditionsAsTMeasCond(), ECondType.SPEECH);
+                // The tone and speech defaults get equal values (copies of the conditions). If the
+                // tone save throws, the speech save is skipped and the error is only logged.
+                AccessControllerFactory.AccessController.Trans.SetTMeasCondAsDefault(conditions, ECondType.TONE);
+                AccessControllerFactory.AccessController.Trans.SetTMeasCondAsDefault(conditions, ECondType.SPEECH);
             }
             catch (Exception exception)
             {

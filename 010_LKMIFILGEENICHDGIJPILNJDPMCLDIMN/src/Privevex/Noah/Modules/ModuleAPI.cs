@@ -45,6 +45,12 @@ namespace Privevex.Noah.Modules
 
         public UnboundActions UnboundActions => unboundActionChain_.Actions;
 
+        /// <summary>The data (blob) of the host's action with that id.</summary>
+        public byte[] GetActionData(int actionId)
+        {
+            return ClientCore.GetActionData(InstanceId, actionId);
+        }
+
         /// <summary>The module's own configuration, kept by the host per module id and key.</summary>
         public void PutConfiguration(string key, byte[] configuration)
         {
