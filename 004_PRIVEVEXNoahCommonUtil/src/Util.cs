@@ -1905,17 +1905,18 @@ namespace PRIVEVEX.Noah.CommonUtil
 
 
         /// <summary>
-        /// Runs only when a positive generation count is exceeded. Generations of zero or less keep
-        /// every backup.
+        /// Runs only when a positive generation count is exceeded, the new backup counted: Files was
+        /// listed before it was written, so the newest Generations - 1 of them stay beside it.
+        /// Generations of zero or less keep every backup.
         /// </summary>
         private static void DeleteFiles(string[] Files, int Generations)
         {
-            if (Generations > 0 && Files.Length > Generations)
+            if (Generations > 0 && Files.Length >= Generations)
             {
-                var Candidate = "";
+                var Candidate = Files.OrderByDescending(f => f).ElementAt(Generations - 1);
                 foreach (var FileToDelete in Files)
                 {
-                    if (String.Compare(FileToDelete, Candidate) == -1)
+                    if (String.Compare(FileToDelete, Candidate) != 1)
                     {
                         try
                         {

@@ -220,6 +220,10 @@ namespace PRIVEVEX.Noah.NoahSystemDBMaintenance
                 // run would report earlier entries again.
                 new PatientRepairer(this.SQLAccess).Repair(ref this.Actions, ref this.Errors);
 
+                // The run's report goes to the log file the Log button opens.
+                this.Actions.ForEach(log4net.l.log.Info);
+                this.Errors.ForEach(log4net.l.log.Error);
+
                 if (this.Actions.Count > 0)
                 {
                     Application.Current.Dispatcher.Invoke(DispatcherPriority.SystemIdle,

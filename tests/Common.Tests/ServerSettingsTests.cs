@@ -61,7 +61,15 @@ namespace Common.Tests
                 var copies = Directory.GetFiles(archive).Except(backups).ToList();
                 Assert.Single(copies);
                 Assert.Equal(File.ReadAllText(path), File.ReadAllText(copies[0]));
-                File.Delete(copies[0]);
+
+                // Five generations are kept: five more backups prune the oldest.
+                for (var i = 0; i < 5; i++)
+                    Assert.True(second.Backup());
+                var kept = Directory.GetFiles(archive);
+                Assert.Equal(5, kept.Length);
+                Assert.DoesNotContain(copies[0], kept);
+                foreach (var file in kept)
+                    File.Delete(file);
             });
         }
 

@@ -106,7 +106,7 @@ namespace Converters.Tests
             XNamespace ns502 = "http://www.privevex.com/Measurement/Audiogram/502";
             Assert.Equal(ns502 + "Audiogram", doc502.Root.Name);
             Assert.Equal("502", (string)doc502.Root.Attribute("Version"));
-            Assert.Equal("0", (string)doc502.Root.Element(ns502 + "MCLSPL").Element(ns502 + "AdditionalStimulusLevel"));
+            Assert.Equal(new[] { "0" }, doc502.Root.Element(ns502 + "MCLSPL").Elements(ns502 + "AdditionalStimulusLevel").Select(e => e.Value));
 
             XDocument doc500 = Xml(Convert(1, 502, 500, Encoding.UTF8.GetBytes(doc502.ToString())));
             XNamespace ns = ns500;
@@ -127,7 +127,7 @@ namespace Converters.Tests
             XDocument doc500 = Xml(Convert(1, 502, 500, Encoding.UTF8.GetBytes(audiogram)));
 
             XNamespace ns = "http://www.privevex.com/Measurement/Audiogram/500";
-            Assert.Equal(new[] { "35.0", "20.0", "Masked" }, doc500.Root.Element(ns + "TonePoints").Elements().Select(e => e.Value));
+            Assert.Equal(new[] { "40.0", "20.0", "Masked" }, doc500.Root.Element(ns + "TonePoints").Elements().Select(e => e.Value));
         }
 
         [Fact]

@@ -84,7 +84,7 @@ namespace Privevex.Noah.ActionConverters
             // siblings rather than landing in no namespace.
             XNamespace currentNamespace = doc.Root.GetDefaultNamespace();
 
-            var currentElementList = new string[] { Resources.MCLSPLElement, Resources.UCLSPLElement, Resources.MCLSPLElement, Resources.WUELSPLElement };
+            var currentElementList = new string[] { Resources.MCLSPLElement, Resources.UCLSPLElement, Resources.WUELSPLElement };
             foreach (var currentParentElement in currentElementList)
             {
                 // The stimulus level child is added with a fixed value of 0 to every matching
@@ -129,9 +129,9 @@ namespace Privevex.Noah.ActionConverters
     }
 
     /// <summary>
-    /// Steps are order dependent: 502-only elements are deleted first, then the Stimulus blocks are
-    /// folded into their parents, then enum values, root attributes and namespace declarations are
-    /// rewritten.
+    /// Steps are order dependent: the Stimulus blocks are folded into their parents first, then
+    /// 502-only elements are deleted, then enum values, root attributes and namespace declarations
+    /// are rewritten.
     /// </summary>
     internal class Converter502To500
     {
@@ -156,8 +156,8 @@ namespace Privevex.Noah.ActionConverters
         internal byte[] Convert(byte[] publicData)
         {
             XDocument doc = XDocumentUtils.UpdateDefaultNamespace(XDocumentUtils.GetXDocument(publicData), Privevex.Noah.ActionConverters.Resources.NameSpace500);
-            Delete502Elements(doc);
             ComplexUpdates502Elements(doc);
+            Delete502Elements(doc);
             Update502EnumValues(doc);
             UpdateRootElementAttributes(doc);
             UpdateRootNameSpaces(doc);
@@ -239,9 +239,7 @@ namespace Privevex.Noah.ActionConverters
             // including one nested inside the Stimulus block.
             var stimulusAdditional = siblingElements.SingleOrDefault(x => x.Name.LocalName == Resources.StimulusLevel);
 
-            // Delete502Elements has already removed the AdditionalStimulusLevel elements, so the Stimulus
-            // block may supply none; then the parent's value is kept, as for masking and status below.
-            if (stimulusAdditional != null && additionalMaskingPoint.AdditionalStimulusLevel != null)
+            if (stimulusAdditional != null)
             {
                 stimulusAdditional.SetValue(additionalMaskingPoint.AdditionalStimulusLevel);
             }
