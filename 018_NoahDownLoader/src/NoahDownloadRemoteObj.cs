@@ -78,14 +78,15 @@ namespace NoahDownLoader
                 string[] modules = (GetConfiguration(businessAPI, "UseInternetUpdate", "NoahModules") ?? string.Empty).Split(';');
                 for (int i = 0; i + 2 < modules.Length; i += 3)
                 {
-                    if (ReadVersion(modules[i + 2]) != null)
-                        installed[modules[i + 1]] = ReadVersion(modules[i + 2]);
+                    Version moduleVersion = ReadVersion(modules[i + 2]);
+                    if (moduleVersion != null)
+                        installed[modules[i + 1]] = moduleVersion;
                 }
                 int count = 0;
-                foreach (NoahVersionData version in GetNoahVersions().Where(v => ReadVersion(v.BuildNumber) != null).OrderBy(v => ReadVersion(v.BuildNumber)))
+                foreach (NoahVersionData version in GetNoahVersions().OrderBy(v => ReadVersion(v.BuildNumber)))
                 {
-                    Version installedVersion;
-                    if (!installed.TryGetValue(version.ProductName, out installedVersion) || ReadVersion(version.BuildNumber) <= installedVersion)
+                    Version installedVersion, served = ReadVersion(version.BuildNumber);
+                    if (served == null || !installed.TryGetValue(version.ProductName, out installedVersion) || served <= installedVersion)
                         continue;
                     string scope = version.ProductName == NoahProductName ? "NewNoah" : version.ProductName;
                     SaveConfiguration(businessAPI, scope, "ProductName", version.ProductName);
