@@ -46,6 +46,7 @@ namespace Privevex.Noah.CommonControls
             if (!IsValid((int)tps, this.tpointstatus)) { return false; }
             if (!IsValid((int)tst1, this.tStimulusSignalType)) { return false; }
             if (!IsValid((int)tso1, this.tStimulusSignalOutput)) { return false; }
+            if (!IsValid((int)tpt1, this.tpresenttype)) { return false; }
             // An unrecognised masking rule accepts the point once the condition lists have passed.
             switch (this.maskingtest)
             {
