@@ -507,19 +507,11 @@ namespace Privevex.Noah.CommonControls
                 var val = (TestTypeSettingsModel)sender;
 
                 // Reached only after a test type's Order property changes. Raises the unsaved flag
-                // only when that order equals the orders of two quick-access slots at the same
-                // moment (slots 1 and 2, 1 and 3, or 2 and 3). A change where the order matches
-                // one slot or none does not set it here.
-                if ((QuickAccessOrder1 != null && val.Order == QuickAccessOrder1.Order &&
-                   QuickAccessOrder2 != null && val.Order == QuickAccessOrder2.Order)
-                   || (QuickAccessOrder1 != null && val.Order == QuickAccessOrder1.Order &&
-                   QuickAccessOrder3 != null && val.Order == QuickAccessOrder3.Order))
-                {
-                    IsDataUnsaved = true;
-                }
-
-                if (QuickAccessOrder2 != null && val.Order == QuickAccessOrder2.Order &&
-                  QuickAccessOrder3 != null && val.Order == QuickAccessOrder3.Order)
+                // when that order equals the order of any quick-access slot. A change where the
+                // order matches no slot does not set it here.
+                if ((QuickAccessOrder1 != null && val.Order == QuickAccessOrder1.Order)
+                   || (QuickAccessOrder2 != null && val.Order == QuickAccessOrder2.Order)
+                   || (QuickAccessOrder3 != null && val.Order == QuickAccessOrder3.Order))
                 {
                     IsDataUnsaved = true;
                 }
