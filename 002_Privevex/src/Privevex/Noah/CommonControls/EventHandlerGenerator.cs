@@ -98,8 +98,8 @@ namespace Privevex.Noah.CommonControls
             // two-argument EventHandler the array holds three types.
             Type[] delegateParameters = new Type[eventParams.Length + 1];
             // The instance type becomes the first parameter so CreateDelegate can bind it below; a
-            // null methodInvoker fails here, before any IL is emitted.
-            delegateParameters[0] = methodInvoker.GetType();
+            // null methodInvoker is bound as a null object reference.
+            delegateParameters[0] = methodInvoker != null ? methodInvoker.GetType() : typeof(object);
 
             for (int i = 0; i < eventParams.Length; i++)
                 delegateParameters[i + 1] = eventParams[i].ParameterType;
@@ -124,18 +124,22 @@ namespace Privevex.Noah.CommonControls
                 generator.Emit(OpCodes.Ldc_I4, i);
                 generator.Emit(OpCodes.Ldarg, i);
                 // Stelem_Ref stores references without boxing, so value-type event parameters
-                // would reach the array unboxed.
+                // are boxed first.
+                if (eventParams[i - 1].ParameterType.IsValueType)
+                    generator.Emit(OpCodes.Box, eventParams[i - 1].ParameterType);
                 generator.Emit(OpCodes.Stelem_Ref);
             }
-            // The stack ends up holding the array first and the instance second, which is the
-            // order the target's parameters must take.
+            // The stack ends up holding the instance (for non-static targets) first and the array
+            // second, which is the order the target's parameters must take.
+            if (!methodToInvoke.IsStatic)
+                generator.Emit(OpCodes.Ldarg_0);
             generator.Emit(OpCodes.Ldloc, locals);
-            generator.Emit(OpCodes.Ldarg_0);
             // A plain Call with no virtual dispatch, so an override in a derived type of the
             // instance is not chosen.
             generator.EmitCall(OpCodes.Call, methodToInvoke, null);
-            // Pop assumes the call left exactly one value; a void target leaves nothing to pop.
-            generator.Emit(OpCodes.Pop);
+            // Pop discards the call's value; a void target leaves nothing to pop.
+            if (methodToInvoke.ReturnType != typeof(void))
+                generator.Emit(OpCodes.Pop);
             generator.Emit(OpCodes.Ret);
             // Binding methodInvoker fills argument 0, so callers of the result supply only the
             // event's own parameters.
