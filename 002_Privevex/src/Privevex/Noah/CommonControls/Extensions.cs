@@ -592,11 +592,13 @@ namespace Privevex.Noah.CommonControls
                 case ComplexTestType.UCL_Right_Masked_Unmeasureable:
                 case ComplexTestType.UCL_Left_Unmasked_Unmeasureable:
                 case ComplexTestType.UCL_Left_Masked_Unmeasureable:
+                case ComplexTestType.UCL_Bin_Unmasked_Unmeasureable:
 
                 case ComplexTestType.MCL_Right_Unmasked_Unmeasureable:
                 case ComplexTestType.MCL_Right_Masked_Unmeasureable:
                 case ComplexTestType.MCL_Left_Unmasked_Unmeasureable:
                 case ComplexTestType.MCL_Left_Masked_Unmeasureable:
+                case ComplexTestType.MCL_Bin_Unmasked_Unmeasureable:
                 case ComplexTestType.IP_Left_Unmasked_Unmeasureable:
                 case ComplexTestType.IP_Left_Masked_Unmeasureable:
                 case ComplexTestType.IP_Right_Unmasked_Unmeasureable:
@@ -641,6 +643,7 @@ namespace Privevex.Noah.CommonControls
                 case ComplexTestType.MCL_Right_Unmasked_Noresponse:
                 case ComplexTestType.MCL_Left_Masked_Noresponse:
                 case ComplexTestType.MCL_Left_Unmasked_Noresponse:
+                case ComplexTestType.MCL_Bin_Unmasked_Noresponse:
                 case ComplexTestType.IP_Left_Masked_Noresponse:
                 case ComplexTestType.IP_Left_Unmasked_Noresponse:
                 case ComplexTestType.IP_Right_Masked_Noresponse:
