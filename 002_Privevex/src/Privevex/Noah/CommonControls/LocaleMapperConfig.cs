@@ -147,7 +147,7 @@ namespace Privevex.Noah.CommonControls
             // The MCL_Bin no-response row uses the same MCL_Bianural_Noresponse_026 marker as the
             // single-ear no-response rows above, with the same true flag.
             tempDictionarysymbols.Add(ComplexTestType.MCL_Bin_Unmasked_Noresponse, new CurveCurveMarkerInfo(CurveMarkers.MCL_Bianural_Noresponse_026, CurveType.None, true));
-            tempDictionarysymbols.Add(ComplexTestType.MCL_Bin_Unmasked_Response, new CurveCurveMarkerInfo(CurveMarkers.MCL_Bianural_Noresponse_026, CurveType.Line, false));
+            tempDictionarysymbols.Add(ComplexTestType.MCL_Bin_Unmasked_Response, new CurveCurveMarkerInfo(CurveMarkers.MCL_Right_Or_Left_Response_023, CurveType.Line, false));
             tempDictionarysymbols.Add(ComplexTestType.MCL_Bin_Unmasked_Unmeasureable, new CurveCurveMarkerInfo(CurveMarkers.NoSymbol, CurveType.None, true));
 
 
