@@ -152,9 +152,9 @@ namespace Privevex.Noah.CommonControls
                     sExt = "localeresources/localeresources.fi-fi.resx";
                     break;
                 case 0xc0c:		//french CAN
-                    // The key is compared with ==, which is case-sensitive, so this mixed-case
-                    // name only matches if the stored key has the same casing.
-                    sExt = "localeresources/localeresources.fr-CA.resx";
+                    // The key is compared with ==, which is case-sensitive, so this name is
+                    // lower-case to match the stored key.
+                    sExt = "localeresources/localeresources.fr-ca.resx";
                     break;
                 case 0x40c:		//french 
                 case 0x100c:	//french luxembourg
