@@ -8,8 +8,7 @@ namespace Privevex.Noah.CommonControls
 	public class NoahDataGrid : DataGrid
 	{
 		/// <summary>
-		/// Returns null unless the style chain matches, which makes WPF fall back to the default
-		/// peer for the grid.
+		/// Returns the default peer for the grid unless the style chain matches.
 		/// </summary>
 		protected override AutomationPeer OnCreateAutomationPeer()
 		{
@@ -40,7 +39,7 @@ namespace Privevex.Noah.CommonControls
 				}
 			}
 
-			return peer;
+			return peer ?? base.OnCreateAutomationPeer();
 		}
 	}
 }
