@@ -27,6 +27,16 @@ using System.Collections.Specialized;
         }
 
         /// <summary>
+        /// Detaches from every item before clearing, since a Reset carries no OldItems.
+        /// </summary>
+        protected override void ClearItems()
+        {
+            foreach (var item in this)
+                item.PropertyChanged -= this.item_PropertyChanged;
+            base.ClearItems();
+        }
+
+        /// <summary>
         /// Any property change on any item raises a Reset, so bound views rebuild the whole list
         /// rather than one row.
         /// </summary>
