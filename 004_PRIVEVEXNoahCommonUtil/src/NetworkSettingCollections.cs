@@ -46,6 +46,9 @@ namespace PRIVEVEX.Noah.CommonUtil
 
         public NetworkSettingCollections()
         {
+            _SettingsCollection = GetNetworkSettingsCollection();
+            UpgradeRepository();
+            ReadValues();
         }
 
         #endregion Constructors
