@@ -15,7 +15,7 @@ namespace PRIVEVEX.Noah.CommonUtil
         static string FilePath = Path.Combine(SettingsPath, "MockupDate.txt");
 
         /// <summary>
-        /// Get the UTC time from if not responding GetClock() is run.
+        /// Get the UTC time; a date file that does not read gives the system clock.
         /// </summary>
         /// <returns></returns>
         public DateTime GetNetworkTime()
@@ -39,7 +39,7 @@ namespace PRIVEVEX.Noah.CommonUtil
             catch (Exception ex)
             {
                 Trace.WriteLine("Time: GetNetworkTime failed, " + ex.Message);
-                return GetClock();
+                return DateTime.Now.ToUniversalTime();
             }
         }
 
