@@ -107,7 +107,7 @@ namespace NoahActionConverters.Impedance
                 // Both admittance roots are created without a namespace, so they land in the empty
                 // namespace inside the namespaced target element.
                 var admittance1Curve = ConvertAdmittanceType((tymp500.Element(ns500 + "Admittance1")), new XElement("Admittance1Curve"));
-                var admittance2Curve = ConvertAdmittanceType((tymp500.Element(ns500 + "Admittance2")), new XElement("Admittance2"));
+                var admittance2Curve = ConvertAdmittanceType((tymp500.Element(ns500 + "Admittance2")), new XElement("Admittance2Curve"));
                 var conductanceCurve = ConvertGradient(tymp500.Element(ns500 + "Gradient"));
 
                 var tymp501 = new XElement(ns501 + "TympTestData");
