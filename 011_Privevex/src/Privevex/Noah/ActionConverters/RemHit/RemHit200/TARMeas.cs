@@ -132,15 +132,14 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit200
             {
                 return;
             }
-            // Reads child elements named Curve directly under n, which is not the OutputCurve name
-            // that Encode writes.
-            System.Xml.XmlNodeList nodes = n.SelectNodes("Curve", nsmgr);
+            // Reads the Output elements written directly under the OutputCurve element by Encode.
+            System.Xml.XmlNodeList nodes = n.SelectNodes("OutputCurve/Output", nsmgr);
             if (nodes != null)
             {
                 int i = 0;
                 foreach (System.Xml.XmlNode node in nodes)
                 {
-                    Curve[i++].Decode(node, nsmgr);
+                    Curve[i++].Output = (short)System.Math.Round(XmlConvert.ToDouble(node.InnerText) * 10);
                 }
                 if (i < Curve.Length)
                 {
