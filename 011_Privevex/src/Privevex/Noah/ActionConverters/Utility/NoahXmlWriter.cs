@@ -217,7 +217,8 @@ namespace Privevex.Noah.ActionConverters.Utility
         }
         /// <summary>
         /// Null or empty values are skipped entirely, so no attribute is written. Invalid
-        /// characters become '?', and a marker comment is written before the attribute.
+        /// characters become '?', and a marker comment is written before the attribute unless a
+        /// start tag is open.
         /// </summary>
         public void WriteAttributeString(string attributename, string value)
         {
@@ -225,7 +226,7 @@ namespace Privevex.Noah.ActionConverters.Utility
             {
                 bool bHadInvalid;
                 value = CleanInvalidXmlChars(value, out bHadInvalid);
-                if (bHadInvalid)
+                if (bHadInvalid && output.WriteState != WriteState.Element)
                 {
                     output.WriteComment("XML Tags translated attribute ");
                 }
