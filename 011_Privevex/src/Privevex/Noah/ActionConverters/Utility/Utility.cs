@@ -90,11 +90,10 @@ namespace Privevex.Noah.ActionConverters.Utility
 
             if (s != null)
             {
-                // Padding is counted in characters, not encoded bytes, so multibyte or longer
-                // strings can make the field longer than count, and nothing is truncated.
-                i = s.Length;
+                // Padding is counted in encoded bytes, and longer strings are truncated to count bytes.
                 byte[] stringBytes = Encoding.Default.GetBytes(s);
-                base.Write(stringBytes);
+                i = Math.Min(stringBytes.Length, count);
+                base.Write(stringBytes, 0, i);
             }
             while (i < count)
             {
@@ -128,13 +127,13 @@ namespace Privevex.Noah.ActionConverters.Utility
 
                 if (s != null)
                 {
-                    i = s.Length;
-                    byte[] stringBytes = new UnicodeEncoding().GetBytes(s);
+                    i = Math.Min(s.Length, count);
+                    byte[] stringBytes = new UnicodeEncoding().GetBytes(s.Substring(0, i));
                     base.Write(stringBytes);
                 }
 
                 // Pads with two-byte zeros up to count characters; a string longer than count is
-                // written in full.
+                // cut to count characters.
                 while (i < count)
                 {
                     base.Write((UInt16)0);
@@ -152,8 +151,12 @@ namespace Privevex.Noah.ActionConverters.Utility
         {
             try
             {
-                // The length is cast to UInt16, so a null string throws here and is logged and
-                // rethrown, and lengths above 65535 wrap around.
+                // A null string throws here and is logged and rethrown; a string longer than count
+                // is cut to count characters, so its length fits the field.
+                if (s.Length > count)
+                {
+                    s = s.Substring(0, count);
+                }
                 UInt16 len = (UInt16)s.Length;
                 base.Write(len);
                 WriteStringWChars(s, count);
