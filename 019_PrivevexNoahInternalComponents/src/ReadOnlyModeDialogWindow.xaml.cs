@@ -278,8 +278,7 @@ namespace Privevex.Noah.InternalComponents
 
 		// The checks run in a fixed order and the first checked option wins. The four radio
 		// buttons share one GroupName, so at most one flag is true after the dialog closes. If the
-		// window is closed without any option chosen, no flag is set and the exception below is
-		// thrown.
+		// window is closed without any option chosen, no flag is set and Cancel is returned.
 		if(readOnlyDialog.IsEditChecked)
 			//This is the equivalent of output=4 in the old design.
 			return MessageBoxResult.Yes;
@@ -289,11 +288,9 @@ namespace Privevex.Noah.InternalComponents
 		else if(readOnlyDialog.IsNewChecked)
 			//This is equivalent of output=3 in the old design.
 			return MessageBoxResult.OK;
-		else if(readOnlyDialog.IsCancelChecked)
+		else
 			//This is equivalent of output=1 in the old design.
 			return MessageBoxResult.Cancel;
-		else
-			throw new Exception();
 	}
 
 	/// <summary>Shows the dialog.</summary>
@@ -351,11 +348,9 @@ namespace Privevex.Noah.InternalComponents
 		else if (readOnlyDialog.IsNewChecked)
 			//This is equivalent of output=3 in the old design.
 			return ModeFlags.New;
-		else if (readOnlyDialog.IsCancelChecked)
+		else
 			//This is equivalent of output=1 in the old design.
 			return 0;
-		else
-			throw new Exception();
 	}
 
 
