@@ -519,12 +519,14 @@ namespace NoahInternetUpdatePlugin
                     }
                     if (module.Name.ToUpper() == prgName.ToUpper())
                     {
-                        if (module.ModuleVersionNumber.Length > 5)
+                        string installedVersion = module.ModuleVersionNumber ?? string.Empty;
+                        if (installedVersion.Length > 5)
                         {
-                            if (module.ModuleVersionNumber.Remove(5) == buildNo)
-                            {
-                                return true;
-                            }
+                            installedVersion = installedVersion.Remove(5);
+                        }
+                        if (installedVersion == buildNo)
+                        {
+                            return true;
                         }
                     }
                 }
@@ -597,18 +599,13 @@ namespace NoahInternetUpdatePlugin
                         
                         if (buildNoString.Length == 3)
                         {
-                            string dbBuNo = buildNoString[0] + buildNoString[1] + buildNoString[2];
-
                             if (module.ModuleVersionNumber != null)
                             {
-                                string[] localVersion = module.ModuleVersionNumber.Split('.');
-                                int localVersionI = int.Parse(localVersion[0] + localVersion[1] + localVersion[2]);
-                                int dbVersionI = int.Parse(dbBuNo);
                                 if (_log.IsDebugEnabled)
                                 {
-                                    _log.DebugFormat("Val2: {0} Val1: {1} ", dbVersionI, localVersionI);
+                                    _log.DebugFormat("Val2: {0} Val1: {1} ", modulInDBBuildNo, module.ModuleVersionNumber);
                                 }
-                                if (dbVersionI > localVersionI)
+                                if (CompareVersionStrings(modulInDBBuildNo, module.ModuleVersionNumber) > 0)
                                 {
                                     GetConfiguration(module.Name, "ProductName", ref objProp);
                                     string prdctName = Convert.ToString(objProp);
@@ -849,9 +846,27 @@ namespace NoahInternetUpdatePlugin
                 _log.DebugFormat("Lokal Version: {0} Downloaded version: {1}", localResult, intResult);
             }
             // check if we have the latest version
-            if (localResult >= intResult)
+            if (CompareVersionStrings(localNoahVersion, downloadedNoahVersion) >= 0)
                 return false;
             return isNewConifg;
+        }
+
+        private static int CompareVersionStrings(string first, string second)
+        {
+            string[] firstParts = first.Split('.');
+            string[] secondParts = second.Split('.');
+            for (int i = 0; i < 3; i++)
+            {
+                int a = 0;
+                int b = 0;
+                if (i < firstParts.Length)
+                    int.TryParse(firstParts[i], out a);
+                if (i < secondParts.Length)
+                    int.TryParse(secondParts[i], out b);
+                if (a != b)
+                    return a.CompareTo(b);
+            }
+            return 0;
         }
 
         private void GetDatabaseValues()
