@@ -101,6 +101,7 @@ namespace NoahNetworkTool
             string registerOption = null;
             bool runTest = true;
             NetPerfReason? reason = null;
+            int reasonValue;
 
             // Parsing stops at the first argument that sets a non-Ok exit code, so later arguments
             // are neither read nor reported.
@@ -115,9 +116,10 @@ namespace NoahNetworkTool
                     registerOption = argv[i].ToLower();
                     startIn = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
                 }
-                else if (argv[i].StartsWith(ReasonPrefix))
+                // A reason that is not a number falls through to the unknown-option error below.
+                else if (argv[i].StartsWith(ReasonPrefix) && int.TryParse(argv[i].Substring(ReasonPrefix.Length), out reasonValue))
                 {
-                    reason = (NetPerfReason)Convert.ToInt32(argv[i].Substring(ReasonPrefix.Length));
+                    reason = (NetPerfReason)reasonValue;
                 }
                 else
                 {
@@ -132,8 +134,21 @@ namespace NoahNetworkTool
                     {
                         // CheckArg confirms a value follows before argv[++i] reads it. The
                         // increment skips that value so it is not parsed as an option.
+                        int portValue;
                         if ((exitCode = CheckArg(i, argv, PortMissingText, quiet)) == ExitCode.Ok)
-                            port = Convert.ToInt32(argv[++i]);
+                        {
+                            if (int.TryParse(argv[++i], out portValue))
+                            {
+                                port = portValue;
+                            }
+                            else
+                            {
+                                string message = string.Format(UnknownOptionFormat, argv[i]);
+                                if (!quiet) Console.WriteLine(message);
+                                log.ErrorFormat(OptionErrorFormat, message);
+                                exitCode = ExitCode.OptionError;
+                            }
+                        }
                     }
                     else if (option == ServerArgument)
                     {
