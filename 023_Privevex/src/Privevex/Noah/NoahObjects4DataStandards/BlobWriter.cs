@@ -10,19 +10,18 @@ namespace Privevex.Noah.NoahObjects4DataStandards
         }
 
         /// <summary>
-        /// Writes count bytes when each character encodes to one byte; a longer string is written
-        /// in full and gets no padding.
+        /// Writes count bytes; a longer string is cut to count bytes.
         /// </summary>
         public void WriteStringBytes(string s, int count)
         {
-            // Padding counts characters, so "abc" with count 5 gives 3 text bytes plus 2 zero
+            // Padding counts encoded bytes, so "abc" with count 5 gives 3 text bytes plus 2 zero
             // bytes.
             int i = 0;
             if (s != null)
             {
-                i = s.Length;
                 byte[] bytes = Encoding.Default.GetBytes(s);
-                Write(bytes);
+                i = System.Math.Min(bytes.Length, count);
+                Write(bytes, 0, i);
             }
             while (i < count)
             {
@@ -57,9 +56,9 @@ namespace Privevex.Noah.NoahObjects4DataStandards
                 int i = 0;
                 if (s != null)
                 {
-                    i = s.Length;
+                    i = System.Math.Min(s.Length, count);
                     UnicodeEncoding encoding = new UnicodeEncoding();
-                    byte[] bytes = encoding.GetBytes(s);
+                    byte[] bytes = encoding.GetBytes(s.Substring(0, i));
                     Write(bytes);
                 }
 
@@ -88,6 +87,10 @@ namespace Privevex.Noah.NoahObjects4DataStandards
                 if (s == null)
                 {
                     s = "";
+                }
+                if (s.Length > count)
+                {
+                    s = s.Substring(0, count);
                 }
 
                 ushort len = (ushort)s.Length;
