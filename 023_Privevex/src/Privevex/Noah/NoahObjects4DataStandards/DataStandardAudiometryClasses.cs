@@ -68,7 +68,7 @@ namespace Privevex.Noah.NoahObjects4DataStandards
 			string ts = br.ReadStringWCharsWithLen(25);
 			if (!String.IsNullOrWhiteSpace(ts))
 			{
-				DateTime.TryParseExact(ts, "o", CultureInfo.InvariantCulture,
+				DateTime.TryParseExact(ts, new[] { "yyyy-MM-ddTHH:mm:ss.fffK", "o" }, CultureInfo.InvariantCulture,
 					DateTimeStyles.RoundtripKind, out _DateAndTime);
 			}
 			// The time differential occupies a fixed 7-character field right after the timestamp,
