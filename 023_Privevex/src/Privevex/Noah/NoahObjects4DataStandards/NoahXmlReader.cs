@@ -93,7 +93,7 @@ namespace Privevex.Noah.NoahObjects4DataStandards
                     strVal = strVal.Trim(cs);
                     // Both compact and dashed forms are accepted, so input in either form reads
                     // back.
-                    string[] dateFormats = { "yyyyMMddTHH:mm:ss", "yyyyMMdd", "dd.MM.yy", "yyyyMMddTHH:mm:ss:fff" , "yyyy-MM-ddTHH:mm:ss", "yyyy-MM-dd", "yyyy-MM-ddTHH:mm:ss:fff", "yyyy-MM-ddThh:mm:ss.fffK"};
+                    string[] dateFormats = { "yyyyMMddTHH:mm:ss", "yyyyMMdd", "dd.MM.yy", "yyyyMMddTHH:mm:ss:fff" , "yyyy-MM-ddTHH:mm:ss", "yyyy-MM-dd", "yyyy-MM-ddTHH:mm:ss:fff", "yyyy-MM-ddTHH:mm:ss.fffK"};
                     retVal = DateTime.ParseExact(strVal, dateFormats, MyCultureInfo, DateTimeStyles.None);
                 }
             }
@@ -127,7 +127,7 @@ namespace Privevex.Noah.NoahObjects4DataStandards
                     char[] cs = { ' ', '\x0A', '\x0D' };
                     strVal = strVal.Trim(cs);
                     string[] dateFormats = { "yyyyMMddTHH:mm:ss", "yyyyMMdd", "dd.MM.yy", "yyyyMMddTHH:mm:ss:fff", "yyyy-MM-ddTHH:mm:ss", "yyyy-MM-dd",
-                        "yyyy-MM-ddTHH:mm:ss:fff" , "yyyy-MM-ddThh:mm:ss.fffK"
+                        "yyyy-MM-ddTHH:mm:ss:fff" , "yyyy-MM-ddTHH:mm:ss.fffK"
                     };
                     retVal = DateTime.ParseExact(strVal, dateFormats, MyCultureInfo, DateTimeStyles.None);
                     // 1899-12-30 is treated as no date and becomes MinValue.
