@@ -217,10 +217,10 @@ namespace Privevex.Noah.NoahObjects4DataStandards
             {
                 bool bHadInvalid;
                 value = CleanInvalidXmlChars(value, out bHadInvalid);
-                if (bHadInvalid)
+                if (bHadInvalid && output.WriteState != WriteState.Element)
                 {
-                    // The comment goes into the current output before the attribute. It is written
-                    // while an element start tag is still open.
+                    // The comment goes into the current output before the attribute. It is skipped
+                    // while an element start tag is still open, since it would close the tag.
                     output.WriteComment("Invalid characters replaced by ?");
                 }
 
