@@ -2,6 +2,7 @@ using PRIVEVEX.Noah.NoahSystemDBMaintenance.Models;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 
 namespace PRIVEVEX.Noah.NoahSystemDBMaintenance.Repairers
@@ -63,8 +64,8 @@ namespace PRIVEVEX.Noah.NoahSystemDBMaintenance.Repairers
         public static string SQL(DateTime dt)
         {
             // "FFF" drops trailing zeros, for example 2020-05-01 10:00:00.500 gives '2020-05-01
-            // 10:00:00.5'. The format uses the current culture's date and time separators.
-            return "'" + dt.ToString("yyyy-MM-dd HH:mm:ss.FFF") + "'";
+            // 10:00:00.5'. The format uses the invariant culture's date and time separators.
+            return "'" + dt.ToString("yyyy-MM-dd HH:mm:ss.FFF", CultureInfo.InvariantCulture) + "'";
         }
 
         public static string SQL(DateTime? dt)
@@ -75,7 +76,7 @@ namespace PRIVEVEX.Noah.NoahSystemDBMaintenance.Repairers
             }
             else
             {
-                return "'" + ((DateTime)dt).ToString("yyyy-MM-dd HH:mm:ss.FFF") + "'";
+                return "'" + ((DateTime)dt).ToString("yyyy-MM-dd HH:mm:ss.FFF", CultureInfo.InvariantCulture) + "'";
             }
         }
 
