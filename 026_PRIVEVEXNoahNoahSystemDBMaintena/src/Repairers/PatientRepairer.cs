@@ -240,8 +240,10 @@ namespace PRIVEVEX.Noah.NoahSystemDBMaintenance.Repairers
             {
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
                 {
-                    // The GUID is concatenated as text. A NULL PATIENT_GUID produces '' here, and
-                    // that conversion fails, with the error escaping Repair.
+                    // The GUID is concatenated as text. A NULL PATIENT_GUID would produce '' here,
+                    // which fails to convert, so such rows are skipped.
+                    if (ds.Tables[0].Rows[i]["PATIENT_GUID"] == DBNull.Value)
+                        continue;
                     sql = @"SELECT ID FROM Patient WHERE PATIENT_GUID='" + ds.Tables[0].Rows[i]["PATIENT_GUID"] + "'";
                     object res = _sqlAccess.ExecuteScalar(sql);
                     if (res == null)
