@@ -151,11 +151,14 @@ namespace BRIVAVIK.Installer
             {
                 using (
                     var _installerServiceMutex = 
-                    Mutex.OpenExisting(msiExecMutexName, MutexRights.Synchronize))
+                    Mutex.OpenExisting(msiExecMutexName, MutexRights.Synchronize | MutexRights.Modify))
                 {
-                    // Only Synchronize rights are requested, which is enough to wait on the mutex.
-                    // Disposing the handle ends the wait without releasing the mutex.
-                    return _installerServiceMutex.WaitOne(maxWaitTime, false);
+                    // Synchronize rights allow waiting on the mutex; Modify rights allow releasing it.
+                    // A successful wait takes ownership, so the mutex is released straight away.
+                    var acquired = _installerServiceMutex.WaitOne(maxWaitTime, false);
+                    if (acquired)
+                        _installerServiceMutex.ReleaseMutex();
+                    return acquired;
                 }
             }
             catch (WaitHandleCannotBeOpenedException)
