@@ -134,9 +134,13 @@ namespace Converters.Tests
         public void Hit100To500To100GivesTheSameRecord()
         {
             byte[] record = Put(EmptyRecord(5, 100), 0, MeasuredCurve);
+            // The first attack/release measurement (condition, LevelStep, 256 attack samples and three scalars, the same for
+            // release: 1064 bytes each of four) comes before the two induction-coil measurements of 1040 bytes.
+            Put(record, record.Length - 2 * 1040 - 4 * 1064, MeasuredCurve.Take(13).Concat(new short[] { 50, 653, 702 }).ToArray());
 
             byte[] xml = Convert(5, 100, 500, record);
             Assert.Equal("65.0", (string)Xml(xml).Descendants("SignalLevel").First());
+            Assert.Equal(new[] { "65.3", "70.2" }, Xml(xml).Descendants("OutputCurve").First().Elements("Output").Select(o => (string)o));
 
             Assert.Equal(record, Convert(5, 500, 100, xml));
         }
@@ -201,6 +205,13 @@ namespace Converters.Tests
             Assert.Equal("13", (string)Xml(xml).Root.Element("BatteryType").Element("Type"));
 
             Assert.Equal(record, Convert(129, 500, 100, xml));
+
+            // A name longer than its 41-byte field is cut, so the fields after it keep their place.
+            XDocument longName = Xml(xml);
+            longName.Root.Element("TypeName").Value = new string('N', 60);
+            byte[] cut = Convert(129, 500, 100, Encoding.UTF8.GetBytes(longName.ToString()));
+            Assert.Equal(record.Length, cut.Length);
+            Assert.Equal("13", (string)Xml(Convert(129, 100, 500, cut)).Root.Element("BatteryType").Element("Type"));
         }
 
         [Fact]

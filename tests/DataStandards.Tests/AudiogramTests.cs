@@ -209,4 +209,19 @@ public class AudiogramTests
         Assert.Equal(TPointStatus.psRegular, dlfBack.Curve[0].Status);
         Assert.Equal(TPointStatus.psRegular, dliBack.Curve[0].Status);
     }
+
+    [Fact]
+    public void AfternoonCalibrationDateIsReadBackFromTheBlobAndXml()
+    {
+        var date = new TNOAHDateAndTime { DateAndTime = new DateTime(2026, 12, 13, 15, 30, 0, 250, DateTimeKind.Utc), TimeDifferential = "+01:00" };
+
+        var fromBlob = new TNOAHDateAndTime();
+        ReadBlob(Blob(date.Encode), fromBlob.Decode);
+        Assert.Equal(date.DateAndTime, fromBlob.DateAndTime);
+
+        var fromXml = new TNOAHDateAndTime();
+        XmlNamespaceManager nsmgr;
+        fromXml.Decode(Node(Xml(date), "AudiometerLastCalibration", out nsmgr).ParentNode, nsmgr);
+        Assert.Equal(date.DateAndTime, fromXml.DateAndTime.ToUniversalTime());
+    }
 }

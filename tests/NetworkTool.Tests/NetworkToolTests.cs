@@ -82,6 +82,7 @@ namespace NetworkTool.Tests
         {
             Assert.Equal(3, Run("-unknown"));
             Assert.Equal(3, Run(Switch(2148), Switch(2156)));
+            Assert.Equal(3, Run(Switch(2148), Switch(2156), "http"));
         }
 
         [Fact]
