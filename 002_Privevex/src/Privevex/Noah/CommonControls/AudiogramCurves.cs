@@ -67,15 +67,15 @@ namespace Privevex.Noah.CommonControls
                                             // The stored level is Intensity1 / 10. For example, an
                                             // Intensity1 of 650 is stored as 65, and 1250 is
                                             // stored as 125, which sets the above-120 dB flag.
-                                            am.Meassurements.Add((int)tp.Freq1, new KeyValuePair<int, ComplexTestType>(tp.Intensity1 / 10, at.tt));
+                                            am.Meassurements.Add(tp.Freq1, new KeyValuePair<int, ComplexTestType>(tp.Intensity1 / 10, at.tt));
                                         }
                                         else
                                         {
-                                            am.Meassurements[(int)tp.Freq1] = new KeyValuePair<int, ComplexTestType>(tp.Intensity1 / 10, at.tt);
+                                            am.Meassurements[tp.Freq1] = new KeyValuePair<int, ComplexTestType>(tp.Intensity1 / 10, at.tt);
                                         }
                                         // The flag is only ever set to true and never cleared. One
                                         // point over 120 anywhere in the session widens the axis.
-                                        if ((int)(tp.Intensity1 / 10) > 120)
+                                        if (tp.Intensity1 / 10 > 120)
                                             this.bHasMeassuremtsAbove120Db = true;
                                         // Stops at the first matching test, so a point is never
                                         // counted twice.
@@ -116,13 +116,13 @@ namespace Privevex.Noah.CommonControls
                                             this.bHasMeassuremtsAbove8K = true;
                                         if (!am.Meassurements.ContainsKey(tp.Freq1))
                                         {
-                                            am.Meassurements.Add((int)tp.Freq1, new KeyValuePair<int, ComplexTestType>(tp.Intensity1 / 10, at.tt));
+                                            am.Meassurements.Add(tp.Freq1, new KeyValuePair<int, ComplexTestType>(tp.Intensity1 / 10, at.tt));
                                         }
                                         else
                                         {
-                                            am.Meassurements[(int)tp.Freq1] = new KeyValuePair<int, ComplexTestType>(tp.Intensity1 / 10, at.tt);
+                                            am.Meassurements[tp.Freq1] = new KeyValuePair<int, ComplexTestType>(tp.Intensity1 / 10, at.tt);
                                         }
-                                        if ((int)(tp.Intensity1 / 10) > 120)
+                                        if (tp.Intensity1 / 10 > 120)
                                             this.bHasMeassuremtsAbove120Db = true;
                                         break;
                                     }
@@ -160,13 +160,13 @@ namespace Privevex.Noah.CommonControls
                                             this.bHasMeassuremtsAbove8K = true;
                                         if (!am.Meassurements.ContainsKey(tp.Freq1))
                                         {
-                                            am.Meassurements.Add((int)tp.Freq1, new KeyValuePair<int, ComplexTestType>(tp.Intensity1 / 10, at.tt));
+                                            am.Meassurements.Add(tp.Freq1, new KeyValuePair<int, ComplexTestType>(tp.Intensity1 / 10, at.tt));
                                         }
                                         else
                                         {
-                                            am.Meassurements[(int)tp.Freq1] = new KeyValuePair<int, ComplexTestType>(tp.Intensity1 / 10, at.tt);
+                                            am.Meassurements[tp.Freq1] = new KeyValuePair<int, ComplexTestType>(tp.Intensity1 / 10, at.tt);
                                         }
-                                        if ((int)(tp.Intensity1 / 10) > 120)
+                                        if (tp.Intensity1 / 10 > 120)
                                             this.bHasMeassuremtsAbove120Db = true;
                                         break;
                                     }
@@ -203,21 +203,21 @@ namespace Privevex.Noah.CommonControls
 
                                         // ScorePct is passed as the status argument here, unlike
                                         // the tone curves, which pass tp.Status.
-                                        if (at.Validate((int)tp.ScorePct, sdl.MeasCond.StimulusSignalType, sdl.MeasCond.StimulusSignalOutput, sdl.MeasCond.StimulusAuxiliary, sdl.MeasCond.MaskingSignalType, sdl.MeasCond.HearingInstrument_1_Condition, tp.Intensity1, tp.Intensity2))
+                                        if (at.Validate(tp.ScorePct, sdl.MeasCond.StimulusSignalType, sdl.MeasCond.StimulusSignalOutput, sdl.MeasCond.StimulusAuxiliary, sdl.MeasCond.MaskingSignalType, sdl.MeasCond.HearingInstrument_1_Condition, tp.Intensity1, tp.Intensity2))
                                         {
                                             am.ear = at.ear;
 
-                                            if (!am.Meassurements.ContainsKey((int)(tp.Intensity1 / 10)))
+                                            if (!am.Meassurements.ContainsKey(tp.Intensity1 / 10))
                                             {
                                                 // The stored value is 100 - ScorePct / 100. For
                                                 // example, a ScorePct of 8000 gives 100 - 80 = 20.
-                                                am.Meassurements.Add((int)(tp.Intensity1 / 10), new KeyValuePair<int, ComplexTestType>(100 - tp.ScorePct / 100, at.tt));
+                                                am.Meassurements.Add(tp.Intensity1 / 10, new KeyValuePair<int, ComplexTestType>(100 - tp.ScorePct / 100, at.tt));
                                             }
                                             else
                                             {
-                                                am.Meassurements[(int)tp.Intensity1 / 10] = new KeyValuePair<int, ComplexTestType>(100 - tp.ScorePct / 100, at.tt);
+                                                am.Meassurements[tp.Intensity1 / 10] = new KeyValuePair<int, ComplexTestType>(100 - tp.ScorePct / 100, at.tt);
                                             }
-                                            if ((int)(tp.Intensity1 / 10) > 120)
+                                            if (tp.Intensity1 / 10 > 120)
                                                 this.bHasMeassuremtsAbove120Db = true;
                                             break;
                                         }
@@ -250,19 +250,19 @@ namespace Privevex.Noah.CommonControls
                                     foreach (AudTests at in AudTestsContainer.Instance.audtests_SpeechSRTAudiogram)
                                     {
 
-                                        if (at.Validate((int)tp.ScorePct, sdl.MeasCond.StimulusSignalType, sdl.MeasCond.StimulusSignalOutput, sdl.MeasCond.StimulusAuxiliary, sdl.MeasCond.MaskingSignalType, sdl.MeasCond.HearingInstrument_1_Condition, tp.Intensity1, tp.Intensity2))
+                                        if (at.Validate(tp.ScorePct, sdl.MeasCond.StimulusSignalType, sdl.MeasCond.StimulusSignalOutput, sdl.MeasCond.StimulusAuxiliary, sdl.MeasCond.MaskingSignalType, sdl.MeasCond.HearingInstrument_1_Condition, tp.Intensity1, tp.Intensity2))
                                         {
                                             am.ear = at.ear;
 
-                                            if (!am.Meassurements.ContainsKey((int)tp.Intensity1 / 10))
+                                            if (!am.Meassurements.ContainsKey(tp.Intensity1 / 10))
                                             {
-                                                am.Meassurements.Add((int)tp.Intensity1 / 10, new KeyValuePair<int, ComplexTestType>(100 - tp.ScorePct / 100, at.tt));
+                                                am.Meassurements.Add(tp.Intensity1 / 10, new KeyValuePair<int, ComplexTestType>(100 - tp.ScorePct / 100, at.tt));
                                             }
                                             else
                                             {
-                                                am.Meassurements[(int)tp.Intensity1 / 10] = new KeyValuePair<int, ComplexTestType>(100 - tp.ScorePct / 100, at.tt);
+                                                am.Meassurements[tp.Intensity1 / 10] = new KeyValuePair<int, ComplexTestType>(100 - tp.ScorePct / 100, at.tt);
                                             }
-                                            if ((int)(tp.Intensity1 / 10) > 120)
+                                            if (tp.Intensity1 / 10 > 120)
                                                 this.bHasMeassuremtsAbove120Db = true;
                                             break;
                                         }
@@ -291,19 +291,19 @@ namespace Privevex.Noah.CommonControls
                                     foreach (AudTests at in AudTestsContainer.Instance.audtests_SpeechMCLAudiogram)
                                     {
 
-                                        if (at.Validate((int)tp.ScorePct, sdl.MeasCond.StimulusSignalType, sdl.MeasCond.StimulusSignalOutput, sdl.MeasCond.StimulusAuxiliary, sdl.MeasCond.MaskingSignalType, sdl.MeasCond.HearingInstrument_1_Condition, tp.Intensity1, tp.Intensity2))
+                                        if (at.Validate(tp.ScorePct, sdl.MeasCond.StimulusSignalType, sdl.MeasCond.StimulusSignalOutput, sdl.MeasCond.StimulusAuxiliary, sdl.MeasCond.MaskingSignalType, sdl.MeasCond.HearingInstrument_1_Condition, tp.Intensity1, tp.Intensity2))
                                         {
                                             am.ear = at.ear;
 
-                                            if (!am.Meassurements.ContainsKey((int)(tp.Intensity1 / 10)))
+                                            if (!am.Meassurements.ContainsKey(tp.Intensity1 / 10))
                                             {
-                                                am.Meassurements.Add((int)(tp.Intensity1 / 10), new KeyValuePair<int, ComplexTestType>(100 - tp.ScorePct / 100, at.tt));
+                                                am.Meassurements.Add(tp.Intensity1 / 10, new KeyValuePair<int, ComplexTestType>(100 - tp.ScorePct / 100, at.tt));
                                             }
                                             else
                                             {
-                                                am.Meassurements[(int)(tp.Intensity1 / 10)] = new KeyValuePair<int, ComplexTestType>(100 - tp.ScorePct / 100, at.tt);
+                                                am.Meassurements[tp.Intensity1 / 10] = new KeyValuePair<int, ComplexTestType>(100 - tp.ScorePct / 100, at.tt);
                                             }
-                                            if ((int)(tp.Intensity1 / 10) > 120)
+                                            if (tp.Intensity1 / 10 > 120)
                                                 this.bHasMeassuremtsAbove120Db = true;
                                             break;
                                         }
@@ -333,19 +333,19 @@ namespace Privevex.Noah.CommonControls
                                     foreach (AudTests at in AudTestsContainer.Instance.audtests_SpeechUCLAudiogram)
                                     {
 
-                                        if (at.Validate((int)tp.ScorePct, sdl.MeasCond.StimulusSignalType, sdl.MeasCond.StimulusSignalOutput, sdl.MeasCond.StimulusAuxiliary, sdl.MeasCond.MaskingSignalType, sdl.MeasCond.HearingInstrument_1_Condition, tp.Intensity1, tp.Intensity2))
+                                        if (at.Validate(tp.ScorePct, sdl.MeasCond.StimulusSignalType, sdl.MeasCond.StimulusSignalOutput, sdl.MeasCond.StimulusAuxiliary, sdl.MeasCond.MaskingSignalType, sdl.MeasCond.HearingInstrument_1_Condition, tp.Intensity1, tp.Intensity2))
                                         {
                                             am.ear = at.ear;
 
-                                            if (!am.Meassurements.ContainsKey((int)(tp.Intensity1 / 10)))
+                                            if (!am.Meassurements.ContainsKey(tp.Intensity1 / 10))
                                             {
-                                                am.Meassurements.Add((int)(tp.Intensity1 / 10), new KeyValuePair<int, ComplexTestType>(100 - tp.ScorePct / 100, at.tt));
+                                                am.Meassurements.Add(tp.Intensity1 / 10, new KeyValuePair<int, ComplexTestType>(100 - tp.ScorePct / 100, at.tt));
                                             }
                                             else
                                             {
-                                                am.Meassurements[(int)(tp.Intensity1 / 10)] = new KeyValuePair<int, ComplexTestType>(100 - tp.ScorePct / 100, at.tt);
+                                                am.Meassurements[tp.Intensity1 / 10] = new KeyValuePair<int, ComplexTestType>(100 - tp.ScorePct / 100, at.tt);
                                             }
-                                            if ((int)(tp.Intensity1 / 10) > 120)
+                                            if (tp.Intensity1 / 10 > 120)
                                                 this.bHasMeassuremtsAbove120Db = true;
                                             break;
                                         }
