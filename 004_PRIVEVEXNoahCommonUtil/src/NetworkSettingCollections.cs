@@ -138,19 +138,19 @@ namespace PRIVEVEX.Noah.CommonUtil
                     // Speed boundaries are inclusive, so exactly 1024000 picks slot 5.
                     if (NetworkSpeed >= 1024000)
                     {
-                        return ((uint?[])Thresshold)[5].Value;
+                        return Thresshold[5].Value;
                     }
                     else if (NetworkSpeed >= 512000)
                     {
-                        return ((uint?[])Thresshold)[3].Value;
+                        return Thresshold[3].Value;
                     }
                     else if (NetworkSpeed >= 64000)
                     {
-                        return ((uint?[])Thresshold)[2].Value;
+                        return Thresshold[2].Value;
                     }
                     else
                     {
-                        return ((uint?[])Thresshold)[1].Value;
+                        return Thresshold[1].Value;
                     }
                 }
                 else
@@ -160,31 +160,31 @@ namespace PRIVEVEX.Noah.CommonUtil
                     // compared.
                     if (Load > LoadPreDef[6])
                     {
-                        return ((uint?[])Thresshold)[6].Value;
+                        return Thresshold[6].Value;
                     }
                     else if (Load > LoadPreDef[5])
                     {
-                        return ((uint?[])Thresshold)[5].Value;
+                        return Thresshold[5].Value;
                     }
                     else if (Load > LoadPreDef[4])
                     {
-                        return ((uint?[])Thresshold)[4].Value;
+                        return Thresshold[4].Value;
                     }
                     else if (Load > LoadPreDef[3])
                     {
-                        return ((uint?[])Thresshold)[3].Value;
+                        return Thresshold[3].Value;
                     }
                     else if (Load > LoadPreDef[2])
                     {
-                        return ((uint?[])Thresshold)[2].Value;
+                        return Thresshold[2].Value;
                     }
                     else if (Load > LoadPreDef[1])
                     {
-                        return ((uint?[])Thresshold)[1].Value;
+                        return Thresshold[1].Value;
                     }
                     else
                     {
-                        return ((uint?[])Thresshold)[0].Value;
+                        return Thresshold[0].Value;
                     }
                 }
             }
@@ -196,50 +196,50 @@ namespace PRIVEVEX.Noah.CommonUtil
                     {
                         // uint multiplication is unchecked by default, so a very large threshold
                         // wraps around instead of throwing.
-                        return ((uint?[])Thresshold)[5].Value * 11;
+                        return Thresshold[5].Value * 11;
                     }
                     else if (NetworkSpeed >= 512000)
                     {
-                        return ((uint?[])Thresshold)[3].Value * 12;
+                        return Thresshold[3].Value * 12;
                     }
                     else if (NetworkSpeed >= 64000)
                     {
-                        return ((uint?[])Thresshold)[2].Value * 14;
+                        return Thresshold[2].Value * 14;
                     }
                     else
                     {
-                        return ((uint?[])Thresshold)[1].Value * 23;
+                        return Thresshold[1].Value * 23;
                     }
                 }
                 else
                 {
                     if (Load > LoadPreDef[6])
                     {
-                        return ((uint?[])Thresshold)[6].Value * 10;
+                        return Thresshold[6].Value * 10;
                     }
                     else if (Load > LoadPreDef[5])
                     {
-                        return ((uint?[])Thresshold)[5].Value * 11;
+                        return Thresshold[5].Value * 11;
                     }
                     else if (Load > LoadPreDef[4])
                     {
-                        return ((uint?[])Thresshold)[4].Value * 11;
+                        return Thresshold[4].Value * 11;
                     }
                     else if (Load > LoadPreDef[3])
                     {
-                        return ((uint?[])Thresshold)[3].Value * 12;
+                        return Thresshold[3].Value * 12;
                     }
                     else if (Load > LoadPreDef[2])
                     {
-                        return ((uint?[])Thresshold)[2].Value * 14;
+                        return Thresshold[2].Value * 14;
                     }
                     else if (Load > LoadPreDef[1])
                     {
-                        return ((uint?[])Thresshold)[1].Value * 20;
+                        return Thresshold[1].Value * 20;
                     }
                     else
                     {
-                        return ((uint?[])Thresshold)[0].Value * 23;
+                        return Thresshold[0].Value * 23;
                     }
                 }
             }
@@ -286,11 +286,11 @@ namespace PRIVEVEX.Noah.CommonUtil
         public void Save()
         {
             SetSetting(_SettingsCollection, "NetworkSpeed", NetworkSpeed);
-            SetSetting(_SettingsCollection, "WaitTime", (uint)WaitTime);
+            SetSetting(_SettingsCollection, "WaitTime", WaitTime);
             SetSetting(_SettingsCollection, "ShowMessages", ShowMessages);
             SetSetting(_SettingsCollection, "WAN", WAN);
-            SetSetting(_SettingsCollection, "ReconnectWaitTime", (uint)ReconnectWaitTime);
-            SetSetting(_SettingsCollection, "PingWaitTime", (uint)PingWaitTime);
+            SetSetting(_SettingsCollection, "ReconnectWaitTime", ReconnectWaitTime);
+            SetSetting(_SettingsCollection, "PingWaitTime", PingWaitTime);
 
             SetSetting(_SettingsCollection, "LoadUpToK256", Load[0]);
             SetSetting(_SettingsCollection, "LoadUp512kToM2", Load[1]);
