@@ -917,7 +917,7 @@ namespace Privevex.Noah.EQATECLog
 				}
 			}
 
-			FeatureServerLog((long)NoahLicenseType, fl);
+			FeatureServerLog(NoahLicenseType, fl);
 		}
 
 		/// <summary>
