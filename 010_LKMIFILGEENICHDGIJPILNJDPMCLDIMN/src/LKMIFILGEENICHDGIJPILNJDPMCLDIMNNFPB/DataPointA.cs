@@ -17,14 +17,14 @@ namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB {
             RuntimeCheck();
             // Field order matches the byte layout; reordering these reads shifts every later
             // value.
-            Value1 = ReadInt16((object)reader);
-            Value2 = ReadInt16((object)reader);
-            Value3 = ReadInt16((object)reader);
-            Value4 = ReadInt16((object)reader);
-            Value5 = ReadInt16((object)reader);
+            Value1 = ReadInt16(reader);
+            Value2 = ReadInt16(reader);
+            Value3 = ReadInt16(reader);
+            Value4 = ReadInt16(reader);
+            Value5 = ReadInt16(reader);
             // Read unsigned, then reinterpreted as short before the enum cast, so 0xFFFF becomes
             // -1; undefined codes are kept without error.
-            Kind = (TPointStatus)(short)ReadUInt16((object)reader);
+            Kind = (TPointStatus)(short)ReadUInt16(reader);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -17,14 +17,14 @@ namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB {
             RuntimeCheck();
             // Reads must follow the on-disk field order; any change misaligns the rest of the
             // record.
-            Value1 = ReadInt16((object)reader);
-            Value2 = ReadInt16((object)reader);
-            Value3 = ReadInt16((object)reader);
-            Value4 = ReadInt16((object)reader);
-            Value5 = ReadInt16((object)reader);
+            Value1 = ReadInt16(reader);
+            Value2 = ReadInt16(reader);
+            Value3 = ReadInt16(reader);
+            Value4 = ReadInt16(reader);
+            Value5 = ReadInt16(reader);
             // The unsigned value is narrowed to short before the enum cast, so 0x8000 and up
             // become negative; unknown codes pass through.
-            Kind = (TPointStatus)(short)ReadUInt16((object)reader);
+            Kind = (TPointStatus)(short)ReadUInt16(reader);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

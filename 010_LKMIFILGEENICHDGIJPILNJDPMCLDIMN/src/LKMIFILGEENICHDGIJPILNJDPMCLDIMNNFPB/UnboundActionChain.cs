@@ -138,7 +138,7 @@ namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB
 
         private void AddAction(int actionId)
         {
-            iUnboundActions.OBMENMLEKNALKIDBKMLPNFOHEGLPCBHPIMBK(new UnboundAction((IUnBoundAction)ClientCore.GetUnBoundAction(Host.InstanceId, actionId), iUnboundActions));
+            iUnboundActions.OBMENMLEKNALKIDBKMLPNFOHEGLPCBHPIMBK(new UnboundAction(ClientCore.GetUnBoundAction(Host.InstanceId, actionId), iUnboundActions));
         }
 
         private void RemoveAction(int actionId, int notRemovedTextId, int errorTextId)
@@ -169,12 +169,12 @@ namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB
 
         private static string GetText(int id)
         {
-            return (string)OLEBDAOHIOFJKFHFAOIKHCOOBLDAJGHOKPEM.DIFHNHCNBFGPFPFFJMFHEIAGNMJFEAKCKLGF.GLNHMJFBLNOHICAMEBKHBONINMAAMNECGLNC(id);
+            return OLEBDAOHIOFJKFHFAOIKHCOOBLDAJGHOKPEM.DIFHNHCNBFGPFPFFJMFHEIAGNMJFEAKCKLGF.GLNHMJFBLNOHICAMEBKHBONINMAAMNECGLNC(id);
         }
 
         private static CNoahClient Host
         {
-            get { return (CNoahClient)ModuleContext.GetClient(); }
+            get { return ModuleContext.GetClient(); }
         }
 
         private static IClientCore ClientCore
