@@ -39,7 +39,7 @@ namespace Privevex.Noah.ActionConverters.HearInstFit
 							writer.WriteAttributeString("FormatVersion", 500);
 							writer.WriteAttributeString("EmptyFlag", false);
 							// FormatCode records the exact source format code.
-							writer.WriteAttributeString("FormatCode", (int)fromFormat);
+							writer.WriteAttributeString("FormatCode", fromFormat);
 							fit.Encode(writer);
 							writer.WriteEndElement();
 							writer.WriteEndDocument();

@@ -73,7 +73,7 @@ namespace Privevex.Noah.ActionConverters.HearInstSelect
 				}
 				else
 				{
-					this.BatteryType = (short)0;
+					this.BatteryType = 0;
 				}
 				if (null != srcnode.SelectSingleNode("DV:DeviceCategory", nsmgr))
 				{
@@ -81,7 +81,7 @@ namespace Privevex.Noah.ActionConverters.HearInstSelect
 				}
 				else
 				{
-					this.DeviceCategory = (short)0;
+					this.DeviceCategory = 0;
 				}
 				// Reserved is read back from Base64. Encode(BlobWriter) pads or cuts it to 11
 				// bytes.
@@ -121,15 +121,15 @@ namespace Privevex.Noah.ActionConverters.HearInstSelect
 			// DeviceCategory is written as DeviceCategory/HighFreqInstrument, and BatteryType as
 			// BatteryType/Type, mirroring the nested reads in Decode.
 			stream.WriteStartElement("DeviceCategory");
-			stream.WriteElementString("HighFreqInstrument", (int)this.DeviceCategory, true);
+			stream.WriteElementString("HighFreqInstrument", DeviceCategory, true);
 			stream.WriteEndElement();
 			stream.WriteElementString("HIDevSerialNo", this.SerialNo, false);
-			stream.WriteElementString("VentType", (int)this.VentType, true);
-			stream.WriteElementString("EarMoldForm", (int)this.EarMoldForm, true);
+			stream.WriteElementString("VentType", VentType, true);
+			stream.WriteElementString("EarMoldForm", EarMoldForm, true);
 			stream.WriteElementString("EarMoldText", this.EarMoldText, false);
-			stream.WriteElementString("SoundCanalType", (int)this.SoundCanalType, true);
+			stream.WriteElementString("SoundCanalType", SoundCanalType, true);
 			stream.WriteStartElement("BatteryType");
-			stream.WriteElementString("Type", (int)this.BatteryType, true);
+			stream.WriteElementString("Type", BatteryType, true);
 			stream.WriteEndElement();
 			// Empty or null blobs are left out of the XML, and decoding treats them as absent.
 			if (Reserved != null && Reserved.Length > 0)

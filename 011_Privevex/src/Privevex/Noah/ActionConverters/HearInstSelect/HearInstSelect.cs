@@ -40,7 +40,7 @@ namespace Privevex.Noah.ActionConverters.HearInstSelect
 							writer.WriteAttributeString("EmptyFlag", false);
 							// FormatCode keeps the exact source format code, which may differ from
 							// 100 when IsOfDataFormat accepts a family.
-							writer.WriteAttributeString("FormatCode", (int)fromFormat);
+							writer.WriteAttributeString("FormatCode", fromFormat);
 							dev.Encode(writer);
 							writer.WriteEndElement();
 							writer.WriteEndDocument();

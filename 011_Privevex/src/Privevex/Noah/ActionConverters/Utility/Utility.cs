@@ -51,7 +51,7 @@ namespace Privevex.Noah.ActionConverters.Utility
                 // All count*2 bytes are consumed so the stream stays aligned with the fixed-size
                 // field; only len characters are decoded, e.g. len=3, count=10 reads 20 bytes and
                 // decodes 6.
-                int readCount = Math.Min((Int32) len*2, count*2);
+                int readCount = Math.Min(len * 2, count*2);
 
                 byte[] buffer = base.ReadBytes(count * 2);
                 byte[] realBuffer = new byte[readCount];

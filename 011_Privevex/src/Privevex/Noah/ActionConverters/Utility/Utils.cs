@@ -23,7 +23,7 @@ namespace Privevex.Noah.ActionConverters.Utility
         /// </summary>
         public static short TruncDataFormatCode(short dt)
         {
-            return Convert.ToInt16(Math.Floor((double)dt / 100d) * 100d);
+            return Convert.ToInt16(Math.Floor(dt / 100d) * 100d);
         }
         public static bool TryParseEnum<TEnum>(this int enumValue, out TEnum retVal)
         {

@@ -130,8 +130,8 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit100 {
 
             stream.Begin();
             // Manufacturer and device codes are always written, even when they hold the sentinel.
-            stream.WriteElementString("ManufCode", (int)ManufCode, true);
-            stream.WriteElementString("DevtypeCode", (int)DevTypeCode, true);
+            stream.WriteElementString("ManufCode", ManufCode, true);
+            stream.WriteElementString("DevtypeCode", DevTypeCode, true);
             stream.WriteElementString("FittingRule", FittingRule.ToString());
             // HIType is left out when undefined, but FittingRule and CouplerType are always
             // written by name.
@@ -170,17 +170,17 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit100 {
         /// </summary>
         internal void Decode(XmlNode n, XmlNamespaceManager nsmgr) {
             if (n == null) return;
-            ManufCode = (short)NoahXmlReader.getShortElement(n, "ManufCode", nsmgr, OFFSET_NOTUSED, 1);
-            DevTypeCode = (short)NoahXmlReader.getShortElement(n, "DevtypeCode", nsmgr, OFFSET_NOTUSED, 1);
+            ManufCode = NoahXmlReader.getShortElement(n, "ManufCode", nsmgr, OFFSET_NOTUSED, 1);
+            DevTypeCode = NoahXmlReader.getShortElement(n, "DevtypeCode", nsmgr, OFFSET_NOTUSED, 1);
             // An empty or unparsable element leaves the current value in place, because it is
             // passed as the fallback.
             Utils.Try2Parse(FittingRule, NoahXmlReader.getElementData(n, "FittingRule", nsmgr), out FittingRule);
             Utils.Try2Parse(HIType, NoahXmlReader.getElementData(n, "HIType", nsmgr), out HIType);
-            VentDiam = (short)NoahXmlReader.getShortElement(n, "VentDiam", nsmgr, OFFSET_NOTUSED, 10);
-            VentLen = (short)NoahXmlReader.getShortElement(n, "VentLen", nsmgr, OFFSET_NOTUSED, 10);
-            ResGain = (short)NoahXmlReader.getShortElement(n, "ResGain", nsmgr, OFFSET_NOTUSED, 10);
+            VentDiam = NoahXmlReader.getShortElement(n, "VentDiam", nsmgr, OFFSET_NOTUSED, 10);
+            VentLen = NoahXmlReader.getShortElement(n, "VentLen", nsmgr, OFFSET_NOTUSED, 10);
+            ResGain = NoahXmlReader.getShortElement(n, "ResGain", nsmgr, OFFSET_NOTUSED, 10);
             Utils.Try2Parse(CouplerType, NoahXmlReader.getElementData(n, "CouplerType", nsmgr), out CouplerType);
-            SignalLevel = (short)NoahXmlReader.getShortElement(n, "SignalLevel", nsmgr, OFFSET_NOTUSED, 10);
+            SignalLevel = NoahXmlReader.getShortElement(n, "SignalLevel", nsmgr, OFFSET_NOTUSED, 10);
             // Target points are matched by the prefix "prg", which the supplied namespace manager
             // must define.
             XmlNodeList nl = n.SelectNodes("prg:Target", nsmgr);
@@ -270,7 +270,7 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit100 {
 
         internal bool Encode(NoahXmlWriter stream) {
             // The frequency is always written, as an integer, without scaling.
-            stream.WriteElementString("Freq", (int)Freq, true);
+            stream.WriteElementString("Freq", Freq, true);
             if (Input != OFFSET_NOTUSED)
                 stream.WriteElementString("Input", Input / 10.0, 1);
             if (Output1Harm != OFFSET_NOTUSED)
@@ -292,16 +292,16 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit100 {
             if (n == null) return;
             // A missing Freq becomes 0, not the sentinel. Because of this, a decoded point never
             // ends the list in Encode on its own; only the marker set by the owning curve does.
-            Freq = (short)NoahXmlReader.getShortElement(n, "Freq", nsmgr, (int)0, 1);
+            Freq = NoahXmlReader.getShortElement(n, "Freq", nsmgr, 0, 1);
             // Input alone falls back to the sentinel, so a missing element is again omitted on
             // export. The other levels fall back to 0 and are then written as 0.0.
-            Input = (short)NoahXmlReader.getShortElement(n, "Input", nsmgr, OFFSET_NOTUSED, 10);
-            Output1Harm = (short)NoahXmlReader.getShortElement(n, "HD1", nsmgr, (int)0, 10);
-            Output2Harm = (short)NoahXmlReader.getShortElement(n, "HD2", nsmgr, (int)0, 10);
-            Output3Harm = (short)NoahXmlReader.getShortElement(n, "HD3", nsmgr, (int)0, 10);
+            Input = NoahXmlReader.getShortElement(n, "Input", nsmgr, OFFSET_NOTUSED, 10);
+            Output1Harm = NoahXmlReader.getShortElement(n, "HD1", nsmgr, 0, 10);
+            Output2Harm = NoahXmlReader.getShortElement(n, "HD2", nsmgr, 0, 10);
+            Output3Harm = NoahXmlReader.getShortElement(n, "HD3", nsmgr, 0, 10);
             // The percentage is kept in hundredths. An XML value of 3.25 is stored as 325, and
             // Encode divides it by 100 again.
-            THDPct = (short)NoahXmlReader.getShortElement(n, "DistortionPct", nsmgr, (int)0, 100);
+            THDPct = NoahXmlReader.getShortElement(n, "DistortionPct", nsmgr, 0, 100);
         }
         #endregion Xml import
 
@@ -467,8 +467,8 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit100 {
 
         internal bool Encode(NoahXmlWriter stream) {
             // Both frequencies are always written, as integers.
-            stream.WriteElementString("Freq1", (int)Freq1, true);
-            stream.WriteElementString("Freq2", (int)Freq2, true);
+            stream.WriteElementString("Freq1", Freq1, true);
+            stream.WriteElementString("Freq2", Freq2, true);
             if (Input1 != OFFSET_NOTUSED)
                 stream.WriteElementString("Input1", Input1 / 10.0, 1);
             if (Input2 != OFFSET_NOTUSED)
@@ -494,16 +494,16 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit100 {
             if (n == null) return;
             // Missing elements become 0, not the sentinel. After a round trip through XML, absent
             // values are therefore written back out as 0.0 rather than left out.
-            Freq1 = (short)NoahXmlReader.getShortElement(n, "Freq1", nsmgr, (int)0, 1);
-            Freq2 = (short)NoahXmlReader.getShortElement(n, "Freq2", nsmgr, (int)0, 1);
-            Input1 = (short)NoahXmlReader.getShortElement(n, "Input1", nsmgr, (int)0, 10);
-            Input2 = (short)NoahXmlReader.getShortElement(n, "Input2", nsmgr, (int)0, 10);
-            Output1 = (short)NoahXmlReader.getShortElement(n, "Output1", nsmgr, (int)0, 10);
-            Output2 = (short)NoahXmlReader.getShortElement(n, "Output2", nsmgr, (int)0, 10);
-            OutputDif1 = (short)NoahXmlReader.getShortElement(n, "OutputDif1", nsmgr, (int)0, 10);
-            OutputDif2 = (short)NoahXmlReader.getShortElement(n, "OutputDif2", nsmgr, (int)0, 10);
+            Freq1 = NoahXmlReader.getShortElement(n, "Freq1", nsmgr, 0, 1);
+            Freq2 = NoahXmlReader.getShortElement(n, "Freq2", nsmgr, 0, 1);
+            Input1 = NoahXmlReader.getShortElement(n, "Input1", nsmgr, 0, 10);
+            Input2 = NoahXmlReader.getShortElement(n, "Input2", nsmgr, 0, 10);
+            Output1 = NoahXmlReader.getShortElement(n, "Output1", nsmgr, 0, 10);
+            Output2 = NoahXmlReader.getShortElement(n, "Output2", nsmgr, 0, 10);
+            OutputDif1 = NoahXmlReader.getShortElement(n, "OutputDif1", nsmgr, 0, 10);
+            OutputDif2 = NoahXmlReader.getShortElement(n, "OutputDif2", nsmgr, 0, 10);
             // Stored in hundredths, like the harmonic distortion percentage.
-            TIMPct = (short)NoahXmlReader.getShortElement(n, "DistortionPct", nsmgr, (int)0, 100);
+            TIMPct = NoahXmlReader.getShortElement(n, "DistortionPct", nsmgr, 0, 100);
         }
         #endregion Xml import
 
@@ -661,8 +661,8 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit100 {
         internal void Decode(XmlNode n, XmlNamespaceManager nsmgr) {
             if (n == null) return;
             // Missing values become 0, not the sentinel, so they are exported as 0.0 afterwards.
-            Input = (short)NoahXmlReader.getShortElement(n, "Input1", nsmgr, (int)0, 10);
-            Output = (short)NoahXmlReader.getShortElement(n, "Output1", nsmgr, (int)0, 10);
+            Input = NoahXmlReader.getShortElement(n, "Input1", nsmgr, 0, 10);
+            Output = NoahXmlReader.getShortElement(n, "Output1", nsmgr, 0, 10);
         }
         #endregion Xml import
 

@@ -51,11 +51,11 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit200
             if (Input != Port200Constants.ShortUndef)
                 stream.WriteElementString(Port200Encoding.RecdInputElem, Input / 10d, 1);
             else
-                stream.WriteElementString(Port200Encoding.RecdInputElem, (double)Input, 0); 
+                stream.WriteElementString(Port200Encoding.RecdInputElem, Input, 0); 
             if (Output != Port200Constants.ShortUndef)
                 stream.WriteElementString(Port200Encoding.RecdOutputElem, Output / 10d, 1);
             else
-                stream.WriteElementString(Port200Encoding.RecdOutputElem, (double)Output, 0); 
+                stream.WriteElementString(Port200Encoding.RecdOutputElem, Output, 0); 
             foreach(string e in parseerrors)
                 stream.WriteComment(e);
             // A single point always reports itself as regular; the curve decides regularity from

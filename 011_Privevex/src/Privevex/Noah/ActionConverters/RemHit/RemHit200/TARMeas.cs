@@ -119,9 +119,9 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit200
             stream.WriteEndElement();
 
             // The scalars never set used, so they alone do not keep the curve in the output.
-            stream.WriteElementString("Result", (int)Result, true);
-            stream.WriteElementString("Resolution", (int)Resolution, true);
-            stream.WriteElementString("Predelay", (int)Predelay, true);
+            stream.WriteElementString("Result", Result, true);
+            stream.WriteElementString("Resolution", Resolution, true);
+            stream.WriteElementString("Predelay", Predelay, true);
 
             return stream.EndBegin(used);
         }

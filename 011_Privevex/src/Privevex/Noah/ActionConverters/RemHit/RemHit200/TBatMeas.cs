@@ -32,10 +32,10 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit200
             if (Freq != -32767)
             {
                 used = true;
-                stream.WriteElementString("Freq", (int)Freq, false);
+                stream.WriteElementString("Freq", Freq, false);
                 if (Current != -32767)
                 {
-                    stream.WriteElementString("Current", (double)Current, 2);
+                    stream.WriteElementString("Current", Current, 2);
                 }
             }
             return stream.EndBegin(used);
