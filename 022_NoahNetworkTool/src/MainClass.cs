@@ -403,7 +403,7 @@ namespace NoahNetworkTool
             // Load IClientCore handle...
             try
             {
-                icc = (IoC.GetCore()) as IClientCore;
+                icc = IoC.GetCore();
                 if (icc == null)
                 {
                     log.Info("IClientCore interface not found.");
@@ -535,7 +535,7 @@ namespace NoahNetworkTool
             // Load IClientCore handle...
             try
             {
-                icc = (IoC.GetCore()) as IClientCore;
+                icc = IoC.GetCore();
                 if (icc == null)
                 {
                     log.Info("IClientCore interface not found.");
