@@ -8,10 +8,10 @@ namespace Privevex.Noah.NoahObjects4DataStandards
         /// Marks an integer value as undefined. Writers can skip it and enum parsing treats it as
         /// not an error.
         /// </summary>
-        public const  Int16 UndefInt = (Int16)(-32767);
+        public const  Int16 UndefInt = -32767;
         /// <summary>
         /// Zero stands for unknown in coded values.
         /// </summary>
-        public const Int16 UnKnown = (Int16)0;
+        public const Int16 UnKnown = 0;
     }
 }

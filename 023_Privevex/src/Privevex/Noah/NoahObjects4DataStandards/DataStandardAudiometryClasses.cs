@@ -688,7 +688,7 @@ namespace Privevex.Noah.NoahObjects4DataStandards
 					// Levels are held in tenths of a unit, so an Intensity1 of 255 is written as
 					// 25.5 with one decimal; Decode reads it back with a scale of 10 to restore
 					// 255.
-					stream.WriteElementString("StimulusLevel", (double)_Intensity1 / 10.0, 1);
+					stream.WriteElementString("StimulusLevel", _Intensity1 / 10.0, 1);
 				}
 
 				// MaskingFrequency
@@ -700,7 +700,7 @@ namespace Privevex.Noah.NoahObjects4DataStandards
 				// MaskingLevel
 				if (_Intensity2 != -32767)
 				{
-					stream.WriteElementString("MaskingLevel", (double)_Intensity2 / 10.0, 1);
+					stream.WriteElementString("MaskingLevel", _Intensity2 / 10.0, 1);
 				}
 
 				// TonePointStatus

@@ -40,7 +40,7 @@ namespace Privevex.Noah.NoahObjects4DataStandards
 
         internal new void RemoveAt(int index)
         {
-            ((T)this[index]).PropertyChanged -= new PropertyChangedEventHandler(this.ContainedElementChanged);
+            this[index].PropertyChanged -= new PropertyChangedEventHandler(this.ContainedElementChanged);
 
             this.RemoveItem(index);
         }

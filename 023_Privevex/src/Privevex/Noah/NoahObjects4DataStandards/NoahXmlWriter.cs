@@ -204,7 +204,7 @@ namespace Privevex.Noah.NoahObjects4DataStandards
         /// </summary>
         public void WriteNS(string prefix, string ns)
         {
-            output.WriteAttributeString(prefix, (string)null, ns);
+            output.WriteAttributeString(prefix, null, ns);
         }
 
         /// <summary>

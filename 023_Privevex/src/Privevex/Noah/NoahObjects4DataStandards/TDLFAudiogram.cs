@@ -275,7 +275,7 @@ namespace Privevex.Noah.NoahObjects4DataStandards
       if (res)
       {
         bool lres = false;
-        Utils.ArrayEncode(Curve, stream, (string)null, ref lres);
+        Utils.ArrayEncode(Curve, stream, null, ref lres);
         res = lres;
       }
       stream.WriteEndElement();

@@ -163,7 +163,7 @@ namespace Privevex.Noah.NoahObjects4DataStandards
         if (_Intensity2 != NoahObjectsConst.INVALID_SHORT) stream.WriteElementString("MaskingLevel", _Intensity2 / (double)Const.INTENSITY_UNIT, 1);
         if (_ModSize != NoahObjectsConst.INVALID_SHORT) stream.WriteElementString("ModulationSize", _ModSize / (double)Const.INTENSITY_UNIT, 1);
         // Status is only written when not the zero value, so the default status leaves no element.
-        if ((short)_Status != 0) stream.WriteElementString("DifferenceLimenIntensityPointStatus", _Status.ToString());
+        if (_Status != 0) stream.WriteElementString("DifferenceLimenIntensityPointStatus", _Status.ToString());
         stream.WriteEndElement();
         res = true;
       }
@@ -278,7 +278,7 @@ namespace Privevex.Noah.NoahObjects4DataStandards
       if (res)
       {
         bool lres = false;
-        Utils.ArrayEncode(Curve, stream, (string)null, ref lres);
+        Utils.ArrayEncode(Curve, stream, null, ref lres);
         res = lres;
       }
       stream.WriteEndElement();

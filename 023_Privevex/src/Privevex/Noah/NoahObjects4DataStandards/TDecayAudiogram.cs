@@ -88,7 +88,7 @@ namespace Privevex.Noah.NoahObjects4DataStandards
                 bool _autoHeader = false;
                 // Passing a null header name means points go out under the element names they
                 // write themselves.
-                Utils.ArrayEncode<TDecayPoint>(Curve, stream, (string)null, ref _autoHeader);
+                Utils.ArrayEncode<TDecayPoint>(Curve, stream, null, ref _autoHeader);
                 ret = _autoHeader;
             }
             stream.WriteEndElement();   // DecayAudiogram

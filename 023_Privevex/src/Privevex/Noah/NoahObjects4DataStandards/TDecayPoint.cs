@@ -163,11 +163,11 @@ namespace Privevex.Noah.NoahObjects4DataStandards
             {
                 stream.WriteStartElement("DecayPoints");
                 if (_Freq1 != -32767)
-                    stream.WriteElementString("StimulusFrequency", (int)_Freq1, false);
+                    stream.WriteElementString("StimulusFrequency", _Freq1, false);
                 if (_Intensity1 != -32767)
                     stream.WriteElementString("StimulusLevel", _Intensity1 / 10d, 1);
                 if (_Freq2 != -32767)
-                    stream.WriteElementString("MaskingFrequency", (int)_Freq2, false);
+                    stream.WriteElementString("MaskingFrequency", _Freq2, false);
                 if (_Intensity2 != -32767)
                     stream.WriteElementString("MaskingLevel", _Intensity2 / 10d, 1);
                 if (_StartTimeSec != -32767)

@@ -132,7 +132,7 @@ namespace Privevex.Noah.NoahObjects4DataStandards
                     stream.WriteElementString("ScorePercent", 0.0, 2);
                 }
                 if (_Words != -32767)
-                    stream.WriteElementString("NumberOfWords", (int)_Words, false);
+                    stream.WriteElementString("NumberOfWords", _Words, false);
                 return true;
             }
             return false;
