@@ -87,7 +87,7 @@ namespace PRIVEVEX.Noah.NoahSystemDBMaintenance
                 // A key with no values at all is treated the same as a missing key.
                 if ((key == null) | (key != null && key.ValueCount == 0))
                 {
-                    result = (bool?)null;
+                    result = null;
                 }
                 else
                 {
@@ -109,7 +109,7 @@ namespace PRIVEVEX.Noah.NoahSystemDBMaintenance
             }
             catch (Exception)
             {
-                result = (bool?)null;
+                result = null;
             }
             finally
             {
