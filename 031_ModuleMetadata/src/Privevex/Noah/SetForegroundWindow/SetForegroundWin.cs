@@ -43,7 +43,7 @@ namespace Privevex.Noah.SetForegroundWindow
       }
       else
       {
-        LogHost.log.InfoFormat(Host.VSb8aYHvXo(-1551077217 ^ -1551076923), (object) args[0]);
+        LogHost.log.InfoFormat(Host.VSb8aYHvXo(-1551077217 ^ -1551076923), args[0]);
         // The name is matched without the ".exe" extension; with several matches only the first is
         // brought forward.
         Process[] processesByName = Process.GetProcessesByName(args[0]);
@@ -51,7 +51,7 @@ namespace Privevex.Noah.SetForegroundWindow
         if (processesByName.Length != 0)
           SetForegroundWin.SetForegroundWindow(processesByName[0].MainWindowHandle);
         else
-          LogHost.log.ErrorFormat(Host.VSb8aYHvXo(-560233220 ^ -560233162), (object) args[0]);
+          LogHost.log.ErrorFormat(Host.VSb8aYHvXo(-560233220 ^ -560233162), args[0]);
       }
     }
 
