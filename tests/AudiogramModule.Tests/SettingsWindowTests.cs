@@ -14,13 +14,13 @@ namespace AudiogramModule.Tests
             AudiogramSettingsWindowViewModel window = new AudiogramSettingsWindowViewModel();
             var pages = new List<Tuple<ICommand, Func<bool>>>
             {
-                Tuple.Create(window.GraphSettingsCommand, (Func<bool>)(() => window.IsGraphSettingsChecked)),
-                Tuple.Create(window.TestTypeSettingsCommand, (Func<bool>)(() => window.IsTestTypeSettingsChecked)),
-                Tuple.Create(window.PrintConfigurationCommand, (Func<bool>)(() => window.IsPrintConfigurationChecked)),
-                Tuple.Create(window.PureToneAverageSettingsCommand, (Func<bool>)(() => window.IsPureToneAverageSettingsChecked)),
-                Tuple.Create(window.ImmittanceSettingsCommand, (Func<bool>)(() => window.IsImmittanceSettingsChecked)),
-                Tuple.Create(window.AudiometerSettingsCommand, (Func<bool>)(() => window.IsAudiometerSettingsChecked)),
-                Tuple.Create(window.ModulePreferencesCommand, (Func<bool>)(() => window.IsModulePreferencesChecked)),
+                Tuple.Create(window.GraphSettingsCommand, () => window.IsGraphSettingsChecked),
+                Tuple.Create(window.TestTypeSettingsCommand, () => window.IsTestTypeSettingsChecked),
+                Tuple.Create(window.PrintConfigurationCommand, () => window.IsPrintConfigurationChecked),
+                Tuple.Create(window.PureToneAverageSettingsCommand, () => window.IsPureToneAverageSettingsChecked),
+                Tuple.Create(window.ImmittanceSettingsCommand, () => window.IsImmittanceSettingsChecked),
+                Tuple.Create(window.AudiometerSettingsCommand, () => window.IsAudiometerSettingsChecked),
+                Tuple.Create(window.ModulePreferencesCommand, () => window.IsModulePreferencesChecked),
             };
             // The window opens on the graph settings page.
             Assert.True(window.IsGraphSettingsChecked);

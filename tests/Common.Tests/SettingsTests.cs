@@ -17,7 +17,7 @@ namespace Common.Tests
             Assert.False(settings.SaveFileExists());
             settings["Int"] = 4;
             settings["UInt"] = 12000u;
-            settings["NoUInt"] = (uint?)null;
+            settings["NoUInt"] = null;
             settings["Bool"] = true;
             settings["When"] = when;
             settings[@"Group\Text"] = "a <b> & c";
