@@ -17,7 +17,7 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit200
             MeasCond = new TRHMeasCond();
             EINCrv = new TFreqMeasPoint[169];
             // -32767 marks "no value"; the XML writer omits RMS while it holds this.
-            EINRMS = -32767;
+            EINRMS = Port200Constants.ShortUndef;
 
             for (int i = 0; i < EINCrv.Length; i++)
             {
@@ -72,7 +72,7 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit200
                 {
                     // A point with Freq -32767 ends the curve; points after it are never written
                     // to XML.
-                    if (EINCrv[i].Freq == -32767)
+                    if (EINCrv[i].Freq == Port200Constants.ShortUndef)
                         break;
 
                     stream.WriteStartElement("Curve");
@@ -83,7 +83,7 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit200
                     stream.WriteEndElement();
                 }
 
-                if (EINRMS != -32767)
+                if (EINRMS != Port200Constants.ShortUndef)
                     stream.WriteElementString("RMS", EINRMS / 10.0, 1);
             }
             // The result is true only if at least one curve point reported data; a record with
@@ -112,12 +112,12 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit200
                 // held before.
                 if (j < EINCrv.Length)
                 {
-                    EINCrv[j].Freq = -32767; // EOL
+                    EINCrv[j].Freq = Port200Constants.ShortUndef; // EOL
                 }
             }
 
             // Scale 10 turns 25.3 back into 253 tenths; -32767 is used when RMS is absent.
-            EINRMS = Utility.NoahXmlReader.getShortElement(n, "RMS", nsmgr, -32767, 10);
+            EINRMS = Utility.NoahXmlReader.getShortElement(n, "RMS", nsmgr, Port200Constants.ShortUndef, 10);
         }
     }
 }

@@ -18,9 +18,9 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit200
         {
             // Fields start at -32767, which is compared against Port200Constants.ShortUndef
             // elsewhere, so a fresh point reads as undefined.
-            Freq = -32767;
-            Input = -32767;
-            Output = -32767;
+            Freq = Port200Constants.ShortUndef;
+            Input = Port200Constants.ShortUndef;
+            Output = Port200Constants.ShortUndef;
             parseerrors = new List<string>();
         }
 

@@ -103,7 +103,7 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit200
                     i++;
                     }
                 if (i < DistCrv.Length)
-                    DistCrv[i].Freq = -32767;
+                    DistCrv[i].Freq = Port200Constants.ShortUndef;
                 }
             }
         }
@@ -211,15 +211,15 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit200
         /// </summary>
         public TTIMDistMeasPoint()
             {
-            Freq1 = -32767;
-            Freq2 = -32767;
-            Input1 = -32767;
-            Input2 = -32767;
-            Output1 = -32767;
-            Output2 = -32767;
-            OutputDif1 = -32767;
-            OutputDif2 = -32767;
-            TIMPct = -32767;
+            Freq1 = Port200Constants.ShortUndef;
+            Freq2 = Port200Constants.ShortUndef;
+            Input1 = Port200Constants.ShortUndef;
+            Input2 = Port200Constants.ShortUndef;
+            Output1 = Port200Constants.ShortUndef;
+            Output2 = Port200Constants.ShortUndef;
+            OutputDif1 = Port200Constants.ShortUndef;
+            OutputDif2 = Port200Constants.ShortUndef;
+            TIMPct = Port200Constants.ShortUndef;
 
             parseerrors = new List<string>();
             }
@@ -312,7 +312,7 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit200
                     i++;
                     }
                 if (i < DistCrv.Length)
-                    DistCrv[i].Freq1 = -32767;
+                    DistCrv[i].Freq1 = Port200Constants.ShortUndef;
                 }
             }
         }
@@ -370,8 +370,8 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit200
         public TIOMeasPoint()
             {
             // Both fields start as missing. An untouched point terminates the XML curve.
-            Input = -32767;
-            Output = -32767;
+            Input = Port200Constants.ShortUndef;
+            Output = Port200Constants.ShortUndef;
             parseerrors = new List<string>();
             }
 
@@ -460,7 +460,7 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit200
                     i++;
                     }
                 if (i < IOCrv.Length)
-                    IOCrv[i].Input = -32767;
+                    IOCrv[i].Input = Port200Constants.ShortUndef;
                 }
             }
         }

@@ -25,7 +25,7 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit200
         {
             bool used = false;
             stream.Begin();
-            if (Output != -32767)
+            if (Output != Port200Constants.ShortUndef)
             {
                 used = true;
                 stream.WriteElementString("Output", Output / 10.0, 1);
@@ -39,13 +39,13 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit200
             {
                 return;
             }
-            Output = NoahXmlReader.getShortElement(n, "Output", nsmgr, -32767, 10);
+            Output = NoahXmlReader.getShortElement(n, "Output", nsmgr, Port200Constants.ShortUndef, 10);
         }
 
         public TARMeasPoint()
         {
 
-            Output = -32767;
+            Output = Port200Constants.ShortUndef;
         }
     }
 
@@ -64,9 +64,9 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit200
         {
 
             Curve = new TARMeasPoint[256];
-            Result = -32767;
-            Resolution = -32767;
-            Predelay = -32767;
+            Result = Port200Constants.ShortUndef;
+            Resolution = Port200Constants.ShortUndef;
+            Predelay = Port200Constants.ShortUndef;
 
             for (int i = 0; i < Curve.Length; i++)
             {
@@ -107,7 +107,7 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit200
             stream.WriteStartElement("OutputCurve");
             for (int i = 0; i < Curve.Length; i++)
             {
-                if (Curve[i].Output == -32767)
+                if (Curve[i].Output == Port200Constants.ShortUndef)
                 {
                     break;
                 }
@@ -143,12 +143,12 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit200
                 }
                 if (i < Curve.Length)
                 {
-                    Curve[i].Output = -32767;
+                    Curve[i].Output = Port200Constants.ShortUndef;
                 }
             }
-            Result = NoahXmlReader.getShortElement(n, "Result", nsmgr, -32767, 1);
-            Resolution = NoahXmlReader.getShortElement(n, "Resolution", nsmgr, -32767, 1);
-            Predelay = NoahXmlReader.getShortElement(n, "Predelay", nsmgr, -32767, 1);
+            Result = NoahXmlReader.getShortElement(n, "Result", nsmgr, Port200Constants.ShortUndef, 1);
+            Resolution = NoahXmlReader.getShortElement(n, "Resolution", nsmgr, Port200Constants.ShortUndef, 1);
+            Predelay = NoahXmlReader.getShortElement(n, "Predelay", nsmgr, Port200Constants.ShortUndef, 1);
 
 
         }
@@ -194,7 +194,7 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit200
             MeasCond.Encode(stream);
             stream.WriteEndElement();
             // LevelStep does not affect used; only curve data keeps the measurement in the output.
-            if (LevelStep != -32767)
+            if (LevelStep != Port200Constants.ShortUndef)
             {
                 stream.WriteElementString("LevelStep", LevelStep / 10.0, 1);
             }
@@ -222,7 +222,7 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit200
                 return;
             }
             MeasCond.Decode(n.SelectSingleNode("MeasCond", nsmgr), nsmgr);
-            LevelStep = NoahXmlReader.getShortElement(n, "LevelStep", nsmgr, -32767, 10);
+            LevelStep = NoahXmlReader.getShortElement(n, "LevelStep", nsmgr, Port200Constants.ShortUndef, 10);
             AttackCrv.Decode(n.SelectSingleNode("AttackCurve", nsmgr), nsmgr);
             ReleaseCrv.Decode(n.SelectSingleNode("ReleaseCurve", nsmgr), nsmgr);
         }
@@ -230,7 +230,7 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit200
         public TARMeas()
         {
             MeasCond = new TRHMeasCond();
-            LevelStep = -32767;
+            LevelStep = Port200Constants.ShortUndef;
             AttackCrv = new TARCurve();
             ReleaseCrv = new TARCurve();
         }

@@ -29,11 +29,11 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit200
             stream.Begin();
             // Current is written only when Freq is set; a point with no Freq writes nothing, even
             // if it has a Current.
-            if (Freq != -32767)
+            if (Freq != Port200Constants.ShortUndef)
             {
                 used = true;
                 stream.WriteElementString("Freq", Freq, false);
-                if (Current != -32767)
+                if (Current != Port200Constants.ShortUndef)
                 {
                     stream.WriteElementString("Current", Current, 2);
                 }
@@ -48,15 +48,15 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit200
                 return;
             }
 
-            Freq = Utility.NoahXmlReader.getShortElement(n, "Freq", nsmgr, -32767, 1);
-            Current = Utility.NoahXmlReader.getShortElement(n, "Current", nsmgr, -32767, 1);
+            Freq = Utility.NoahXmlReader.getShortElement(n, "Freq", nsmgr, Port200Constants.ShortUndef, 1);
+            Current = Utility.NoahXmlReader.getShortElement(n, "Current", nsmgr, Port200Constants.ShortUndef, 1);
         }
 
         public TBatMeasPoint()
         {
 
-            Freq = -32767;
-            Current = -32767;
+            Freq = Port200Constants.ShortUndef;
+            Current = Port200Constants.ShortUndef;
         }
     }
 
@@ -111,7 +111,7 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit200
             {
                 // A Freq of -32767 ends the curve on XML output; later points are skipped even if
                 // they hold data.
-                if (BatCrv[i].Freq == -32767)
+                if (BatCrv[i].Freq == Port200Constants.ShortUndef)
                 {
                     break;
                 }
@@ -148,7 +148,7 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit200
                 // Marks the end after the last decoded point so the XML encoder stops there.
                 if (i < BatCrv.Length)
                 {
-                    BatCrv[i].Freq = -32767;
+                    BatCrv[i].Freq = Port200Constants.ShortUndef;
                 }
             }
 

@@ -79,7 +79,7 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit200
 
             // Tenths, so 650 is written as 65.0; -32767 means no value and the element is left
             // out.
-            if (SignalLevel != -32767)
+            if (SignalLevel != Port200Constants.ShortUndef)
                 stream.WriteElementString("SignalLevel", SignalLevel / 10.0, 1);
 
             stream.WriteElementString("SignalFreq", SignalFreq, true);
@@ -116,16 +116,16 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit200
             if (n == null)
                 return;
 
-            ManufCode = Utility.NoahXmlReader.getShortElement(n, "ManufCode", nsmgr, -32767, 1);
-            DevTypeCode = Utility.NoahXmlReader.getShortElement(n, "DevTypeCode", nsmgr, -32767, 1);
+            ManufCode = Utility.NoahXmlReader.getShortElement(n, "ManufCode", nsmgr, Port200Constants.ShortUndef, 1);
+            DevTypeCode = Utility.NoahXmlReader.getShortElement(n, "DevTypeCode", nsmgr, Port200Constants.ShortUndef, 1);
 
             // Leaves the current value in place when the element is missing or does not parse.
             Utility.Utils.Try2Parse<TSignalType>(SignalType, Utility.NoahXmlReader.getElementData(n, "SignalType", nsmgr), out SignalType);
             Utility.Utils.Try2Parse<TSignalOutput>(SignalOutput, Utility.NoahXmlReader.getElementData(n, "SignalOutput", nsmgr), out SignalOutput);
 
-            SignalLevel = Utility.NoahXmlReader.getShortElement(n, "SignalLevel", nsmgr, -32767, 10);
+            SignalLevel = Utility.NoahXmlReader.getShortElement(n, "SignalLevel", nsmgr, Port200Constants.ShortUndef, 10);
 
-            SignalFreq = Utility.NoahXmlReader.getShortElement(n, "SignalFreq", nsmgr, -32767, 1);
+            SignalFreq = Utility.NoahXmlReader.getShortElement(n, "SignalFreq", nsmgr, Port200Constants.ShortUndef, 1);
 
             Utility.Utils.Try2Parse<TBattType>(BattType, Utility.NoahXmlReader.getElementData(n, "BattType", nsmgr), out BattType);
             Utility.Utils.Try2Parse<TBattPill>(BattPill, Utility.NoahXmlReader.getElementData(n, "BattPill", nsmgr), out BattPill);
@@ -149,17 +149,17 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit200
         /// </summary>
         public TRHMeasCond()
         {
-            ManufCode = -32767;
-            DevTypeCode = -32767;
+            ManufCode = Port200Constants.ShortUndef;
+            DevTypeCode = Port200Constants.ShortUndef;
             SignalType = TSignalType.Undefined;
             SignalOutput = TSignalOutput.Undefined;
-            SignalLevel = -32767;
-            SignalFreq = -32767;
+            SignalLevel = Port200Constants.ShortUndef;
+            SignalFreq = Port200Constants.ShortUndef;
             BattType = TBattType.Undefined;
             BattPill = TBattPill.Undefined;
             BattVoltage = 32769;
             BattImp = 32769;
-            UseRECoupler = -32767;
+            UseRECoupler = Port200Constants.ShortUndef;
             MeasMode = TMeasMode.Undefined;
             Measurement = TMeasurement.Undefined;
             parseerrors = new System.Collections.Generic.List<string>();

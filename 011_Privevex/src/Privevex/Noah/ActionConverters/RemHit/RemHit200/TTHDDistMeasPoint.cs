@@ -25,12 +25,12 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit200
 
         public TTHDDistMeasPoint()
         {
-            Freq = -32767;
-            Input = -32767;
-            Output1Harm = -32767;
-            Output2Harm = -32767;
-            Output3Harm = -32767;
-            THDPct = -32767;
+            Freq = Port200Constants.ShortUndef;
+            Input = Port200Constants.ShortUndef;
+            Output1Harm = Port200Constants.ShortUndef;
+            Output2Harm = Port200Constants.ShortUndef;
+            Output3Harm = Port200Constants.ShortUndef;
+            THDPct = Port200Constants.ShortUndef;
             parseerrors = new List<string>();
         }
 
