@@ -47,7 +47,7 @@ namespace Privevex.Noah.NoahObjects4DataStandards
             {
                 int len = ReadUInt16();
                 // A length beyond the field size yields an empty string.
-                if (len == -32767 || len > count)
+                if (len == Constants.UndefInt || len > count)
                 {
                     len = 0;
                 }

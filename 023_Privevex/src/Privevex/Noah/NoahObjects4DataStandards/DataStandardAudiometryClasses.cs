@@ -595,10 +595,10 @@ namespace Privevex.Noah.NoahObjects4DataStandards
 		{
 			// -32767 marks a field as not set; the XML encoder omits any field holding it, and
 			// zero is never used for that purpose.
-			_Freq1 = -32767;
-			_Intensity1 = -32767;
-			_Freq2 = -32767;
-			_Intensity2 = -32767;
+			_Freq1 = Constants.UndefInt;
+			_Intensity1 = Constants.UndefInt;
+			_Freq2 = Constants.UndefInt;
+			_Intensity2 = Constants.UndefInt;
 			_Status = TPointStatus.Unknown;
 		}
 
@@ -677,13 +677,13 @@ namespace Privevex.Noah.NoahObjects4DataStandards
 				return false;
 			}
 
-			if (_Freq1 != -32767)
+			if (_Freq1 != Constants.UndefInt)
 			{
 				// StimulusFrequency
 				stream.WriteElementString("StimulusFrequency", _Freq1, false);
 
 				// StimulusLevel
-				if (_Intensity1 != -32767)
+				if (_Intensity1 != Constants.UndefInt)
 				{
 					// Levels are held in tenths of a unit, so an Intensity1 of 255 is written as
 					// 25.5 with one decimal; Decode reads it back with a scale of 10 to restore
@@ -692,13 +692,13 @@ namespace Privevex.Noah.NoahObjects4DataStandards
 				}
 
 				// MaskingFrequency
-				if (_Freq2 != -32767)
+				if (_Freq2 != Constants.UndefInt)
 				{
 					stream.WriteElementString("MaskingFrequency", _Freq2, false);
 				}
 
 				// MaskingLevel
-				if (_Intensity2 != -32767)
+				if (_Intensity2 != Constants.UndefInt)
 				{
 					stream.WriteElementString("MaskingLevel", _Intensity2 / 10.0, 1);
 				}
@@ -723,10 +723,10 @@ namespace Privevex.Noah.NoahObjects4DataStandards
 				return;
 			// The -32767 passed here is the same "not set" sentinel that SetDefault uses and
 			// Encode skips, so an absent element round-trips to an unset field.
-			_Freq1 = NoahXmlReader.getShortElement(srcnode, "noah:StimulusFrequency", nsmgr, -32767, 1);
-			_Intensity1 = NoahXmlReader.getShortElement(srcnode, "noah:StimulusLevel", nsmgr, -32767, 10);
-			_Freq2 = NoahXmlReader.getShortElement(srcnode, "noah:MaskingFrequency", nsmgr, -32767, 1);
-			_Intensity2 = NoahXmlReader.getShortElement(srcnode, "noah:MaskingLevel", nsmgr, -32767, 10);
+			_Freq1 = NoahXmlReader.getShortElement(srcnode, "noah:StimulusFrequency", nsmgr, Constants.UndefInt, 1);
+			_Intensity1 = NoahXmlReader.getShortElement(srcnode, "noah:StimulusLevel", nsmgr, Constants.UndefInt, 10);
+			_Freq2 = NoahXmlReader.getShortElement(srcnode, "noah:MaskingFrequency", nsmgr, Constants.UndefInt, 1);
+			_Intensity2 = NoahXmlReader.getShortElement(srcnode, "noah:MaskingLevel", nsmgr, Constants.UndefInt, 10);
 			// The current status is passed as the fallback, so a missing or unrecognised
 			// TonePointStatus is handled by Try2Parse instead of failing the decode.
 			Utils.Try2Parse(this._Status, NoahXmlReader.getElementData(srcnode, "noah:TonePointStatus", nsmgr), out _Status);
@@ -737,7 +737,7 @@ namespace Privevex.Noah.NoahObjects4DataStandards
 			// Ordering only separates the -32767 "no frequency" sentinel from real frequencies:
 			// equal frequencies compare 0, an unset other point sorts after this one, and any
 			// other pair returns 1 regardless of which frequency is larger.
-			return (other._Freq1 == _Freq1) ? 0 : (other._Freq1 == -32767) ? -1 : 1;
+			return (other._Freq1 == _Freq1) ? 0 : (other._Freq1 == Constants.UndefInt) ? -1 : 1;
 		}
 	}
 

@@ -57,12 +57,12 @@ namespace Privevex.Noah.NoahObjects4DataStandards
         /// </summary>
         public void SetDefault()
         {
-            _Freq1 = -32767;
-            _Intensity1 = -32767;
-            _Freq2 = -32767;
-            _Intensity2 = -32767;
-            _StartTimeSec = -32767;
-            _EndTimeSec = -32767;
+            _Freq1 = Constants.UndefInt;
+            _Intensity1 = Constants.UndefInt;
+            _Freq2 = Constants.UndefInt;
+            _Intensity2 = Constants.UndefInt;
+            _StartTimeSec = Constants.UndefInt;
+            _EndTimeSec = Constants.UndefInt;
         }
 
         
@@ -159,25 +159,25 @@ namespace Privevex.Noah.NoahObjects4DataStandards
                 return false;
             // The stimulus frequency decides whether the point exists. With it missing, the other
             // fields are not written.
-            if (_Freq1 != -32767)
+            if (_Freq1 != Constants.UndefInt)
             {
                 stream.WriteStartElement("DecayPoints");
-                if (_Freq1 != -32767)
+                if (_Freq1 != Constants.UndefInt)
                     stream.WriteElementString("StimulusFrequency", _Freq1, false);
-                if (_Intensity1 != -32767)
+                if (_Intensity1 != Constants.UndefInt)
                     stream.WriteElementString("StimulusLevel", _Intensity1 / 10d, 1);
-                if (_Freq2 != -32767)
+                if (_Freq2 != Constants.UndefInt)
                     stream.WriteElementString("MaskingFrequency", _Freq2, false);
-                if (_Intensity2 != -32767)
+                if (_Intensity2 != Constants.UndefInt)
                     stream.WriteElementString("MaskingLevel", _Intensity2 / 10d, 1);
-                if (_StartTimeSec != -32767)
+                if (_StartTimeSec != Constants.UndefInt)
                     stream.WriteElementString("StartTime", _StartTimeSec / 100d, 2);
                 else
                 {
                     stream.WriteComment("Missing StartTime inserting Zero");
                     stream.WriteElementString("StartTime", 0.0, 2);
                 }
-                if (_EndTimeSec != -32767)
+                if (_EndTimeSec != Constants.UndefInt)
                     stream.WriteElementString("EndTime", _EndTimeSec / 100d, 2);
                 else
                 {
@@ -198,12 +198,12 @@ namespace Privevex.Noah.NoahObjects4DataStandards
         {
             if (srcnode == null)
                 return;
-            _Freq1 = NoahXmlReader.getShortElement(srcnode, "noah:StimulusFrequency", nsmgr, -32767, 1);
-            _Intensity1 = NoahXmlReader.getShortElement(srcnode, "noah:StimulusLevel", nsmgr, -32767, 10);
-            _Freq2 = NoahXmlReader.getShortElement(srcnode, "noah:MaskingFrequency", nsmgr, -32767, 1);
-            _Intensity2 = NoahXmlReader.getShortElement(srcnode, "noah:MaskingLevel", nsmgr, -32767, 10);
-            _StartTimeSec = NoahXmlReader.getShortElement(srcnode, "noah:StartTime", nsmgr, -32767, 100);
-            _EndTimeSec = NoahXmlReader.getShortElement(srcnode, "noah:EndTime", nsmgr, -32767, 100);
+            _Freq1 = NoahXmlReader.getShortElement(srcnode, "noah:StimulusFrequency", nsmgr, Constants.UndefInt, 1);
+            _Intensity1 = NoahXmlReader.getShortElement(srcnode, "noah:StimulusLevel", nsmgr, Constants.UndefInt, 10);
+            _Freq2 = NoahXmlReader.getShortElement(srcnode, "noah:MaskingFrequency", nsmgr, Constants.UndefInt, 1);
+            _Intensity2 = NoahXmlReader.getShortElement(srcnode, "noah:MaskingLevel", nsmgr, Constants.UndefInt, 10);
+            _StartTimeSec = NoahXmlReader.getShortElement(srcnode, "noah:StartTime", nsmgr, Constants.UndefInt, 100);
+            _EndTimeSec = NoahXmlReader.getShortElement(srcnode, "noah:EndTime", nsmgr, Constants.UndefInt, 100);
         }
 
         /// <summary>
@@ -214,7 +214,7 @@ namespace Privevex.Noah.NoahObjects4DataStandards
         {
             if (other._Freq1 == _Freq1)
                 return (0);
-            else if (other._Freq1 == -32767)
+            else if (other._Freq1 == Constants.UndefInt)
                 return (-1);
             else
                 return (1);

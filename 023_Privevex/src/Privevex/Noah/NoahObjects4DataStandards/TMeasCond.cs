@@ -498,30 +498,30 @@ namespace Privevex.Noah.NoahObjects4DataStandards
         {
             _StimulusSignalType = TSignalType.NoSignalApplied;
             _MaskingSignalType = TSignalType.NoSignalApplied;
-            _StimulusWarbleModulation = -32767;
-            _MaskingWarbleModulation = -32767;
-            _StimulusWarbleModulationSize = -32767;
-            _MaskingWarbleModulationSize = -32767;
+            _StimulusWarbleModulation = Constants.UndefInt;
+            _MaskingWarbleModulation = Constants.UndefInt;
+            _StimulusWarbleModulationSize = Constants.UndefInt;
+            _MaskingWarbleModulationSize = Constants.UndefInt;
             _StimulusAuxiliary = TAUXParm.NoAuxiliaryParameter;
             _MaskingAuxiliary = TAUXParm.NoAuxiliaryParameter;
             _StimulusSignalOutput = TSignalOutput.NoSignalOutput;
             _MaskingSignalOutput = TSignalOutput.NoSignalOutput;
             _StimulusPresentationType = TPresentType.NoPresentationType;
             _MaskingPresentationType = TPresentType.NoPresentationType;
-            _StimulusPulseModulation = -32767;
-            _MaskingPulseModulation = -32767;
-            _StimulusPulseCycle = -32767;
-            _MaskingPulseCycle = -32767;
-            _StimulusAmplitudeModulation = -32767;
-            _MaskingAmplitudeModulation = -32767;
-            _StimulusFrequencyModulation = -32767;
-            _MaskingFrequencyModulation = -32767;
-            _StimulusOnTime = -32767;
-            _MaskingOnTime = -32767;
-            _StimulusOffTime = -32767;
-            _MaskingOffTime = -32767;
-            _StimulusSiSiParameter = -32767;
-            _MaskingSiSiParameter = -32767;
+            _StimulusPulseModulation = Constants.UndefInt;
+            _MaskingPulseModulation = Constants.UndefInt;
+            _StimulusPulseCycle = Constants.UndefInt;
+            _MaskingPulseCycle = Constants.UndefInt;
+            _StimulusAmplitudeModulation = Constants.UndefInt;
+            _MaskingAmplitudeModulation = Constants.UndefInt;
+            _StimulusFrequencyModulation = Constants.UndefInt;
+            _MaskingFrequencyModulation = Constants.UndefInt;
+            _StimulusOnTime = Constants.UndefInt;
+            _MaskingOnTime = Constants.UndefInt;
+            _StimulusOffTime = Constants.UndefInt;
+            _MaskingOffTime = Constants.UndefInt;
+            _StimulusSiSiParameter = Constants.UndefInt;
+            _MaskingSiSiParameter = Constants.UndefInt;
             _StimulusTransducerType = TTransType.NoTransducerType;
             _MaskingTransducerType = TTransType.NoTransducerType;
             _StimulusTransducerCalibrationStandard = TTransCalStand.NoTransducerCalibrationStandard;
@@ -605,30 +605,30 @@ namespace Privevex.Noah.NoahObjects4DataStandards
             // check; the dB weighting fields compare directly instead.
             if (!Utils.IsUndefined(_StimulusSignalType, TSignalType.NoSignalApplied)) return false;
             if (!Utils.IsUndefined(_MaskingSignalType, TSignalType.NoSignalApplied)) return false;
-            if (_StimulusWarbleModulation != -32767) return false;
-            if (_MaskingWarbleModulation != -32767) return false;
-            if (_StimulusWarbleModulationSize != -32767) return false;
-            if (_MaskingWarbleModulationSize != -32767) return false;
+            if (_StimulusWarbleModulation != Constants.UndefInt) return false;
+            if (_MaskingWarbleModulation != Constants.UndefInt) return false;
+            if (_StimulusWarbleModulationSize != Constants.UndefInt) return false;
+            if (_MaskingWarbleModulationSize != Constants.UndefInt) return false;
             if (!Utils.IsUndefined(_StimulusAuxiliary, TAUXParm.NoAuxiliaryParameter)) return false;
             if (!Utils.IsUndefined(_MaskingAuxiliary, TAUXParm.NoAuxiliaryParameter)) return false;
             if (!Utils.IsUndefined(_StimulusSignalOutput, TSignalOutput.NoSignalOutput)) return false;
             if (!Utils.IsUndefined(_MaskingSignalOutput, TSignalOutput.NoSignalOutput)) return false;
             if (!Utils.IsUndefined(_StimulusPresentationType, TPresentType.NoPresentationType)) return false;
             if (!Utils.IsUndefined(_MaskingPresentationType, TPresentType.NoPresentationType)) return false;
-            if (_StimulusPulseModulation != -32767) return false;
-            if (_MaskingPulseModulation != -32767) return false;
-            if (_StimulusPulseCycle != -32767) return false;
-            if (_MaskingPulseCycle != -32767) return false;
-            if (_StimulusAmplitudeModulation != -32767) return false;
-            if (_MaskingAmplitudeModulation != -32767) return false;
-            if (_StimulusFrequencyModulation != -32767) return false;
-            if (_MaskingFrequencyModulation != -32767) return false;
-            if (_StimulusOnTime != -32767) return false;
-            if (_MaskingOnTime != -32767) return false;
-            if (_StimulusOffTime != -32767) return false;
-            if (_MaskingOffTime != -32767) return false;
-            if (_StimulusSiSiParameter != -32767) return false;
-            if (_MaskingSiSiParameter != -32767) return false;
+            if (_StimulusPulseModulation != Constants.UndefInt) return false;
+            if (_MaskingPulseModulation != Constants.UndefInt) return false;
+            if (_StimulusPulseCycle != Constants.UndefInt) return false;
+            if (_MaskingPulseCycle != Constants.UndefInt) return false;
+            if (_StimulusAmplitudeModulation != Constants.UndefInt) return false;
+            if (_MaskingAmplitudeModulation != Constants.UndefInt) return false;
+            if (_StimulusFrequencyModulation != Constants.UndefInt) return false;
+            if (_MaskingFrequencyModulation != Constants.UndefInt) return false;
+            if (_StimulusOnTime != Constants.UndefInt) return false;
+            if (_MaskingOnTime != Constants.UndefInt) return false;
+            if (_StimulusOffTime != Constants.UndefInt) return false;
+            if (_MaskingOffTime != Constants.UndefInt) return false;
+            if (_StimulusSiSiParameter != Constants.UndefInt) return false;
+            if (_MaskingSiSiParameter != Constants.UndefInt) return false;
             if (!Utils.IsUndefined(_StimulusTransducerType, TTransType.NoTransducerType)) return false;
             if (!Utils.IsUndefined(_MaskingTransducerType, TTransType.NoTransducerType)) return false;
             if (!Utils.IsUndefined(_StimulusTransducerCalibrationStandard, TTransCalStand.NoTransducerCalibrationStandard)) return false;
@@ -868,27 +868,27 @@ namespace Privevex.Noah.NoahObjects4DataStandards
             if (!Utils.IsEmptyValue(_SpeechThresholdType)) stream.WriteElementString("SpeechThresholdType", _SpeechThresholdType.ToString(), false);
             // Short values are skipped when they hold the -32767 "not set" marker; otherwise they
             // are scaled to their XML unit, for example an on-time of 250 is written as 0.250.
-            if (_StimulusOnTime != -32767) stream.WriteElementString("StimulusOnTime", _StimulusOnTime / 1000.0, 3);
-            if (_MaskingOnTime != -32767) stream.WriteElementString("MaskingOnTime", _MaskingOnTime / 1000.0, 3);
-            if (_StimulusOffTime != -32767) stream.WriteElementString("StimulusOffTime", _StimulusOffTime / 1000.0, 3);
-            if (_MaskingOffTime != -32767) stream.WriteElementString("MaskingOffTime", _MaskingOffTime / 1000.0, 3);
+            if (_StimulusOnTime != Constants.UndefInt) stream.WriteElementString("StimulusOnTime", _StimulusOnTime / 1000.0, 3);
+            if (_MaskingOnTime != Constants.UndefInt) stream.WriteElementString("MaskingOnTime", _MaskingOnTime / 1000.0, 3);
+            if (_StimulusOffTime != Constants.UndefInt) stream.WriteElementString("StimulusOffTime", _StimulusOffTime / 1000.0, 3);
+            if (_MaskingOffTime != Constants.UndefInt) stream.WriteElementString("MaskingOffTime", _MaskingOffTime / 1000.0, 3);
             // Divided by 10 and written with one decimal: 25 becomes 2.5.
-            if (_StimulusSiSiParameter != -32767) stream.WriteElementString("StimulusSiSiParameter", _StimulusSiSiParameter / 10.0, 1);
-            if (_MaskingSiSiParameter != -32767) stream.WriteElementString("MaskingSiSiParameter", _MaskingSiSiParameter / 10.0, 1);
+            if (_StimulusSiSiParameter != Constants.UndefInt) stream.WriteElementString("StimulusSiSiParameter", _StimulusSiSiParameter / 10.0, 1);
+            if (_MaskingSiSiParameter != Constants.UndefInt) stream.WriteElementString("MaskingSiSiParameter", _MaskingSiSiParameter / 10.0, 1);
             // Written as the raw short without scaling, so the reader uses a factor of 1 here.
-            if (_StimulusWarbleModulation != -32767) stream.WriteElementString("StimulusWarbleModulation", _StimulusWarbleModulation, false);
-            if (_MaskingWarbleModulation != -32767) stream.WriteElementString("MaskingWarbleModulation", _MaskingWarbleModulation, false);
+            if (_StimulusWarbleModulation != Constants.UndefInt) stream.WriteElementString("StimulusWarbleModulation", _StimulusWarbleModulation, false);
+            if (_MaskingWarbleModulation != Constants.UndefInt) stream.WriteElementString("MaskingWarbleModulation", _MaskingWarbleModulation, false);
             // Divided by 100 and written with two decimals: 125 becomes 1.25.
-            if (_StimulusWarbleModulationSize != -32767) stream.WriteElementString("StimulusWarbleModulationSize", _StimulusWarbleModulationSize / 100.0, 2);
-            if (_MaskingWarbleModulationSize != -32767) stream.WriteElementString("MaskingWarbleModulationSize", _MaskingWarbleModulationSize / 100.0, 2);
-            if (_StimulusFrequencyModulation != -32767) stream.WriteElementString("StimulusFrequencyModulation", _StimulusFrequencyModulation / 100.0, 2);
-            if (_MaskingFrequencyModulation != -32767) stream.WriteElementString("MaskingFrequencyModulation", _MaskingFrequencyModulation / 100.0, 2);
-            if (_StimulusAmplitudeModulation != -32767) stream.WriteElementString("StimulusAmplitudeModulation", _StimulusAmplitudeModulation / 10.0, 1);
-            if (_MaskingAmplitudeModulation != -32767) stream.WriteElementString("MaskingAmplitudeModulation", _MaskingAmplitudeModulation / 10.0, 1);
-            if (_StimulusPulseModulation != -32767) stream.WriteElementString("StimulusPulseModulation", _StimulusPulseModulation / 10.0, 1);
-            if (_MaskingPulseModulation != -32767) stream.WriteElementString("MaskingPulseModulation", _MaskingPulseModulation / 10.0, 1);
-            if (_StimulusPulseCycle != -32767) stream.WriteElementString("StimulusPulseCycle", _StimulusPulseCycle / 100.0, 2);
-            if (_MaskingPulseCycle  != -32767) stream.WriteElementString("MaskingPulseCycle", _MaskingPulseCycle / 100.0, 2);
+            if (_StimulusWarbleModulationSize != Constants.UndefInt) stream.WriteElementString("StimulusWarbleModulationSize", _StimulusWarbleModulationSize / 100.0, 2);
+            if (_MaskingWarbleModulationSize != Constants.UndefInt) stream.WriteElementString("MaskingWarbleModulationSize", _MaskingWarbleModulationSize / 100.0, 2);
+            if (_StimulusFrequencyModulation != Constants.UndefInt) stream.WriteElementString("StimulusFrequencyModulation", _StimulusFrequencyModulation / 100.0, 2);
+            if (_MaskingFrequencyModulation != Constants.UndefInt) stream.WriteElementString("MaskingFrequencyModulation", _MaskingFrequencyModulation / 100.0, 2);
+            if (_StimulusAmplitudeModulation != Constants.UndefInt) stream.WriteElementString("StimulusAmplitudeModulation", _StimulusAmplitudeModulation / 10.0, 1);
+            if (_MaskingAmplitudeModulation != Constants.UndefInt) stream.WriteElementString("MaskingAmplitudeModulation", _MaskingAmplitudeModulation / 10.0, 1);
+            if (_StimulusPulseModulation != Constants.UndefInt) stream.WriteElementString("StimulusPulseModulation", _StimulusPulseModulation / 10.0, 1);
+            if (_MaskingPulseModulation != Constants.UndefInt) stream.WriteElementString("MaskingPulseModulation", _MaskingPulseModulation / 10.0, 1);
+            if (_StimulusPulseCycle != Constants.UndefInt) stream.WriteElementString("StimulusPulseCycle", _StimulusPulseCycle / 100.0, 2);
+            if (_MaskingPulseCycle  != Constants.UndefInt) stream.WriteElementString("MaskingPulseCycle", _MaskingPulseCycle / 100.0, 2);
             stream.WriteEndElement();
             return true;
         }
@@ -928,30 +928,30 @@ namespace Privevex.Noah.NoahObjects4DataStandards
             // The last two arguments are the "not set" value and the scale factor, mirroring the
             // XML encoder: on-time is written in seconds with three decimals and read back
             // multiplied by 1000, so "0.250" becomes 250. A missing element yields -32767.
-            _StimulusOnTime = NoahXmlReader.getShortElement(srcnode, "noah:StimulusOnTime", nsmgr, -32767, 1000);
-            _MaskingOnTime = NoahXmlReader.getShortElement(srcnode, "noah:MaskingOnTime", nsmgr, -32767, 1000);
-            _StimulusOffTime = NoahXmlReader.getShortElement(srcnode, "noah:StimulusOffTime", nsmgr, -32767, 1000);
-            _MaskingOffTime = NoahXmlReader.getShortElement(srcnode, "noah:MaskingOffTime", nsmgr, -32767, 1000);
+            _StimulusOnTime = NoahXmlReader.getShortElement(srcnode, "noah:StimulusOnTime", nsmgr, Constants.UndefInt, 1000);
+            _MaskingOnTime = NoahXmlReader.getShortElement(srcnode, "noah:MaskingOnTime", nsmgr, Constants.UndefInt, 1000);
+            _StimulusOffTime = NoahXmlReader.getShortElement(srcnode, "noah:StimulusOffTime", nsmgr, Constants.UndefInt, 1000);
+            _MaskingOffTime = NoahXmlReader.getShortElement(srcnode, "noah:MaskingOffTime", nsmgr, Constants.UndefInt, 1000);
             // SiSi, amplitude and pulse modulation use a factor of 10, matching the one-decimal
             // output in the encoder, for example "2.5" becomes 25.
-            _StimulusSiSiParameter = NoahXmlReader.getShortElement(srcnode, "noah:StimulusSiSiParameter", nsmgr, -32767, 10);
-            _MaskingSiSiParameter = NoahXmlReader.getShortElement(srcnode, "noah:MaskingSiSiParameter", nsmgr, -32767, 10);
+            _StimulusSiSiParameter = NoahXmlReader.getShortElement(srcnode, "noah:StimulusSiSiParameter", nsmgr, Constants.UndefInt, 10);
+            _MaskingSiSiParameter = NoahXmlReader.getShortElement(srcnode, "noah:MaskingSiSiParameter", nsmgr, Constants.UndefInt, 10);
             // Warble modulation is stored unscaled, factor 1, because the encoder writes the raw
             // short.
-            _StimulusWarbleModulation = NoahXmlReader.getShortElement(srcnode, "noah:StimulusWarbleModulation", nsmgr, -32767, 1);
-            _MaskingWarbleModulation = NoahXmlReader.getShortElement(srcnode, "noah:MaskingWarbleModulation", nsmgr, -32767, 1);
+            _StimulusWarbleModulation = NoahXmlReader.getShortElement(srcnode, "noah:StimulusWarbleModulation", nsmgr, Constants.UndefInt, 1);
+            _MaskingWarbleModulation = NoahXmlReader.getShortElement(srcnode, "noah:MaskingWarbleModulation", nsmgr, Constants.UndefInt, 1);
             // Warble size, frequency modulation and pulse cycle use a factor of 100, matching the
             // two-decimal output, for example "1.25" becomes 125.
-            _StimulusWarbleModulationSize = NoahXmlReader.getShortElement(srcnode, "noah:StimulusWarbleModulationSize", nsmgr, -32767, 100);
-            _MaskingWarbleModulationSize = NoahXmlReader.getShortElement(srcnode, "noah:MaskingWarbleModulationSize", nsmgr, -32767, 100);
-            _StimulusFrequencyModulation = NoahXmlReader.getShortElement(srcnode, "noah:StimulusFrequencyModulation", nsmgr, -32767, 100);
-            _MaskingFrequencyModulation = NoahXmlReader.getShortElement(srcnode, "noah:MaskingFrequencyModulation", nsmgr, -32767, 100);
-            _StimulusAmplitudeModulation = NoahXmlReader.getShortElement(srcnode, "noah:StimulusAmplitudeModulation", nsmgr, -32767, 10);
-            _MaskingAmplitudeModulation = NoahXmlReader.getShortElement(srcnode, "noah:MaskingAmplitudeModulation", nsmgr, -32767, 10);
-            _StimulusPulseModulation = NoahXmlReader.getShortElement(srcnode, "noah:StimulusPulseModulation", nsmgr, -32767, 10);
-            _MaskingPulseModulation = NoahXmlReader.getShortElement(srcnode, "noah:MaskingPulseModulation", nsmgr, -32767, 10);
-            _StimulusPulseCycle = NoahXmlReader.getShortElement(srcnode, "noah:StimulusPulseCycle", nsmgr, -32767, 100);
-            _MaskingPulseCycle = NoahXmlReader.getShortElement(srcnode, "noah:MaskingPulseCycle", nsmgr, -32767, 100);
+            _StimulusWarbleModulationSize = NoahXmlReader.getShortElement(srcnode, "noah:StimulusWarbleModulationSize", nsmgr, Constants.UndefInt, 100);
+            _MaskingWarbleModulationSize = NoahXmlReader.getShortElement(srcnode, "noah:MaskingWarbleModulationSize", nsmgr, Constants.UndefInt, 100);
+            _StimulusFrequencyModulation = NoahXmlReader.getShortElement(srcnode, "noah:StimulusFrequencyModulation", nsmgr, Constants.UndefInt, 100);
+            _MaskingFrequencyModulation = NoahXmlReader.getShortElement(srcnode, "noah:MaskingFrequencyModulation", nsmgr, Constants.UndefInt, 100);
+            _StimulusAmplitudeModulation = NoahXmlReader.getShortElement(srcnode, "noah:StimulusAmplitudeModulation", nsmgr, Constants.UndefInt, 10);
+            _MaskingAmplitudeModulation = NoahXmlReader.getShortElement(srcnode, "noah:MaskingAmplitudeModulation", nsmgr, Constants.UndefInt, 10);
+            _StimulusPulseModulation = NoahXmlReader.getShortElement(srcnode, "noah:StimulusPulseModulation", nsmgr, Constants.UndefInt, 10);
+            _MaskingPulseModulation = NoahXmlReader.getShortElement(srcnode, "noah:MaskingPulseModulation", nsmgr, Constants.UndefInt, 10);
+            _StimulusPulseCycle = NoahXmlReader.getShortElement(srcnode, "noah:StimulusPulseCycle", nsmgr, Constants.UndefInt, 100);
+            _MaskingPulseCycle = NoahXmlReader.getShortElement(srcnode, "noah:MaskingPulseCycle", nsmgr, Constants.UndefInt, 100);
         }
     }
 }

@@ -43,10 +43,10 @@ namespace Privevex.Noah.NoahObjects4DataStandards
         /// </summary>
         public void SetDefault()
         {
-            _Intensity1 = -32767;
-            _Intensity2 = -32767;
-            _ScorePct = -32767;
-            _Words = -32767;
+            _Intensity1 = Constants.UndefInt;
+            _Intensity2 = Constants.UndefInt;
+            _ScorePct = Constants.UndefInt;
+            _Words = Constants.UndefInt;
         }
 
         public TSpeechPoint()
@@ -119,19 +119,19 @@ namespace Privevex.Noah.NoahObjects4DataStandards
         /// </summary>
         public override bool Encode(NoahXmlWriter stream)
         {
-            if (_Intensity1 != -32767 && _Intensity1 != 0)
+            if (_Intensity1 != Constants.UndefInt && _Intensity1 != 0)
             {
                 stream.WriteElementString("StimulusLevel", _Intensity1 / 10d, 1);
-                if (_Intensity2 != -32767)
+                if (_Intensity2 != Constants.UndefInt)
                     stream.WriteElementString("MaskingLevel", _Intensity2 / 10d, 1);
-                if (_ScorePct != -32767)
+                if (_ScorePct != Constants.UndefInt)
                     stream.WriteElementString("ScorePercent", _ScorePct / 100d, 2);
                 else
                 {
                     stream.WriteComment("Missing ScorePct inserting 0");
                     stream.WriteElementString("ScorePercent", 0.0, 2);
                 }
-                if (_Words != -32767)
+                if (_Words != Constants.UndefInt)
                     stream.WriteElementString("NumberOfWords", _Words, false);
                 return true;
             }
@@ -142,10 +142,10 @@ namespace Privevex.Noah.NoahObjects4DataStandards
         {
             if (srcnode == null)
                 return;
-            _Intensity1 = NoahXmlReader.getShortElement(srcnode, "noah:StimulusLevel", nsmgr, -32767, 10);
-            _Intensity2 = NoahXmlReader.getShortElement(srcnode, "noah:MaskingLevel", nsmgr, -32767, 10);
-            _ScorePct = NoahXmlReader.getShortElement(srcnode, "noah:ScorePercent", nsmgr, -32767, 100);
-            _Words = NoahXmlReader.getShortElement(srcnode, "noah:NumberOfWords", nsmgr, -32767, 1);
+            _Intensity1 = NoahXmlReader.getShortElement(srcnode, "noah:StimulusLevel", nsmgr, Constants.UndefInt, 10);
+            _Intensity2 = NoahXmlReader.getShortElement(srcnode, "noah:MaskingLevel", nsmgr, Constants.UndefInt, 10);
+            _ScorePct = NoahXmlReader.getShortElement(srcnode, "noah:ScorePercent", nsmgr, Constants.UndefInt, 100);
+            _Words = NoahXmlReader.getShortElement(srcnode, "noah:NumberOfWords", nsmgr, Constants.UndefInt, 1);
         }
 
         /// <summary>
@@ -156,7 +156,7 @@ namespace Privevex.Noah.NoahObjects4DataStandards
         {
             if (other._Intensity1 == this._Intensity1)
                 return (0);
-            else if (other._Intensity1 == -32767)
+            else if (other._Intensity1 == Constants.UndefInt)
                 return (-1);
             else
                 return (1);
