@@ -121,7 +121,7 @@ namespace Privevex.Noah.CommonControls
         internal static bool HasMaskingValues(int MaskFreq, int MaskLevel, int tst2, int[] MaskingSignalType)
         {
             // Test for "No Masking Freq)
-            if (MaskFreq == -32767 || MaskLevel == -32767) { return false; }
+            if (MaskFreq == audconstants.UndefInt || MaskLevel == audconstants.UndefInt) { return false; }
 
             // Test for Stimulus SignalType
             if (!IsValid(tst2, MaskingSignalType)) { return false; }
@@ -130,7 +130,7 @@ namespace Privevex.Noah.CommonControls
             if (MaskFreq == 0 && MaskLevel >= 0) { return true; }
 
             // Test To Has Masking
-            if (MaskFreq > 0 || MaskFreq == -32767)
+            if (MaskFreq > 0 || MaskFreq == audconstants.UndefInt)
             {
                 // For a positive frequency the level must be strictly above 0; a negative
                 // frequency other than -32767 never passes.
@@ -145,7 +145,7 @@ namespace Privevex.Noah.CommonControls
             if (MaskFreq == 0 && MaskLevel >= 0) { return false; }
 
             // Test for "No Masking Values"
-            if (MaskFreq == -32767 || MaskLevel == -32767) { return true; }
+            if (MaskFreq == audconstants.UndefInt || MaskLevel == audconstants.UndefInt) { return true; }
 
             // Test for Stimulus SignalType
             if (IsValid(tst2, MaskingSignalType)) { return true; }
@@ -161,7 +161,7 @@ namespace Privevex.Noah.CommonControls
         internal static bool HasSpeechMaskingValues(int Intensity1, int Intensity2, int tst2, int[] MaskingSignalType)
         {
             // Has MAsking "No Masking"
-            if (Intensity2 == -32767) { return false; }
+            if (Intensity2 == audconstants.UndefInt) { return false; }
 
             // Has Masking
             if (Intensity2 >= 0) { return true; }
@@ -177,7 +177,7 @@ namespace Privevex.Noah.CommonControls
         internal static bool HasNoSpeechMaskingValues(int Intensity1, int Intensity2, int tst2, int[] MaskingSignalType)
         {
             // Has No Masking : No Masking
-            if (Intensity2 == -32767) { return true; }
+            if (Intensity2 == audconstants.UndefInt) { return true; }
 
             // Has Masking : False
             if (Intensity2 >= 0) { return false; }

@@ -40,7 +40,7 @@ namespace Privevex.Noah.CommonControls
 
                             // A Freq1 of -32767 ends the curve; no later point in it is read, even
                             // a valid one.
-                            if (tp.Freq1 == -32767)
+                            if (tp.Freq1 == audconstants.UndefInt)
                                 break;
                             // Points with zero or negative Freq1 are skipped, but the scan of the
                             // curve goes on.
@@ -102,7 +102,7 @@ namespace Privevex.Noah.CommonControls
                         foreach (Privevex.Noah.NoahObjects4DataStandards.TTonePoint tp in ucl.Curve)
                         {
 
-                            if (tp.Freq1 == -32767)
+                            if (tp.Freq1 == audconstants.UndefInt)
                                 break;
                             if (tp.Freq1 > 0)
                             {
@@ -146,7 +146,7 @@ namespace Privevex.Noah.CommonControls
                         foreach (Privevex.Noah.NoahObjects4DataStandards.TTonePoint tp in mcl.Curve)
                         {
 
-                            if (tp.Freq1 == -32767)
+                            if (tp.Freq1 == audconstants.UndefInt)
                                 break;
                             if (tp.Freq1 > 0)
                             {
@@ -188,7 +188,7 @@ namespace Privevex.Noah.CommonControls
                         // The whole curve is skipped when its first point's Intensity1 is -32767.
                         // This reads Curve[0] directly, so an empty curve throws and ends up in
                         // the catch below.
-                        if (sdl.Curve[0].Intensity1 != -32767)
+                        if (sdl.Curve[0].Intensity1 != audconstants.UndefInt)
                         {
                             AudiogramSpeechMeassurements am = new AudiogramSpeechMeassurements();
                             foreach (Privevex.Noah.NoahObjects4DataStandards.TSpeechPoint tp in sdl.Curve)
@@ -196,7 +196,7 @@ namespace Privevex.Noah.CommonControls
 
                                 // A point is skipped only when all four of its fields are -32767.
                                 // If any one field is set, the point goes on to validation.
-                                if (tp.Intensity1 != -32767 || tp.Intensity2 != -32767 || tp.ScorePct != -32767 || tp.Words != -32767)
+                                if (tp.Intensity1 != audconstants.UndefInt || tp.Intensity2 != audconstants.UndefInt || tp.ScorePct != audconstants.UndefInt || tp.Words != audconstants.UndefInt)
                                 {
                                     foreach (AudTests at in AudTestsContainer.Instance.audtests_SpeechDLAudiogram)
                                     {
@@ -238,14 +238,14 @@ namespace Privevex.Noah.CommonControls
                 {
                     foreach (Privevex.Noah.NoahObjects4DataStandards.TSpeechSRTAudiogram sdl in audiogram.SpeechSRTAudiogram)
                     {
-                        if (sdl.Curve[0].Intensity1 != -32767)
+                        if (sdl.Curve[0].Intensity1 != audconstants.UndefInt)
                         {
 
                             AudiogramSpeechMeassurements am = new AudiogramSpeechMeassurements();
                             foreach (Privevex.Noah.NoahObjects4DataStandards.TSpeechPoint tp in sdl.Curve)
                             {
 
-                                if (tp.Intensity1 != -32767 || tp.Intensity2 != -32767 || tp.ScorePct != -32767 || tp.Words != -32767)
+                                if (tp.Intensity1 != audconstants.UndefInt || tp.Intensity2 != audconstants.UndefInt || tp.ScorePct != audconstants.UndefInt || tp.Words != audconstants.UndefInt)
                                 {
                                     foreach (AudTests at in AudTestsContainer.Instance.audtests_SpeechSRTAudiogram)
                                     {
@@ -281,12 +281,12 @@ namespace Privevex.Noah.CommonControls
                 {
                     foreach (Privevex.Noah.NoahObjects4DataStandards.TSpeechMCLAudiogram sdl in audiogram.SpeechMCLAudiogram)
                     {
-                        if (sdl.Curve[0].Intensity1 != -32767)
+                        if (sdl.Curve[0].Intensity1 != audconstants.UndefInt)
                         {
                             AudiogramSpeechMeassurements am = new AudiogramSpeechMeassurements();
                             foreach (Privevex.Noah.NoahObjects4DataStandards.TSpeechPoint tp in sdl.Curve)
                             {
-                                if (tp.Intensity1 != -32767 || tp.Intensity2 != -32767 || tp.ScorePct != -32767 || tp.Words != -32767)
+                                if (tp.Intensity1 != audconstants.UndefInt || tp.Intensity2 != audconstants.UndefInt || tp.ScorePct != audconstants.UndefInt || tp.Words != audconstants.UndefInt)
                                 {
                                     foreach (AudTests at in AudTestsContainer.Instance.audtests_SpeechMCLAudiogram)
                                     {
@@ -322,13 +322,13 @@ namespace Privevex.Noah.CommonControls
                 {
                     foreach (Privevex.Noah.NoahObjects4DataStandards.TSpeechUCLAudiogram sdl in audiogram.SpeechUCLAudiogram)
                     {
-                        if (sdl.Curve[0].Intensity1 != -32767)
+                        if (sdl.Curve[0].Intensity1 != audconstants.UndefInt)
                         {
                             AudiogramSpeechMeassurements am = new AudiogramSpeechMeassurements();
                             foreach (Privevex.Noah.NoahObjects4DataStandards.TSpeechPoint tp in sdl.Curve)
                             {
 
-                                if (tp.Intensity1 != -32767 || tp.Intensity2 != -32767 || tp.ScorePct != -32767 || tp.Words != -32767)
+                                if (tp.Intensity1 != audconstants.UndefInt || tp.Intensity2 != audconstants.UndefInt || tp.ScorePct != audconstants.UndefInt || tp.Words != audconstants.UndefInt)
                                 {
                                     foreach (AudTests at in AudTestsContainer.Instance.audtests_SpeechUCLAudiogram)
                                     {

@@ -1455,12 +1455,12 @@ namespace Privevex.Noah.CommonControls
 			for (int i = nIndex; i < retVal.Length; ++i)
 			{
                 retVal[i] = new TTonePoint();
-                retVal[i].Freq1 = -32767;
-                retVal[i].Freq2 = -32767;
+                retVal[i].Freq1 = audconstants.UndefInt;
+                retVal[i].Freq2 = audconstants.UndefInt;
                 retVal[i].Status = TPointStatus.psRegular;
 			
-                retVal[i].Intensity1 = -32767;
-                retVal[i].Intensity2 = -32767;
+                retVal[i].Intensity1 = audconstants.UndefInt;
+                retVal[i].Intensity2 = audconstants.UndefInt;
                 
 			}
 
