@@ -33,7 +33,7 @@ namespace Privevex.Noah.ActionConverters
 
             // Only the source format goes through IsOfDataFormat; the target must be exactly 502
             // or 500.
-            if (Utils.IsOfDataFormat(fromFormat, 500) &&
+            if (Utils.IsOfDataFormat(fromFormat, NoahDataFormats.Format_500) &&
                 toFormat == 502)
             {
                 Converter500To502 clc = new Converter500To502();
@@ -41,7 +41,7 @@ namespace Privevex.Noah.ActionConverters
             }
 
             if (Utils.IsOfDataFormat(fromFormat, 502) &&
-                toFormat == 500)
+                toFormat == NoahDataFormats.Format_500)
             {
                 Converter502To500 clc = new Converter502To500();
                 return clc.Convert(publicData);

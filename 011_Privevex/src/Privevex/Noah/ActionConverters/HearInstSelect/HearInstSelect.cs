@@ -23,7 +23,7 @@ namespace Privevex.Noah.ActionConverters.HearInstSelect
 					string.Format("dataType が対象外です(dataType={0})", dataType));
 			}
 
-			if (Utils.IsOfDataFormat(fromFormat, 100) && toFormat == 500)
+			if (Utils.IsOfDataFormat(fromFormat, NoahDataFormats.Format_100) && toFormat == NoahDataFormats.Format_500)
 			{
 				using (BlobReader reader = new BlobReader(new MemoryStream(publicData)))
 				{
@@ -52,7 +52,7 @@ namespace Privevex.Noah.ActionConverters.HearInstSelect
 					}
 				}
 			}
-			else if (Utils.IsOfDataFormat(fromFormat, 500) && toFormat == 100)
+			else if (Utils.IsOfDataFormat(fromFormat, NoahDataFormats.Format_500) && toFormat == NoahDataFormats.Format_100)
 			{
 				HIDev100 dev = new HIDev100();
 				using (MemoryStream stream = new MemoryStream(publicData))

@@ -32,11 +32,11 @@ namespace Privevex.Noah.ActionConverters.RemHit
       }
 
       //  These two is an exact copy
-      if (Utils.IsOfDataFormat(fromFormat, 100) == true && toFormat == 200)
+      if (Utils.IsOfDataFormat(fromFormat, NoahDataFormats.Format_100) == true && toFormat == NoahDataFormats.Format_200)
       {
         return (byte[])publicData.Clone();
       }
-      else if (Utils.IsOfDataFormat(fromFormat, 200) == true && toFormat == 100)
+      else if (Utils.IsOfDataFormat(fromFormat, NoahDataFormats.Format_200) == true && toFormat == NoahDataFormats.Format_100)
       {
         return (byte[])publicData.Clone();
       }
@@ -188,15 +188,15 @@ namespace Privevex.Noah.ActionConverters.RemHit
       }
 
       //  These two is an exact copy
-      if (Utils.IsOfDataFormat(fromFormat, 100) == true && toFormat == 200)
+      if (Utils.IsOfDataFormat(fromFormat, NoahDataFormats.Format_100) == true && toFormat == NoahDataFormats.Format_200)
       {
         return (byte[])publicData.Clone();
       }
-      else if (Utils.IsOfDataFormat(fromFormat, 200) == true && toFormat == 100)
+      else if (Utils.IsOfDataFormat(fromFormat, NoahDataFormats.Format_200) == true && toFormat == NoahDataFormats.Format_100)
       {
         return (byte[])publicData.Clone();
       }
-      else if (Utils.IsOfDataFormat(fromFormat, 100) == true && toFormat == 500)
+      else if (Utils.IsOfDataFormat(fromFormat, NoahDataFormats.Format_100) == true && toFormat == NoahDataFormats.Format_500)
       {
         using (BlobReader reader = new BlobReader(new MemoryStream(publicData)))
         {
@@ -227,7 +227,7 @@ namespace Privevex.Noah.ActionConverters.RemHit
           }
         }
       }
-      else if (Utils.IsOfDataFormat(fromFormat, 200) == true && toFormat == 500)
+      else if (Utils.IsOfDataFormat(fromFormat, NoahDataFormats.Format_200) == true && toFormat == NoahDataFormats.Format_500)
       {
         using (BlobReader reader = new BlobReader(new MemoryStream(publicData)))
         {

@@ -118,7 +118,7 @@ namespace Privevex.Noah.ActionConverters.RemoteControlSelect
         throw new ArgumentOutOfRangeException(String.Format("The method 'RemoteControlSelect.ConvertData()' does not support the dataType {0}.", dataType));
       }
 
-      if (Utils.IsOfDataFormat(fromFormat, 100) == true
+      if (Utils.IsOfDataFormat(fromFormat, NoahDataFormats.Format_100) == true
         && toFormat == NoahDataFormats.Format_500)
       {
         using (BlobReader reader = new BlobReader(new MemoryStream(publicData)))
@@ -151,7 +151,7 @@ namespace Privevex.Noah.ActionConverters.RemoteControlSelect
         }
       }
       else if (Utils.IsOfDataFormat(fromFormat, NoahDataFormats.Format_500) == true
-        && toFormat == 100)
+        && toFormat == NoahDataFormats.Format_100)
       {
         RCDev100 rc_data = new RCDev100();
 
