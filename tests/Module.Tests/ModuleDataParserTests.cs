@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB;
+using Privevex.Noah.Modules;
 using Privevex.Noah.NoahObjects4DataStandards;
 using Xunit;
 

@@ -1,5 +1,4 @@
 using System;
-using LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB;
 using Privevex.Noah.ClientIF;
 using Privevex.Noah.Modules.Events;
 using Privevex.Noah.Modules.ModularFramework;

@@ -2,7 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 
-namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB
+namespace Privevex.Noah.Modules
 {
     internal partial class ModuleDataParser
     {

@@ -1,6 +1,6 @@
 using System.IO;
 
-namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB
+namespace Privevex.Noah.Modules
 {
     internal struct EntryBlock
     {

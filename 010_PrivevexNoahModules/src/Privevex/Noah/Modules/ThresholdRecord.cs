@@ -1,25 +1,27 @@
 using System.IO;
 
-namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB
+namespace Privevex.Noah.Modules
 {
 	/// <summary>
-	/// Reads the same 304-byte layout as ThresholdRecord: a header, then 24 points.
+	/// Header followed by exactly 24 points: 64 + 24 × 10 = 304 bytes per record.
 	/// </summary>
-	internal struct ThresholdRecordVariant
+	internal struct ThresholdRecord
 	{
 		public ThresholdHeader Header;
 
 		public ThresholdPoint[] Points;
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal ThresholdRecordVariant(BinaryReader reader)
+		internal ThresholdRecord(BinaryReader reader)
 		{
 			Initialize();
 			Header = new ThresholdHeader(reader);
+			// The count is fixed, not read from the stream, so the file must hold all 24 points.
 			Points = new ThresholdPoint[24];
-			// Same fixed count of 24 points; a shorter stream throws EndOfStreamException.
 			for (int i = 0; i < 24; i++)
 			{
+				// A stream ending mid-record throws partway through, leaving the reader between
+				// records.
 				Points[i] = new ThresholdPoint(reader);
 			}
 		}

@@ -1,4 +1,4 @@
-namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB
+namespace Privevex.Noah.Modules
 {
     internal partial class UnboundActionChain
     {

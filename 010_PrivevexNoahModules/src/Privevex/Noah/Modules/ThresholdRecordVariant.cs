@@ -1,27 +1,25 @@
 using System.IO;
 
-namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB
+namespace Privevex.Noah.Modules
 {
 	/// <summary>
-	/// Header followed by exactly 24 points: 64 + 24 × 10 = 304 bytes per record.
+	/// Reads the same 304-byte layout as ThresholdRecord: a header, then 24 points.
 	/// </summary>
-	internal struct ThresholdRecord
+	internal struct ThresholdRecordVariant
 	{
 		public ThresholdHeader Header;
 
 		public ThresholdPoint[] Points;
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal ThresholdRecord(BinaryReader reader)
+		internal ThresholdRecordVariant(BinaryReader reader)
 		{
 			Initialize();
 			Header = new ThresholdHeader(reader);
-			// The count is fixed, not read from the stream, so the file must hold all 24 points.
 			Points = new ThresholdPoint[24];
+			// Same fixed count of 24 points; a shorter stream throws EndOfStreamException.
 			for (int i = 0; i < 24; i++)
 			{
-				// A stream ending mid-record throws partway through, leaving the reader between
-				// records.
 				Points[i] = new ThresholdPoint(reader);
 			}
 		}

@@ -1,7 +1,7 @@
 using System.IO;
 using Privevex.Noah.NoahObjects4DataStandards;
 
-namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB
+namespace Privevex.Noah.Modules
 {
 	/// <summary>
 	/// Fixed-layout header read field by field from a binary stream: 32 consecutive 16-bit values,

@@ -1,4 +1,4 @@
-namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB {
+namespace Privevex.Noah.Modules {
     using System.Runtime.CompilerServices;
     /// <summary>
     /// Record of a header followed by exactly 24 DataPointA entries, read in stream order.

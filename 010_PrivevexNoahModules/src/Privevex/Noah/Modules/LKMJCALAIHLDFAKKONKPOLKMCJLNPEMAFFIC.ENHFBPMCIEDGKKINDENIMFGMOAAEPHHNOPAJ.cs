@@ -1,5 +1,5 @@
 #pragma warning disable 1591
-namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB
+namespace Privevex.Noah.Modules
 {
     using System.IO;
 

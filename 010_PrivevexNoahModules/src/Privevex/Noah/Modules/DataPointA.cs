@@ -1,11 +1,11 @@
-namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB {
+namespace Privevex.Noah.Modules {
     using System.Runtime.CompilerServices;
     using Privevex.Noah.NoahObjects4DataStandards;
     /// <summary>
-    /// Fixed 12-byte entry, identical in layout to DataPointA: five signed 16-bit values then a
-    /// 16-bit type code.
+    /// Fixed 12-byte entry: five signed 16-bit values then a 16-bit type code, little-endian as
+    /// BinaryReader reads them.
     /// </summary>
-    internal struct DataPointB {
+    internal struct DataPointA {
         public short Value1;
         public short Value2;
         public short Value3;
@@ -13,17 +13,17 @@ namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB {
         public short Value5;
         public TPointStatus Kind;
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal DataPointB(System.IO.BinaryReader reader) {
+        internal DataPointA(System.IO.BinaryReader reader) {
             RuntimeCheck();
-            // Reads must follow the on-disk field order; any change misaligns the rest of the
-            // record.
+            // Field order matches the byte layout; reordering these reads shifts every later
+            // value.
             Value1 = ReadInt16(reader);
             Value2 = ReadInt16(reader);
             Value3 = ReadInt16(reader);
             Value4 = ReadInt16(reader);
             Value5 = ReadInt16(reader);
-            // The unsigned value is narrowed to short before the enum cast, so 0x8000 and up
-            // become negative; unknown codes pass through.
+            // Read unsigned, then reinterpreted as short before the enum cast, so 0xFFFF becomes
+            // -1; undefined codes are kept without error.
             Kind = (TPointStatus)(short)ReadUInt16(reader);
         }
 

@@ -3,10 +3,9 @@ using System.Collections.Generic;
 using System.Reflection;
 using log4net;
 using Privevex.Noah.ClientIF;
-using Privevex.Noah.Modules;
 using Privevex.Noah.Modules.ModularFramework;
 
-namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB
+namespace Privevex.Noah.Modules
 {
     internal partial class UnboundActionChain : IChain
     {

@@ -1,7 +1,7 @@
 using System.IO;
 using Privevex.Noah.NoahObjects4DataStandards;
 
-namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB
+namespace Privevex.Noah.Modules
 {
 	/// <summary>
 	/// One measurement point: four 16-bit values then a 16-bit status, 10 bytes in all.

@@ -1,19 +1,20 @@
-namespace LKMIFILGEENICHDGIJPILNJDPMCLDIMNNFPB {
+namespace Privevex.Noah.Modules {
     using System.Runtime.CompilerServices;
     /// <summary>
-    /// Record of a header followed by exactly 24 entries of the shared item type.
+    /// Same layout as the 24-entry item records but with 192 entries after the header.
     /// </summary>
-    internal struct ItemCurveA {
+    internal struct ItemCurveLarge {
         public ThresholdHeader Header;
         public ThresholdPoint[] Items;
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal ItemCurveA(System.IO.BinaryReader reader) {
-            // The check runs before the header, so a failing check consumes no bytes.
+        internal ItemCurveLarge(System.IO.BinaryReader reader) {
+            // The check runs once per record, not per item, before any bytes are read.
             RuntimeCheck();
             Header = new ThresholdHeader(reader);
-            // Fixed count of 24; the stream must hold all entries or the read throws partway.
-            Items = new ThresholdPoint[24];
-            for (int l = 0; l < 24; l++) {
+            // Fixed count of 192; a short stream throws EndOfStreamException and leaves the reader
+            // partway through.
+            Items = new ThresholdPoint[192];
+            for (int l = 0; l < 192; l++) {
                 Items[l] = new ThresholdPoint(reader);
             }
         }
