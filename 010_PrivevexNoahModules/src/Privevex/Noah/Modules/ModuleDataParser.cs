@@ -10,7 +10,7 @@ namespace Privevex.Noah.Modules
         public ModuleDataParser()
         {
             RunStartupCheck();
-            ay(this);
+            OnConstructed(this);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -126,7 +126,7 @@ namespace Privevex.Noah.Modules
         public UnboundActionChain()
         {
             LKMJCALAIHLDFAKKONKPOLKMCJLNPEMAFFIC.ENHFBPMCIEDGKKINDENIMFGMOAAEPHHNOPAJ.ONGLHDOJKFGMEFMJPNHMHLEJOJDCDIAJFEMB();
-            dg(this);
+            OnConstructed(this);
         }
 
         static UnboundActionChain()

@@ -1,8 +1,8 @@
 namespace Privevex.Noah.Modules
 {
-    internal partial class ModuleDataParser
+    internal partial class UnboundActionChain
     {
         /// <summary>Constructor hook of the obfuscated build; this build has nothing to run there.</summary>
-        static partial void ay(ModuleDataParser parser);
+        static partial void OnConstructed(UnboundActionChain chain);
     }
 }
