@@ -31,8 +31,7 @@ namespace PRIVEVEX.Noah.CommonUtil
                     return DateTime.Parse(tempDate).ToUniversalTime();
                 }
              
-                DateTime networkDateTime = DateTime.Now.ToUniversalTime();
-                return networkDateTime;
+                return DateTime.Now.ToUniversalTime();
                 
                 
             }

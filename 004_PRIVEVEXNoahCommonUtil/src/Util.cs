@@ -132,15 +132,13 @@ namespace PRIVEVEX.Noah.CommonUtil
         public static bool IsPRIVEVEXDkDomain(bool calledFromService)
         {
             LogDomains();
-            var result = (Util.UserDomain == "VERIN" || Util.UserDomainRomaingProfile == "VERIN");
-            return result;
+            return (Util.UserDomain == "VERIN" || Util.UserDomainRomaingProfile == "VERIN");
         }
 
         public static bool IsHIMSAUSDomain(bool calledFromService)
         {
             LogDomains();
-            var result = (Util.UserDomain == "HIMSAUS" || Util.UserDomainRomaingProfile == "HIMSAUS");
-            return result;
+            return (Util.UserDomain == "HIMSAUS" || Util.UserDomainRomaingProfile == "HIMSAUS");
         }
 
         /// <summary>
@@ -170,8 +168,7 @@ namespace PRIVEVEX.Noah.CommonUtil
         public static string MakeServiceAppLoginName(int moduleID)
         {
             // Module 12 gives "WebApi_ES_ID_12*", which IsServiceAppLoginName recognises.
-            var result = "WebApi_ES_ID_" + moduleID + Util.ServiceAppLoginNamePreAndSuffix;
-            return result;
+            return "WebApi_ES_ID_" + moduleID + Util.ServiceAppLoginNamePreAndSuffix;
         }
 
         /// <summary>
@@ -223,8 +220,7 @@ namespace PRIVEVEX.Noah.CommonUtil
         public static string NoahESEtagUTCMake(DateTime dt, DateTimeKind dateTimeKind)
         {
             var now = Formatter.GetFormattedEtagUTC(dt, dateTimeKind);
-            var result = ComputeSha256Hash(now);
-            return result;
+            return ComputeSha256Hash(now);
         }
 
         #endregion
@@ -232,8 +228,7 @@ namespace PRIVEVEX.Noah.CommonUtil
 
         public static string GetTempPathAllUsers()
         {
-            var result = @"C:\Windows\Temp";
-            return result;
+            return @"C:\Windows\Temp";
         }
 
         public static string GetNoahDataPath()
@@ -328,8 +323,7 @@ namespace PRIVEVEX.Noah.CommonUtil
             // If changing the argument given to Path.Combine(), 
             // remember to change the similar code in Noah, in order 
             // for mutex to be computed identical across the IRAs.
-            var result = "Global\\" + Path.Combine(Util.NoahDataPath, "PRIVEVEX_ServerSettings_Mutex-351F96202E8D4EA8A3E3757BFBA591AD");
-            return result;
+            return "Global\\" + Path.Combine(Util.NoahDataPath, "PRIVEVEX_ServerSettings_Mutex-351F96202E8D4EA8A3E3757BFBA591AD");
         }
 
         private static void ShowSecurity(MutexSecurity security)
@@ -382,8 +376,7 @@ namespace PRIVEVEX.Noah.CommonUtil
         /// <returns>boot directory</returns>
         public static string GetBootDirctory()
         {
-            var result = Environment.GetFolderPath(Environment.SpecialFolder.System);
-            return result;
+            return Environment.GetFolderPath(Environment.SpecialFolder.System);
         }
 
         /// <summary>
@@ -1498,8 +1491,7 @@ namespace PRIVEVEX.Noah.CommonUtil
             using (var ms = new MemoryStream(ba))
             using (var reader = XmlReader.Create(ms, settings))
             {
-                var o = serializer.Deserialize(reader);
-                return o;
+                return serializer.Deserialize(reader);
             }
         }
 
@@ -1509,8 +1501,7 @@ namespace PRIVEVEX.Noah.CommonUtil
 
         public static string FormatDateTimeYMWHMS(DateTime dt)
         {
-            var result = dt.ToString("yyyy/MM/dd HH:mm:ss");
-            return result;
+            return dt.ToString("yyyy/MM/dd HH:mm:ss");
         }
 
 
@@ -1790,8 +1781,7 @@ namespace PRIVEVEX.Noah.CommonUtil
 
         private static bool NotZip(string s)
         {
-            var result = (s.EndsWith(Util.ZipExt) == false);
-            return result;
+            return (s.EndsWith(Util.ZipExt) == false);
         }
 
 
@@ -2036,8 +2026,7 @@ namespace PRIVEVEX.Noah.CommonUtil
                 var theFile = System.IO.Path.Combine(ArchivePath, FileName);
                 // File.GetLastWriteTime does not throw for a missing file. It returns the
                 // 1601-01-01 UTC placeholder converted to local time.
-                var rt = File.GetLastWriteTime(theFile);
-                return rt;
+                return File.GetLastWriteTime(theFile);
             }
             finally
             {
@@ -2152,8 +2141,7 @@ namespace PRIVEVEX.Noah.CommonUtil
             // UTF-8 is used in both directions, so Base64Decode reverses this exactly. Null input
             // throws.
             var plainTextBytes = System.Text.Encoding.UTF8.GetBytes(plainText);
-            var result = System.Convert.ToBase64String(plainTextBytes);
-            return result;
+            return System.Convert.ToBase64String(plainTextBytes);
         }
         /// <summary>
         /// Base64 decodes a string.
@@ -2167,8 +2155,7 @@ namespace PRIVEVEX.Noah.CommonUtil
         public static string Base64Decode(string base64EncodedData)
         {
             var base64EncodedBytes = System.Convert.FromBase64String(base64EncodedData);
-            var result = System.Text.Encoding.UTF8.GetString(base64EncodedBytes);
-            return result;
+            return System.Text.Encoding.UTF8.GetString(base64EncodedBytes);
         }
 
         /// <summary>
