@@ -27,8 +27,7 @@ namespace Privevex.Noah.Modules
                     try
                     {
                         // Bytes past the end of the layout are not checked and are ignored.
-                        ModuleDataBlock t1 = new ModuleDataBlock(binReader);
-                        return t1;
+                        return new ModuleDataBlock(binReader);
                     }
                     finally
                     {
