@@ -44,8 +44,7 @@ namespace NoahActionConverters
             // Equal first and last points give a zero base, and the division then yields NaN or
             // infinity.
             var baseLength = Math.Sqrt(Math.Pow(firstPoint.Presssure - lastPoint.Presssure, 2) + Math.Pow(firstPoint.Y - lastPoint.Y, 2));
-            var distance = (triangleArea / baseLength) * 2;
-            return distance;
+            return (triangleArea / baseLength) * 2;
         }
 
         private class Polynom

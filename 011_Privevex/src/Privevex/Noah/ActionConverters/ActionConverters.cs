@@ -187,8 +187,7 @@ namespace Privevex.Noah.ActionConverters
             UpdateRootElementAttributes(publicDataDoc);
             UpdateRootNameSpaces(publicDataDoc);
 
-            byte[] public_data = XDocumentUtils.GetByteArray(publicDataDoc, SaveOptions.DisableFormatting);
-            return public_data;
+            return XDocumentUtils.GetByteArray(publicDataDoc, SaveOptions.DisableFormatting);
         }
 
         private void Delete501Elements(XDocument doc)
