@@ -83,8 +83,7 @@ namespace NoahObjects4DataStandards
             using (MemoryStream ms = new MemoryStream())
             {
                 Serializer.Serialize(ms, this, ns);
-                string result = Encoding.UTF8.GetString(ms.ToArray());
-                return result;
+                return Encoding.UTF8.GetString(ms.ToArray());
             }
         }
 
@@ -238,8 +237,7 @@ namespace NoahObjects4DataStandards
             using (MemoryStream ms = new MemoryStream())
             {
                 Serializer.Serialize(ms, this, ns);
-                string result = Encoding.UTF8.GetString(ms.ToArray());
-                return result;
+                return Encoding.UTF8.GetString(ms.ToArray());
             }
         }
 

@@ -18,8 +18,7 @@ namespace Privevex.Noah.NoahObjects4DataStandards
         {
             byte[] bytes = ReadBytes(count);
             char[] chr = "\0".ToCharArray();
-            string s = Encoding.Default.GetString(bytes).Split(chr)[0];
-            return s;
+            return Encoding.Default.GetString(bytes).Split(chr)[0];
         }
 
         /// <summary>
