@@ -102,8 +102,7 @@ namespace BRIVAVIK.Installer
                         {
                             if (subkey != null)
                             {
-                                string UnistallerPath = (string)subkey.GetValue("UninstallString");
-                                return UnistallerPath;
+                                return (string)subkey.GetValue("UninstallString");
                             }
                         }
                     }
