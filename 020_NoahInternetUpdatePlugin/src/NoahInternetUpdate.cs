@@ -811,39 +811,9 @@ namespace NoahInternetUpdatePlugin
         private bool GetLastestNumber(string localNoahVersion, string downloadedNoahVersion)
         {
             bool isNewConifg = true;
-            char[] c = new char[] { '.' };
-
-            string[] localNoahVersions = localNoahVersion.Split(c, 4);
-            string[] downloadedNoahVersions = downloadedNoahVersion.Split(c, 4);
-            int intResult = 0;
-            int localResult = 0;
-            int count = 0;
-            foreach (string vsn in downloadedNoahVersions)
-            {
-                int subRes;
-                if (int.TryParse(vsn, out subRes))
-                {
-                    intResult = intResult + subRes;
-                }
-                count++;
-                if (count == 3)
-                    break;
-            }
-            count = 0;
-            foreach (string vsn in localNoahVersions)
-            {
-                int subRes;
-                if (int.TryParse(vsn, out subRes))
-                {
-                    localResult = localResult + subRes;
-                }
-                count++;
-                if (count == 2)
-                    break;
-            }
             if (_log.IsDebugEnabled)
             {
-                _log.DebugFormat("Lokal Version: {0} Downloaded version: {1}", localResult, intResult);
+                _log.DebugFormat("Lokal Version: {0} Downloaded version: {1}", localNoahVersion, downloadedNoahVersion);
             }
             // check if we have the latest version
             if (CompareVersionStrings(localNoahVersion, downloadedNoahVersion) >= 0)
