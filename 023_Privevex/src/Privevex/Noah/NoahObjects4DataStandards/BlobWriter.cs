@@ -88,12 +88,10 @@ namespace Privevex.Noah.NoahObjects4DataStandards
                 {
                     s = "";
                 }
-                if (s.Length > count)
-                {
-                    s = s.Substring(0, count);
-                }
 
-                ushort len = (ushort)s.Length;
+                // WriteStringWChars cuts a string longer than count, so the length written is at
+                // most count.
+                ushort len = (ushort)System.Math.Min(s.Length, count);
                 Write(len);
                 WriteStringWChars(s, count);
             }

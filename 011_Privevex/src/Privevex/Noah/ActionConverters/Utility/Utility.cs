@@ -151,13 +151,9 @@ namespace Privevex.Noah.ActionConverters.Utility
         {
             try
             {
-                // A null string throws here and is logged and rethrown; a string longer than count
-                // is cut to count characters, so its length fits the field.
-                if (s.Length > count)
-                {
-                    s = s.Substring(0, count);
-                }
-                UInt16 len = (UInt16)s.Length;
+                // A null string throws here and is logged and rethrown; WriteStringWChars cuts a
+                // string longer than count, so the length written is at most count.
+                UInt16 len = (UInt16)Math.Min(s.Length, count);
                 base.Write(len);
                 WriteStringWChars(s, count);
             }
