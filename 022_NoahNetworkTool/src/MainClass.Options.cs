@@ -51,6 +51,18 @@ namespace NoahNetworkTool
         }
 
         /// <summary>
+        /// An argument the tool does not take: the unknown-option text is shown and logged and the
+        /// result is OptionError.
+        /// </summary>
+        private static ExitCode UnknownOption(string argument, bool quiet)
+        {
+            string message = string.Format(UnknownOptionFormat, argument);
+            if (!quiet) Console.WriteLine(message);
+            log.ErrorFormat(OptionErrorFormat, message);
+            return ExitCode.OptionError;
+        }
+
+        /// <summary>
         /// Prefers a config under the common application data Noah folder over the one beside the
         /// executable, then points both log4net and ConfigurationManager at it.
         /// </summary>

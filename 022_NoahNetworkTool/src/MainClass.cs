@@ -138,16 +138,9 @@ namespace NoahNetworkTool
                         if ((exitCode = CheckArg(i, argv, PortMissingText, quiet)) == ExitCode.Ok)
                         {
                             if (int.TryParse(argv[++i], out portValue))
-                            {
                                 port = portValue;
-                            }
                             else
-                            {
-                                string message = string.Format(UnknownOptionFormat, argv[i]);
-                                if (!quiet) Console.WriteLine(message);
-                                log.ErrorFormat(OptionErrorFormat, message);
-                                exitCode = ExitCode.OptionError;
-                            }
+                                exitCode = UnknownOption(argv[i], quiet);
                         }
                     }
                     else if (option == ServerArgument)
@@ -161,10 +154,7 @@ namespace NoahNetworkTool
                     }
                     else
                     {
-                        string message = string.Format(UnknownOptionFormat, argv[i]);
-                        if (!quiet) Console.WriteLine(message);
-                        log.ErrorFormat(OptionErrorFormat, message);
-                        exitCode = ExitCode.OptionError;
+                        exitCode = UnknownOption(argv[i], quiet);
                     }
                 }
             }
