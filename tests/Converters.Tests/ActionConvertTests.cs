@@ -150,6 +150,8 @@ namespace Converters.Tests
         {
             // RemData200: three target curves (9 + 24 * 2 shorts and a 51-byte rule name) come before REUR.
             byte[] record = Put(EmptyRecord(3, 200), 3 * (18 + 96 + 51), MeasuredCurve);
+            // The first aided curve (REAR) comes after REUR, REOR and five REIR curves of 13 + 169 * 3 shorts.
+            Put(record, 3 * (18 + 96 + 51) + 7 * 1040, MeasuredCurve);
 
             byte[] xml = Convert(3, 200, 500, record);
             Assert.Equal("Yes", (string)Xml(xml).Descendants("FreqResult_REUR").Descendants("UseRECoupler").Single());

@@ -619,7 +619,8 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit200
                 {
                 bool anydata2 = false;
                 stream.Begin();
-                stream.WriteStartElement("FreqResult");
+                // REAR has its own name, so a decode does not read REIR's curves into it.
+                stream.WriteStartElement("FreqResult_REAR");
                 if (REAR[i].Encode(stream))
                     {
                     anydata2 = true;
@@ -737,7 +738,7 @@ namespace Privevex.Noah.ActionConverters.RemHit.RemHit200
                         REIR[i++].Decode(n1, nsmgr);
                         }
                     }
-                nl = n.SelectNodes("FreqResult", nsmgr);
+                nl = n.SelectNodes("FreqResult_REAR", nsmgr);
                 if (nl != null)
                     {
                     int i = 0;
