@@ -125,15 +125,22 @@ public class AudiogramTests
     [Fact]
     public void AudiogramsAndConditionsGoThroughXml()
     {
-        string xml = Xml(ToneAudiogram(), SpeechAudiogram());
+        var decay = new TDecayAudiogram();
+        FillMeasCond(decay.MeasCond);
+        decay.Curve[0].Freq1 = 1000;
+        decay.Curve[0].StartTimeSec = 0;
+        decay.Curve[0].EndTimeSec = 6000;
+        string xml = Xml(ToneAudiogram(), SpeechAudiogram(), decay);
 
         var toneBack = new TToneTHRAudiogram();
         var speechBack = new TSpeechDLAudiogram();
+        var decayBack = new TDecayAudiogram();
         XmlNamespaceManager nsmgr;
         toneBack.Decode(Node(xml, "ToneThresholdAudiogram", out nsmgr), nsmgr);
         speechBack.Decode(Node(xml, "SpeechDiscriminationAudiogram", out nsmgr), nsmgr);
+        decayBack.Decode(Node(xml, "DecayAudiogram", out nsmgr), nsmgr);
 
-        Assert.Equal(xml, Xml(toneBack, speechBack));
+        Assert.Equal(xml, Xml(toneBack, speechBack, decayBack));
         Assert.Equal(655, toneBack.Curve[2].Intensity1);
         Assert.Equal(TPointStatus.psUnmeasurable, toneBack.Curve[2].Status);
         Assert.Equal(-32767, toneBack.Curve[3].Freq1);

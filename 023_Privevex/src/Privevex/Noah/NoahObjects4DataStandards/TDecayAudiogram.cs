@@ -101,7 +101,7 @@ namespace Privevex.Noah.NoahObjects4DataStandards
             if (srcnode == null)
                 return;
             MeasCond.Decode(srcnode.SelectSingleNode("noah:AudMeasurementConditions", nsmgr), nsmgr);
-            XmlNodeList subnodes = srcnode.SelectNodes("noah:DecayPoint", nsmgr);
+            XmlNodeList subnodes = srcnode.SelectNodes("noah:DecayPoints", nsmgr);
             if (subnodes != null)
             {
                 int index = 0;
