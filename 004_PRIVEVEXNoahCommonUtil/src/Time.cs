@@ -57,9 +57,6 @@ namespace PRIVEVEX.Noah.CommonUtil
             {
 
                 DateTime clock = DateTime.Now.ToUniversalTime();
-                // The current local time is written in current-culture format. From then on, every
-                // read returns this moment until ResetClock deletes the file.
-                File.WriteAllText(FilePath, Convert.ToString(clock.ToLocalTime()));
                 return clock;
                 
             }
