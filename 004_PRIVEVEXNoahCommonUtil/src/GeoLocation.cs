@@ -221,9 +221,9 @@ namespace PRIVEVEX.Noah.CommonUtil
             for (int i = 0; i < GeoLocation.ContryContinent.GetLength(0); i++)
             {
                 // Matches the trimmed code exactly and case-sensitively, so a code stored in
-                // lowercase finds no row. A null CountryCode throws here, which happens when the
-                // settings file was never loaded.
-                if (GeoLocation.ContryContinent[i, 0] == CountryCode.Trim())
+                // lowercase finds no row. A null CountryCode, left when the settings file was never
+                // loaded, matches no row.
+                if (GeoLocation.ContryContinent[i, 0] == CountryCode?.Trim())
                 {
                     return GeoLocation.ContryContinent[i, 1];
                 }
@@ -264,10 +264,9 @@ namespace PRIVEVEX.Noah.CommonUtil
         }
         public Continent GetContinentFromCurrentCulture()
         {
-            // Takes the English name of the region for the current culture. Only names that start
-            // with a continent key before any '-' will map. For example, "United States" becomes
-            // "UNITEDSTATES" in ContinentFullNameFromAbb, and so yields Americas.
-            string continent = new System.Globalization.RegionInfo(System.Globalization.CultureInfo.CurrentCulture.TextInfo.CultureName).EnglishName.ToString();
+            // Takes the continent of the current culture's region code from the country table.
+            // For example, sv-SE gives "SE", then "Europe".
+            string continent = GetContinentFromCountry(new System.Globalization.RegionInfo(System.Globalization.CultureInfo.CurrentCulture.TextInfo.CultureName).TwoLetterISORegionName);
             return this.ContinentFromAbb(continent.Split('-')[0].Trim().ToUpper());
         }
         /// <summary>

@@ -69,6 +69,18 @@ namespace Common.Tests
             Assert.Equal(Continent.Americas, ContinentOf("US"));
             Assert.Equal(Continent.NotApplicable, ContinentOf("AE"));
             Assert.Equal(Continent.NotApplicable, ContinentOf("ZZ"));
+            Assert.Equal(Continent.NotApplicable, new GeoLocation().GetContinent());
+
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("sv-SE");
+                Assert.Equal(Continent.Europe, new GeoLocation().GetContinentFromCurrentCulture());
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
     }
 
@@ -90,9 +102,13 @@ namespace Common.Tests
                 time.ResetClock();
                 Assert.InRange(time.GetNetworkTime(), DateTime.UtcNow.AddMinutes(-1), DateTime.UtcNow);
 
-                var frozen = time.GetClock();
+                Assert.InRange(time.GetClock(), DateTime.UtcNow.AddMinutes(-1), DateTime.UtcNow);
+                Assert.False(File.Exists(Path.Combine(folder, "MockupDate.txt")));
+
+                time.SetClock();
+                var frozen = time.GetNetworkTime();
                 System.Threading.Thread.Sleep(1100);
-                Assert.Equal(frozen.AddTicks(-(frozen.Ticks % TimeSpan.TicksPerSecond)), time.GetNetworkTime());
+                Assert.Equal(frozen, time.GetNetworkTime());
             }
             finally
             {
