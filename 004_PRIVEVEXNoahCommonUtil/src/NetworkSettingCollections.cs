@@ -102,7 +102,7 @@ namespace PRIVEVEX.Noah.CommonUtil
                 new uint[] 
 					{
 						0,
-						50,
+						5,
 						10,
 						15,
 						20,
