@@ -139,7 +139,7 @@ namespace AudiogramModule.Implementation
             ExecutingName = "AudiogramModule.exe";
             // These IDs are public static readonly fields and not consts, so callers in other
             // assemblies pick up the values at run time.
-            NoahAud2ModuleID = 65637;
+            NoahAud2ModuleID = 65537;
             NoahAud3ModuleID = 65538;
         }
 
