@@ -244,9 +244,8 @@ namespace Privevex.Noah.ActionConverters.Utility
             }
         }
         /// <summary>
-        /// Only formats [0] and [1] are used. With bIncludeTime false the attribute gets just the
-        /// time "HH:mm:ss", not a date. AsNoah3 changes nothing visible, since [0] is the same in
-        /// both arrays. MinValue writes nothing.
+        /// Only formats [0] and [2] are used. With bIncludeTime false the attribute gets just the
+        /// date "yyyy-MM-dd", or date and time with AsNoah3. MinValue writes nothing.
         /// </summary>
         public void WriteAttributeString(string attributename, DateTime value, bool bIncludeTime, bool AsNoah3)
         {
@@ -265,7 +264,7 @@ namespace Privevex.Noah.ActionConverters.Utility
             }
             else
             {
-                WriteAttributeString(attributename, value.ToString(dateformat[1], System.Globalization.CultureInfo.InvariantCulture));
+                WriteAttributeString(attributename, value.ToString(dateformat[2], System.Globalization.CultureInfo.InvariantCulture));
             }
         }
         public void WriteAttributeString(string attributename, DateTime value, bool AsNoah3)
