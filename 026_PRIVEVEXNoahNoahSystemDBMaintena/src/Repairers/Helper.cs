@@ -303,8 +303,7 @@ namespace PRIVEVEX.Noah.NoahSystemDBMaintenance.Repairers
         #region action
 
         /// <summary>
-        /// Rows are ordered by SESSION_ID, which is constant under the WHERE clause, so the order
-        /// between pages is not fixed.
+        /// Rows are ordered by ID, so the pages of one session do not overlap.
         /// </summary>
         public static List<Models.Action> GetActions(ISQLAccess sqlAccess, int sessionID, int skip, int take)
         {
@@ -319,7 +318,7 @@ namespace PRIVEVEX.Noah.NoahSystemDBMaintenance.Repairers
                   ACTION_GROUP_GUID
                 FROM ACTION_T
                 WHERE SESSION_ID = " + sessionID + @"
-                ORDER BY SESSION_ID OFFSET " + skip + @" ROWS FETCH FIRST " + take + @" ROWS ONLY";
+                ORDER BY ID OFFSET " + skip + @" ROWS FETCH FIRST " + take + @" ROWS ONLY";
 
             DataSet ds = sqlAccess.ExecuteSqlCeAdapter(sql);
 
