@@ -1485,6 +1485,8 @@ namespace NoahInternetUpdatePlugin
                 {
                     _log.DebugFormat("List Count = 0 ");
                 }
+                // Nothing was selected, so the completed handler records no version.
+                e.Cancel = true;
                 circularProgressBar.Dispatcher.InvokeIfRequired(() =>
                                                                     {
                                                                         circularProgressBar.Visibility =
@@ -1572,6 +1574,8 @@ namespace NoahInternetUpdatePlugin
         private void worker_RunWorkerCompleted_InstallUpdates_Click(object sender,
                                    RunWorkerCompletedEventArgs e)
         {
+            if (e.Cancelled || e.Error != null)
+                return;
             circularProgressBar.Dispatcher.InvokeIfRequired(() =>
                                                                 {
                                                                     if (_log.IsDebugEnabled)
